@@ -1,0 +1,62 @@
+using System.Runtime.InteropServices;
+using SELBERO.DTM.BusinessObject;
+using CWGenericBase;
+using SELBERO.PROTOCOL.IOLINK.Communication;
+
+namespace SELBERO.PROTOCOL.IOLINK.Cmds
+{
+    [ComVisible(false)]
+    public class IoLinkCmdByte : IoLinkBaseCmd
+    {
+        public IoLinkCmdByte(BaseBo bo, ushort iolinkindex,int var)
+            : base(bo, iolinkindex,var)
+        {        
+		}
+        public IoLinkCmdByte(BaseBo bo, ushort iolinkindex, byte iolinksubindex, int var)
+            : base(bo, iolinkindex, iolinksubindex, var)
+        {
+		    }
+        public IoLinkCmdByte(BaseBo bo, enumIOLinkDirection direction, int var)
+            : base(bo, direction, var)
+        {
+        }
+
+        protected override byte[] GetCmdData(byte iolinksubindex)
+        {
+            byte[] data = null;
+            CWGenericDataType var = null;
+
+            data = new byte[1];
+
+            var = GetObject(0);
+
+            if (var != null)
+            {
+                data[0] =(byte)var.Int;
+                
+            }
+            return data;
+        }
+
+        protected override bool SetCmdData(byte iolinksubindex, byte[] response)
+        {
+            bool res = false;
+            if (response != null && response.Length >= 1)
+            {
+                CWGenericDataType var = null;
+
+                var = GetObject(0);
+                if (var != null)
+                {
+                    var.Value = response[0];
+                    res = true;
+                }
+
+            }
+
+            return res;
+        }
+       
+    }
+ 
+}

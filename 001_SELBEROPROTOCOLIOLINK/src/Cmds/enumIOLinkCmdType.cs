@@ -1,0 +1,11 @@
+using SELBERO.DTM.Cmds;
+using SELBERO.DTM.BusinessObject;
+
+namespace SELBERO.PROTOCOL.IOLINK.Cmds
+{
+    public enum enumIOLinkCmdType
+    {
+        ReadWrite = 0,    
+        ProcessData = 1     
+    }  
+}

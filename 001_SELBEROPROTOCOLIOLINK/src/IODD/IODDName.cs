@@ -1,0 +1,11 @@
+using System.Xml.Serialization;
+
+namespace SELBERO.PROTOCOL.IOLINK.IODD
+{
+    [XmlRoot("Name")]
+    public class IODDName
+    {
+        [XmlAttribute("textId")]
+        public string TextId { get; set; }
+    }
+}

@@ -1,0 +1,26 @@
+using System.Globalization;
+using System.Drawing;
+using System.Runtime.InteropServices;
+
+namespace SELBERO.BaseUI
+{
+    [ComVisible(false)]
+    public class Consts
+    {
+        public static readonly Color CCOLOR_TOBEWRITTEN = Color.FromArgb(0, 165, 135);
+
+        public const char CKEY_ENTER = '\r';
+        public const char CKEY_ESCAPE = '\x1B';
+
+        public const string CCHAR_UNSIGNEDNUMBER = "0123456789";
+        public const string CCHAR_NUMBER = "-0123456789";
+
+        public static readonly string CCHAR_FLOATNUMBER;
+
+        static Consts()
+        {
+            NumberFormatInfo numberFormatInfo = System.Globalization.CultureInfo.CurrentUICulture.NumberFormat;
+            CCHAR_FLOATNUMBER = CCHAR_NUMBER + numberFormatInfo.NumberDecimalSeparator + numberFormatInfo.NumberGroupSeparator;
+        }
+    }
+}

@@ -1,0 +1,4 @@
+namespace SELBERO.BaseUI
+{
+    public delegate void DelegateOnChanged(object source, bool changeflag);
+}

@@ -1,0 +1,18 @@
+using System;
+
+namespace SELBERO.BaseUI.General
+{
+    public delegate void Action<T1, T2>(T1 obj1, T2 obj2);
+    public delegate void Action<T1, T2, T3>(T1 obj1, T2 obj2, T3 obj3);
+
+    [Flags]
+    public enum EllipsisFormat
+    {
+        None = 0,
+        End = 1,
+        Start = 2,
+        Middle = 3,
+        Path = 4,
+        Word = 8
+    }
+}

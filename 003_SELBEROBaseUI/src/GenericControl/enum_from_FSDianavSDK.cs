@@ -1,0 +1,29 @@
+namespace SELBERO.BaseUI.GenericControl
+{
+    #region DataLabel_Set_WrntXyZ_AlrmSrcFlt_enums
+    public enum EnumEllipsisMode
+    {
+        None = 0,
+        Path = 7,//4+2+1
+        WordStart = 8+2,//8+2
+        WordEnd = 8+1,//8+1
+        WordMiddle = 8+3//8+3
+    }
+    #endregion
+
+    public enum enumSDKShowEnumItems
+    { 
+        None,
+        ValidItems,
+        AllItems,
+        UseItemVariable
+    }
+
+    public enum EnumBaseLabelType
+    {
+        Label,
+        Value,
+        Unit,
+        ValueEnum
+    }
+}

@@ -1,0 +1,8 @@
+namespace SELBERO.BaseUI.Interfaces
+{
+	public interface IBaseHelp
+	{
+        string HelpContextId { get; set; }
+		string HelpAnchor { get; set; }
+	}
+}

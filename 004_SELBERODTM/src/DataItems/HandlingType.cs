@@ -1,0 +1,42 @@
+using CWGenericBase;
+
+namespace SELBERO.DTM.DataItems
+{
+    /// <summary>
+    /// Access type single data.
+    /// </summary>
+    public enum enumSingleDataAccess
+    {
+        /// <summary>
+        /// 
+        /// </summary>
+        None = 0,
+        /// <summary>
+        /// 
+        /// </summary>
+        OnlineData,
+        /// <summary>
+        /// 
+        /// </summary>
+        OfflineData
+    }
+
+    /// <summary>
+    /// Enums for actio for validation.
+    /// </summary>
+    public enum enumOnlineValidationAction
+    {
+        /// <summary>
+        /// 
+        /// </summary>
+        None= 0,
+        /// <summary>
+        /// 
+        /// </summary>
+        Upload,
+        /// <summary>
+        /// 
+        /// </summary>
+        Download
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace SELBERO.DTM.General.CsvSerialize
+{
+    public class CsvIgnoreAttribute : Attribute
+    {
+    }
+}

@@ -1,0 +1,26 @@
+using System;
+using System.ComponentModel;
+
+namespace SELBERO.DTM.General.ExtensionMethods
+{
+    public static class DatatypeEnumExtension
+    {
+        public static string GetDescription(this Enum value)
+        {
+            string retval = "";
+            DescriptionAttribute descAttr;
+
+            descAttr = Attribute.GetCustomAttribute(value.GetType().GetField(value.ToString()), typeof(DescriptionAttribute)) as DescriptionAttribute;
+            if (descAttr == null)
+            {
+                retval = value.ToString();
+            }
+            else
+            {
+                retval = descAttr.Description;
+            }
+
+            return retval;
+        }
+    }
+}

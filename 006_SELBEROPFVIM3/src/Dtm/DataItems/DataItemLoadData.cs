@@ -1,0 +1,33 @@
+using System;
+using SELBERO.DTM.BusinessObject;
+using SELBERO.DTM.DataItems;
+using System.Windows.Forms;
+using SELBERO.DTM.General;
+
+namespace SELBERO.PF.VIM3.Dtm.DataItems
+{
+    class DataItemLoadData : DataItem<int>
+    {
+        private DtmBo m_Bo;
+
+        public DataItemLoadData(Enum variable, DtmBo bo)
+            : base(variable, 0, false)
+        {
+            m_Bo = bo;
+        }
+
+        public override void OnUIItemChanged()
+        {
+            base.OnUIItemChanged();
+
+            ExportImportDeviceData data = new ExportImportDeviceData(m_Bo);
+            data.CSVSeparator = ";";
+            if (data.ImportFromFile("") == true)
+            {
+                m_Bo.ValidateOnlineOfflineData();
+            }
+
+        }
+
+    }
+}

@@ -1,0 +1,31 @@
+using System;
+using SELBERO.DTM.BusinessObject;
+using SELBERO.DTM.DataItems;
+using SELBERO.DTM.General;
+using CWBaseDefinitions;
+
+namespace SELBERO.PF.VIM3.Dtm.DataItems
+{
+    class DataItemWriteValue : DataItem<int>
+    {
+        private DtmBo m_Bo;
+
+        public DataItemWriteValue(Enum enumitem, DtmBo bo)
+            : base(enumitem, 0, false)
+        {
+            m_Bo = bo;
+        }
+
+        public override void OnUIItemChanged()
+        {
+            base.OnUIItemChanged();
+
+            VAR var = ToolFunctions.ParseEnum<VAR>(this.Value.ToString(), VAR.Invalid);
+            if (var != VAR.Invalid)
+            {
+                m_Bo.DownloadValue((int)var);
+            }
+        }
+
+    }
+}

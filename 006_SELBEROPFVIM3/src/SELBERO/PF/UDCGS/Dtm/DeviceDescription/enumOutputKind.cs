@@ -1,0 +1,9 @@
+namespace SELBERO.PF.UDCGS.Dtm.DeviceDescription
+{
+    public enum enumOutputKind
+    {
+        None,
+        Switch,
+        Analog,
+    }
+}

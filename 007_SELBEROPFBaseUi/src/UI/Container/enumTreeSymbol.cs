@@ -1,0 +1,20 @@
+using System.Runtime.InteropServices;
+
+namespace SELBERO.PF.BaseUi.UI.Container
+{
+    /// <summary>
+    /// Symbols for the PF tree view control
+    /// </summary>
+    [ComVisible(false)]
+    public enum enumTreeSymbol
+    {
+        SensorInformation,
+        SensorConfiguration,
+        OutputConfiguration,
+        Analysis,
+        Observe,
+        Information,
+        Maintanance,
+        None
+    }
+}
