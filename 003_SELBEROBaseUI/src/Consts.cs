@@ -9,6 +9,9 @@ namespace SELBERO.BaseUI
     {
         public static readonly Color CCOLOR_TOBEWRITTEN = Color.FromArgb(0, 165, 135);
 
+        public const int WMCONST_NCCALCSIZE = 0x0083;
+        public const int WMCONST_NCPAINT = 0x0085;
+
         public const char CKEY_ENTER = '\r';
         public const char CKEY_ESCAPE = '\x1B';
 

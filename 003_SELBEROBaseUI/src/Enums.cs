@@ -6,19 +6,57 @@ namespace SELBERO.BaseUI
         AutoWrite = 0,
         ExplicitTrigger = 1,
         EnterKeyTrigger = 2,
-        ExplicitTriggerNoHighlight = 3
+        ExplicitTriggerNoHighlight = 3,
+        AfterLostFocus = AutoWrite,
+        WRITE_OVER_DD = AutoWrite,
+        NoMessage = AutoWrite,
+        Single = AutoWrite,
+        WriteSingle = AutoWrite,
+        DirectVariable = AutoWrite,
+        wmAfterSelectedSubitem = AutoWrite,
+        Signal = 4,
+        Secure = 5,
+        None = -2,
+        NONE = None,
+        Undefined = None,
+        UNKNOWN = None,
+        NotDefined = None,
+        nodirectionusage = None,
+        NO_WRITE = None,
+        NoWriteMode = None
     }
 
     public enum enumDataset
     {
         Offline = 0,
-        Online = 1
+        Online = 1,
+        dsLocal = Offline,
+        dsOnline = Online,
+        Monitor = Online,
+        Device = Online,
+        RangeValue = Online,
+        ReadOnly = 2,
+        Display = 3,
+        ToBeWritten = 4,
+        VARIABLE_DYNAMIC = 5,
+        Observer = 6,
+        UserProgram = 7,
+        SingleValue = 8,
+        Currentvalue = 9,
+        inputmaps = 10,
+        SYSTEM = 11,
+        Input = 12,
+        BaseDataSet = Offline
     }
 
     public enum enumHandling
     {
         ReadWrite = 0,
-        ReadOnly = 1
+        ReadOnly = 1,
+        None = 2,
+        Undefined = 3,
+        ALWAYS = 4,
+        UseSelfHandling = 5
     }
 
    
@@ -26,7 +64,8 @@ namespace SELBERO.BaseUI
     {
         Readonly,
         Disabled,
-        Invisible
+        Invisible,
+        Visible
     }
 
     public enum enumLabelUsage
@@ -34,7 +73,13 @@ namespace SELBERO.BaseUI
         Text,
         Tooltip,
         TextAndTooltip,
-        None = -1
+        None = -1,
+        NoLabel = None,
+        NotDefined = None,
+        Unknown = None,
+        useOSDCAD = 3,
+        Property = 4,
+        WRITE_ONLY = 5
     }
 
 }

@@ -24,7 +24,7 @@ namespace SELBERO.PROTOCOL.IOLINK.Communication
         private ushort[] m_AdditionalReads;
         private ITransactionCallback m_AdditionalReadsCallback;
 
-        public IOLinkConnectValidator(CWBaseDTM dtm, byte vendorid1, byte vendorid2, byte deviceid1, byte deviceid2, byte deviceid3, ushort[] additionalreads, ITransactionCallback additionalreadscallback)
+        public IOLinkConnectValidator(CWBaseDTM dtm, byte vendorid1, byte vendorid2, byte deviceid1, byte deviceid2, byte deviceid3, ushort[] additionalreads, ITransactionCallback additionalreadscallback = null)
             : base(dtm)
         {
             m_Dtm = dtm;

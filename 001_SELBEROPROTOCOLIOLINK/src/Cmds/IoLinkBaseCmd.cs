@@ -74,7 +74,7 @@ namespace SELBERO.PROTOCOL.IOLINK.Cmds
             }
             else if (info is IOLinkWriteOutputProcessDataInfo)
             {
-                hashkey = GetHashKey( enumIOLinkDirection.OutputData);
+                hashkey = GetHashKey( enumIOLinkDirection.output);
             }
             else if (info is IOLinkReadTransactionInfo)
             {

@@ -2,6 +2,7 @@ using SELBERO.DTM.Cmds;
 using System.Runtime.InteropServices;
 using CWGenericBase;
 using SELBERO.DTM.General;
+using SELBERO.DTM.BusinessObject;
 
 namespace SELBERO.PROTOCOL.IOLINK.Cmds
 {

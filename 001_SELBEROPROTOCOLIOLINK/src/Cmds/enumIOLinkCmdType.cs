@@ -6,6 +6,7 @@ namespace SELBERO.PROTOCOL.IOLINK.Cmds
     public enum enumIOLinkCmdType
     {
         ReadWrite = 0,    
-        ProcessData = 1     
+        ProcessData = 1,
+        Device = ReadWrite
     }  
 }

@@ -27,16 +27,16 @@ namespace SELBERO.PROTOCOL.IOLINK.Communication
             { 
                 case enumDtmEventListItemType.IoLinkEvent:
                     this.Type = eventdata.Type;
-                    this.Instance = eventdata.Instance;
+                    this.Instance = (enumDtmInstance)eventdata.Instance;
                     this.Mode = eventdata.Mode;
                     this.TimeStamp = eventdata.TimeStamp;
                     this.EventErrorCode = eventdata.EventErrorCode;
                     break;
                 case enumDtmEventListItemType.CommunicationSet:
                 case enumDtmEventListItemType.CommunicationReleased:
-                    this.Type = enumIoLinkType.Undefined;
+                    this.Type = enumIoLinkType.notset;
                     this.Instance = enumDtmInstance.communication;
-                    this.Mode = enumIoLinkMode.Undefined;
+                    this.Mode = enumIoLinkMode.notset;
                     this.EventErrorCode="";
                     this.TimeStamp=DateTime.Now;
                     break;

@@ -89,7 +89,7 @@ namespace SELBERO.PROTOCOL.IOLINK.DataItems
                     {
                         m_EventActiveList.Remove(d.Hashkey);
                     }
-                    if (d.Mode ==enumIoLinkMode.Event_appears)
+                    if (d.Mode ==enumIoLinkMode.appears)
                     {
                         m_EventActiveList.Add(d.Hashkey, d);
                     }

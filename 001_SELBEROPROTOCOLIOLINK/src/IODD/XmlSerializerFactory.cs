@@ -55,13 +55,13 @@ namespace SELBERO.PROTOCOL.IOLINK.IODD
     /// </remarks>
     public static class XmlSerializerFactory
     {
-        private static readonly Dictionary<SELBERO.DTM.General.Tuple<Type, string, string>, XmlSerializer> cache;
+        private static readonly Dictionary<System.Tuple<Type, string, string>, XmlSerializer> cache;
         private static readonly object padlock;
 
         static XmlSerializerFactory()
         {
             padlock = new object();
-            cache = new Dictionary<SELBERO.DTM.General.Tuple<Type, string, string>, XmlSerializer>();
+            cache = new Dictionary<System.Tuple<Type, string, string>, XmlSerializer>();
         }
 
         /// <summary> 
@@ -80,7 +80,7 @@ namespace SELBERO.PROTOCOL.IOLINK.IODD
             lock (padlock)
             {
                 XmlSerializer instance;
-                var key = new SELBERO.DTM.General.Tuple<Type, string, string>(serializedType, rootName, rootNamespace);
+                var key = new System.Tuple<Type, string, string>(serializedType, rootName, rootNamespace);
                 if (!cache.TryGetValue(key, out instance))
                 {
                     instance = new XmlSerializer(serializedType,

@@ -13,7 +13,17 @@ namespace SELBERO.BaseUI.Classes
         Unit,
         HasToBeWritten,
         EnumItemList,
-        ValidEnumItemList
+        ValidEnumItemList,
+        VALUE = Value,
+        CheckValue = Value,
+        AdditionValue = Value,
+        None = Value,
+        VISIBLE = IsVisible,
+        Visible = IsVisible,
+        Invisible = IsVisible,
+        Valid = IsVisible,
+        Text = Label,
+        EnumItems = EnumItemList
     }
 
 }

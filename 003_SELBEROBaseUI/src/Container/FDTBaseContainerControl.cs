@@ -7,7 +7,7 @@ using SELBERO.BaseUI.General;
 using SELBERO.BaseUI.Classes;
 using CodeWrights.JobManager;
 using SELBERO.BaseUI.Jobs;
-using Jigfdt.fdt100;
+using Jigfdt.Fdt100;
 
 namespace SELBERO.BaseUI.Container
 {

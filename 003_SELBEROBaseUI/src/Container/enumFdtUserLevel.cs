@@ -6,6 +6,7 @@ namespace SELBERO.BaseUI.Container
         Operator = 1,
         Maintenance = 2,
         PlanningEngineer = 3,
-        Administrator = 4
+        Administrator = 4,
+        enUserUnknown = -1
     }
 }

@@ -10,9 +10,9 @@ namespace SELBERO.BaseUI.General
     {
         None = 0,
         End = 1,
-        Start = 2,
+        Begin = 2,
         Middle = 3,
-        Path = 4,
-        Word = 8
+        FilePath = 4,
+        NeverBreakWord = 8
     }
 }

@@ -15,7 +15,7 @@ namespace SELBERO.BaseUI.GenericControl
         private string m_Scope = "GLOBAL";
         private enumLabelUsage m_LabelUsage;
         private enumDataset m_Dataset;
-        private Container components;
+        private System.ComponentModel.Container components;
         private IBaseDisplayManager m_DisplayManager;
         private IBaseVariableWriter  m_VariableWriter;
         private enumWriteValueMode m_WriteValueMode = enumWriteValueMode.UseContainerSetting;

@@ -245,11 +245,11 @@ namespace SELBERO.BaseUI.GenericControl
         }
 
         [System.ComponentModel.DefaultValue(enumLabelUsage.Text)]
-        public Classes.enumLabelUsage LabelUsage
+        public enumLabelUsage LabelUsage
         {
             get
             {
-                return Classes.enumLabelUsage.Text;
+                return enumLabelUsage.Text;
             }
             set
             {
@@ -257,7 +257,7 @@ namespace SELBERO.BaseUI.GenericControl
         }
 
         [System.ComponentModel.DefaultValue(enumWriteValueMode.UseContainerSetting)]
-        public Classes.enumWriteValueMode WriteValueMode
+        public enumWriteValueMode WriteValueMode
         {
             get
             {

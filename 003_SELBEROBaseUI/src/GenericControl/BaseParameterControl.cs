@@ -73,8 +73,8 @@ namespace SELBERO.BaseUI.GenericControl
 			// lblVarLabel
 			// 
 			this.lblVarLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
-			this.lblVarLabel.LabelType = SELBERO.BaseUI.Classes.EnumBaseLabelType.Label;
-			this.lblVarLabel.LabelUsage = SELBERO.BaseUI.Classes.enumLabelUsage.Text;
+			this.lblVarLabel.LabelType = SELBERO.BaseUI.GenericControl.EnumBaseLabelType.Label;
+			this.lblVarLabel.LabelUsage = SELBERO.BaseUI.enumLabelUsage.Text;
 			this.lblVarLabel.Location = new System.Drawing.Point(8, 0);
 			this.lblVarLabel.Name = "lblVarLabel";
 			this.lblVarLabel.Size = new System.Drawing.Size(192, 24);
@@ -87,8 +87,8 @@ namespace SELBERO.BaseUI.GenericControl
 			// 
 			// lblVarValue
 			// 
-			this.lblVarValue.LabelType = SELBERO.BaseUI.Classes.EnumBaseLabelType.Label;
-			this.lblVarValue.LabelUsage = SELBERO.BaseUI.Classes.enumLabelUsage.Text;
+			this.lblVarValue.LabelType = SELBERO.BaseUI.GenericControl.EnumBaseLabelType.Label;
+			this.lblVarValue.LabelUsage = SELBERO.BaseUI.enumLabelUsage.Text;
 			this.lblVarValue.Location = new System.Drawing.Point(260, 0);
 			this.lblVarValue.Name = "lblVarValue";
 			this.lblVarValue.Size = new System.Drawing.Size(136, 24);
@@ -100,7 +100,7 @@ namespace SELBERO.BaseUI.GenericControl
 			// 
 			// stateInfo
 			// 
-			this.stateInfo.LabelUsage = SELBERO.BaseUI.Classes.enumLabelUsage.Text;
+			this.stateInfo.LabelUsage = SELBERO.BaseUI.enumLabelUsage.Text;
 			this.stateInfo.Location = new System.Drawing.Point(216, 0);
 			this.stateInfo.Name = "stateInfo";
 			this.stateInfo.Size = new System.Drawing.Size(24, 24);

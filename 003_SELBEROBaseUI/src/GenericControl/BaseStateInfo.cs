@@ -64,7 +64,6 @@ namespace SELBERO.BaseUI.GenericControl
 		private void InitializeComponent()
 		{
             this.components = new System.ComponentModel.Container();
-            System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(BaseStateInfo));
             this.imglstStatusIcon = new System.Windows.Forms.ImageList(this.components);
             this.picState = new System.Windows.Forms.PictureBox();
             this.SuspendLayout();
@@ -72,7 +71,8 @@ namespace SELBERO.BaseUI.GenericControl
             // imglstStatusIcon
             // 
             this.imglstStatusIcon.ImageSize = new System.Drawing.Size(16, 16);
-            this.imglstStatusIcon.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imglstStatusIcon.ImageStream")));
+            this.imglstStatusIcon.Images.Add(new System.Drawing.Bitmap(16, 16));
+            this.imglstStatusIcon.Images.Add(new System.Drawing.Bitmap(16, 16));
             this.imglstStatusIcon.TransparentColor = System.Drawing.Color.Transparent;
             // 
             // picState

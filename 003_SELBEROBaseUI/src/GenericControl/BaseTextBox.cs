@@ -11,8 +11,6 @@ using SELBERO.BaseUI.General;
 
 namespace SELBERO.BaseUI.GenericControl
 {
-    public delegate void DelegateOnChanged(object sender, bool changed);
-
     [ComVisibleAttribute(false)]
     public class BaseTextBox : TextBox, IBaseVariableManager, IBaseVariable, IBaseVariable2, SELBERO.BaseUI.Interfaces.IBaseHelp
     {

@@ -16,7 +16,13 @@ namespace SELBERO.BaseUI.GenericControl
         None,
         ValidItems,
         AllItems,
-        UseItemVariable
+        UseItemVariable,
+        ALL = AllItems,
+        HideEnumValues = AllItems,
+        OnlyValues = AllItems,
+        Integer = AllItems,
+        NameOnly = AllItems,
+        EnumValueOnly = AllItems
     }
 
     public enum EnumBaseLabelType
@@ -24,6 +30,24 @@ namespace SELBERO.BaseUI.GenericControl
         Label,
         Value,
         Unit,
-        ValueEnum
+        ValueEnum,
+        LABEL = Label,
+        TextLabel = Value,
+        TEXTBOXLABEL = Value,
+        ValueLabel = Value,
+        Standard = Value,
+        ABSOLUTE = Value,
+        LabelNoHelp = Value,
+        LabelValueRange = Value,
+        LabelBitArray = Value,
+        lblRead = Value,
+        ID = Value,
+        UNITLABEL = Unit,
+        COMBOBOXLABEL = ValueEnum,
+        Boolean = ValueEnum,
+        DynamicNomenclatureLarge = ValueEnum,
+        StateLabel = ValueEnum,
+        Gray = 4,
+        Normal = 5
     }
 }

@@ -612,7 +612,7 @@ namespace SELBERO.DTM.BusinessObject
 
                     FEATURE feature = FEATURE.FUNCFEATURE_NEEDSDATAEXCHANGE;
 
-                    if (uiStandard.UiType == enumUIType.Modal)
+                    if (uiStandard.UiType == enumUIStandardType.Modal)
                     {
                         type = APPLIDS.APPLID_FDTCONTAINER;
                     }
@@ -1443,7 +1443,7 @@ namespace SELBERO.DTM.BusinessObject
         /// separated by |
         /// e.g. ANALOG:selected parameters|100:not selected parameters </param>
         /// <returns></returns>
-        public String GetLangStringMsg(String resname, string filltext)
+        public String GetLangStringMsg(String resname, string filltext = "")
         {
             String rqtext = "";
             String sr;
@@ -1467,7 +1467,7 @@ namespace SELBERO.DTM.BusinessObject
             return rqtext;
         }
 
-        public String GetLangString(String resname, String deftext)
+        public String GetLangString(String resname, String deftext = "")
         {
             String rqtext = "";
             

@@ -36,6 +36,8 @@ namespace SELBERO.DTM.BusinessObject
         /// Not an extension variable
         /// </summary>
         None,
+
+        FunctionTag = FdtTagName,
     }
 
     /// <summary>
@@ -63,6 +65,10 @@ namespace SELBERO.DTM.BusinessObject
         /// Online only readable but not offline.
         /// </summary>
         ReadOnlyOnline,
+
+        ClearReadOnly = ReadWrite,
+        ReadOnlyInOfflienMode = ReadOnlyOffline,
+        Invisible,
     }
 
     /// <summary>

@@ -100,6 +100,8 @@ namespace SELBERO.DTM.Cmds
             return GetWriteTransaction(commref, m_Dataset, varid);
         }
 
+        public abstract TransactionInfo GetWriteTransaction(string commref, DATASET dataset, int? varid);
+
         public virtual bool IsCmdSupported(string protocolid)
         {
             return string.IsNullOrEmpty(ProtocolId) || ProtocolId == protocolid;

@@ -323,6 +323,12 @@ namespace SELBERO.DTM.Communication
             GetCommunicationHelpers(m_SupportProtocolIdList[0],out xmlconverter, out connectvalidator);
         }
 
+        protected virtual void GetCommunicationHelpers(string protocolid, out CWBaseXMLConverter xmlconverter, out ConnectValidator connectvalidator)
+        {
+            xmlconverter = null;
+            connectvalidator = null;
+        }
+
         protected virtual void OnConnectValidateFinished(bool success)
         {
         }

@@ -211,7 +211,7 @@ namespace SELBERO.DTM.DataItems
                 m_ReadOnlyOffline = value;
                 if( GenericDataObject != null)
                 {
-                    if (value == enumReadOnlyHandling.ReadWrite || value == enumReadOnlyHandling.ReadOnlyOffline)
+                    if (value == enumReadOnlyHandling.ReadOnly || value == enumReadOnlyHandling.ReadOnlyOffline)
                     {
                         GenericDataObject.Handling = CWBaseDefinitions.HANDLING.READONLY;
                     }
@@ -234,7 +234,7 @@ namespace SELBERO.DTM.DataItems
                 m_ReadOnlyOnline = value;
                 if( GenericDataObjectOnline != null)
                 {
-                    if (value == enumReadOnlyHandling.ReadWrite || value == enumReadOnlyHandling.ReadOnlyOffline)
+                    if (value == enumReadOnlyHandling.ReadOnly || value == enumReadOnlyHandling.ReadOnlyOffline)
                     {
                         GenericDataObjectOnline.Handling = CWBaseDefinitions.HANDLING.READONLY;
                     }
@@ -607,7 +607,7 @@ namespace SELBERO.DTM.DataItems
         {
         }
 
-        public DataItem(Enum enumitem, T defaultvalue, bool ispersistent):base(enumitem, defaultvalue, ispersistent, defaultvalue)
+        public DataItem(Enum enumitem, T defaultvalue, bool ispersistent = true):base(enumitem, defaultvalue, ispersistent, defaultvalue)
         {
         }
 

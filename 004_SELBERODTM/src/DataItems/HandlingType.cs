@@ -18,7 +18,8 @@ namespace SELBERO.DTM.DataItems
         /// <summary>
         /// 
         /// </summary>
-        OfflineData
+        OfflineData,
+        NoAccess = None
     }
 
     /// <summary>

@@ -623,9 +623,9 @@ namespace SELBERO.DTM.DeviceDescription
         private void LoadDeviceList(string devicelistdir, string alternativedevicelistdir, bool onlyactive)
         {
             m_DeviceList = new Dictionary<string, DeviceDescriptor>();
-            if ((devicelistdir.Length > 0) && !devicelistdir.EndsWith(@"\"))
+            if ((devicelistdir.Length > 0) && !devicelistdir.EndsWith(Path.DirectorySeparatorChar.ToString()))
             {
-                devicelistdir += @"\";
+                devicelistdir += Path.DirectorySeparatorChar;
             }
 
             LoadDeviceListByFilename(devicelistdir + CDEVICELISTFILE, onlyactive);
@@ -649,9 +649,9 @@ namespace SELBERO.DTM.DeviceDescription
                 {
                     id = Guid.NewGuid().ToString();
                 }
-                if (!devicelistdir.EndsWith(@"\"))
+                if (!devicelistdir.EndsWith(Path.DirectorySeparatorChar.ToString()))
                 {
-                    devicelistdir += @"\";
+                    devicelistdir += Path.DirectorySeparatorChar;
                 }
                 try
                 {

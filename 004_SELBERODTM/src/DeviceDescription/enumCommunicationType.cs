@@ -23,6 +23,7 @@ namespace SELBERO.DTM.DeviceDescription
         /// <summary>
         /// 
         /// </summary>
-        Supported = 2
+        Supported = 2,
+        SerialInterface = Required
     }
 }

@@ -452,7 +452,7 @@ public abstract class DeviceDTM : CWGenericBase.CWDeviceDTM, IBaseDtmAccess, Jig
     {
         string retval = "";
 
-        List<SELBERO.DTM.General.Tuple<string, FDTDataTypeBase>> itemWriteList = new List<SELBERO.DTM.General.Tuple<string, FDTDataTypeBase>>();
+        List<System.Tuple<string, FDTDataTypeBase>> itemWriteList = new List<System.Tuple<string, FDTDataTypeBase>>();
         Dictionary<string, DtmItemInfo> instanceDataInfoList = BOModule.InstanceDataInfoList;
 
         try
@@ -554,7 +554,7 @@ public abstract class DeviceDTM : CWGenericBase.CWDeviceDTM, IBaseDtmAccess, Jig
 
                     // Recorded whether the item failed or not, so the response has exactly one
                     // entry per accepted DtmItem, in request order.
-                    itemWriteList.Add(new SELBERO.DTM.General.Tuple<string, FDTDataTypeBase>(aId, errorType));
+                    itemWriteList.Add(new System.Tuple<string, FDTDataTypeBase>(aId, errorType));
                 }
             }
         }
@@ -578,7 +578,7 @@ public abstract class DeviceDTM : CWGenericBase.CWDeviceDTM, IBaseDtmAccess, Jig
                     xmlwriter.WriteAttributeString("fdt", "http://www.w3.org/2000/xmlns/", "x-schema:FDTDataTypesSchema.xml");
                     xmlwriter.WriteStartElement("DtmItemList");
 
-                    foreach (SELBERO.DTM.General.Tuple<string, FDTDataTypeBase> anItem in itemWriteList)
+                    foreach (System.Tuple<string, FDTDataTypeBase> anItem in itemWriteList)
                     {
                         // A null error means the id was found and writable, so the indexer on the
                         // next line cannot miss. The host then sees the value as held after
@@ -766,7 +766,7 @@ public abstract class DeviceDTM : CWGenericBase.CWDeviceDTM, IBaseDtmAccess, Jig
             m_JobList[invokeId] = false;
         }
 
-        clsAsyncJob inJob = new AsyncJob(0, "IDtmSingleDeviceDataAccess_ReadRequest", new delAsyncJobExecute(JobManager_ReadRequest), new SELBERO.DTM.General.Tuple<string, string>(invokeId, itemSelectionList));
+        clsAsyncJob inJob = new AsyncJob(0, "IDtmSingleDeviceDataAccess_ReadRequest", new delAsyncJobExecute(JobManager_ReadRequest), new System.Tuple<string, string>(invokeId, itemSelectionList));
 
         // On refusal, the id is unregistered and the host receives an empty read response straight
         // away.
@@ -807,11 +807,11 @@ public abstract class DeviceDTM : CWGenericBase.CWDeviceDTM, IBaseDtmAccess, Jig
             {
                 // JobData must be the Tuple created in ReadRequest; any other payload makes the
                 // job return false without a callback.
-                if (filterJob.JobData is SELBERO.DTM.General.Tuple<string, string>)
+                if (filterJob.JobData is System.Tuple<string, string>)
                 {
                     if (this.FDTContainer is Jigfdt.Fdt100.IDtmSingleDeviceDataAccessEvents)
                     {
-                        SELBERO.DTM.General.Tuple<string, string> params_ = filterJob.JobData as SELBERO.DTM.General.Tuple<string, string>;
+                        System.Tuple<string, string> params_ = filterJob.JobData as System.Tuple<string, string>;
                         string invokeId = params_.Item1;
                         string itemSelectionList = params_.Item2;
                         Jigfdt.Fdt100.IDtmSingleDeviceDataAccessEvents dtmIDMCallBackHandler = this.FDTContainer as Jigfdt.Fdt100.IDtmSingleDeviceDataAccessEvents;
@@ -922,7 +922,7 @@ public abstract class DeviceDTM : CWGenericBase.CWDeviceDTM, IBaseDtmAccess, Jig
             m_JobList[invokeId] = false;
         }
 
-        clsAsyncJob inJob = new AsyncJob(0, "IDtmSingleDeviceDataAccess_WriteRequest", new delAsyncJobExecute(JobManager_WriteRequest), new SELBERO.DTM.General.Tuple<string, string>(invokeId, itemList));
+        clsAsyncJob inJob = new AsyncJob(0, "IDtmSingleDeviceDataAccess_WriteRequest", new delAsyncJobExecute(JobManager_WriteRequest), new System.Tuple<string, string>(invokeId, itemList));
 
         if (!(JobManager.QueueJob(inJob)))
         {
@@ -954,15 +954,15 @@ public abstract class DeviceDTM : CWGenericBase.CWDeviceDTM, IBaseDtmAccess, Jig
 
             if ((filterJob != null) && (filterJob.JobData != null))
             {
-                if (filterJob.JobData is SELBERO.DTM.General.Tuple<string, string>)
+                if (filterJob.JobData is System.Tuple<string, string>)
                 {
                     if (this.FDTContainer is Jigfdt.Fdt100.IDtmSingleDeviceDataAccessEvents)
                     {
-                        SELBERO.DTM.General.Tuple<string, string> params_ = filterJob.JobData as SELBERO.DTM.General.Tuple<string, string>;
+                        System.Tuple<string, string> params_ = filterJob.JobData as System.Tuple<string, string>;
                         string invokeId = params_.Item1;
                         string itemList = params_.Item2;
                         Jigfdt.Fdt100.IDtmSingleDeviceDataAccessEvents dtmIDMCallBackHandler = this.FDTContainer as Jigfdt.Fdt100.IDtmSingleDeviceDataAccessEvents;
-                        List<SELBERO.DTM.General.Tuple<string, FDTDataTypeBase>> itemWriteList = new List<SELBERO.DTM.General.Tuple<string, FDTDataTypeBase>>();
+                        List<System.Tuple<string, FDTDataTypeBase>> itemWriteList = new List<System.Tuple<string, FDTDataTypeBase>>();
                         Dictionary<string, DtmItemInfo> instanceDataInfoList = BOModule.DeviceDataInfoList;
 
                         try
@@ -1045,7 +1045,7 @@ public abstract class DeviceDTM : CWGenericBase.CWDeviceDTM, IBaseDtmAccess, Jig
                                     // One entry per DtmItem with an fdt:id, in request order. A
                                     // conversion exception ends the loop in the catch below and
                                     // leaves all later items out.
-                                    itemWriteList.Add(new SELBERO.DTM.General.Tuple<string, FDTDataTypeBase>(aId, errorType));
+                                    itemWriteList.Add(new System.Tuple<string, FDTDataTypeBase>(aId, errorType));
                                 }
                             }
                         }
@@ -1068,7 +1068,7 @@ public abstract class DeviceDTM : CWGenericBase.CWDeviceDTM, IBaseDtmAccess, Jig
                                     xmlwriter.WriteAttributeString("fdt", "http://www.w3.org/2000/xmlns/", "x-schema:FDTDataTypesSchema.xml");
                                     xmlwriter.WriteStartElement("DtmItemList");
 
-                                    foreach (SELBERO.DTM.General.Tuple<string, FDTDataTypeBase> anItem in itemWriteList)
+                                    foreach (System.Tuple<string, FDTDataTypeBase> anItem in itemWriteList)
                                     {
                                         // A null error guarantees the id is in the dictionary, so
                                         // the current value is read back rather than echoing the

@@ -10,7 +10,9 @@ namespace SELBERO.DTM.Functions
         /// <summary>
         /// Parameters and Configuration
         /// </summary>
-        Configuration = 0
+        Configuration = 0,
+        DTMControl,
+        Modal
     }
 
     /// <summary>
@@ -25,6 +27,7 @@ namespace SELBERO.DTM.Functions
         /// <summary>
         /// Function connect to device to test data vaildation.
         /// </summary>
-        ConnectDataValidation
+        ConnectDataValidation,
+        ConnectDownload = ConnectDataValidation
     }
 }

@@ -1451,7 +1451,7 @@ namespace SELBERO.PF.VIM3.Dtm
 
 
             //Processdata
-            IoLinkCmdProcessData cmdProcessData = new IoLinkCmdProcessData(this, enumIOLinkDirection.Input);
+            IoLinkCmdProcessData cmdProcessData = new IoLinkCmdProcessData(this, enumIOLinkDirection.input);
             this.AddCyclicDataReader(new CyclicCmdReader(this.DTMModule, cmdProcessData, 200, false));
             this.AddCmd(cmdProcessData, false, false, false, false, null);
 

@@ -115,7 +115,7 @@ namespace SELBERO.PF.VIM3.Dtm
 
             if (node != null)
             {
-                (BOModule as DtmBo).GetObject(CWBaseDefinitions.DATASET.REAL, (int)VAR.LocationTag).Value = node.InnerText;
+                (BOModule as DtmBo).GetObject(CWBaseDefinitions.DATASET.REAL, (int)VAR.VarLocationTag).Value = node.InnerText;
 
             }
 

@@ -13,6 +13,8 @@ namespace SELBERO.PF.BaseUi.Classes
         ValueEnum = 1 + 2, 
         Label = 4,
         Unit = 8,
+        tivtValue = Value,
+        tivtPictureValuemapping = 16,
     }
 
     public class clsTileDescriptionItem

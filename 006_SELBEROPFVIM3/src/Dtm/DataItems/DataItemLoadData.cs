@@ -22,7 +22,7 @@ namespace SELBERO.PF.VIM3.Dtm.DataItems
 
             ExportImportDeviceData data = new ExportImportDeviceData(m_Bo);
             data.CSVSeparator = ";";
-            if (data.ImportFromFile("") == true)
+            if (data.ImportFromFile() == true)
             {
                 m_Bo.ValidateOnlineOfflineData();
             }

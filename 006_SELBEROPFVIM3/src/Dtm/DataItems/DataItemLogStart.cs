@@ -58,7 +58,7 @@ namespace SELBERO.PF.VIM3.Dtm.DataItems
                     m_Bo.GetDataItem<string>(VAR.VarTrendData).Value = "";
 
 
-                    if (export.ExportToFile(filename, enumExportType.Offline, VAR.VarTrendData.ToString()) == false)
+                    if (export.ExportToFile(filename, enumExportType.Csv, VAR.VarTrendData.ToString()) == false)
                     {
                         if (export.LastWriteException != null)
                         {

@@ -13,7 +13,6 @@ using SDKTYPELIBLib;
 using SELBERO.BaseUI.Container;
 using System.Drawing;
 using SELBERO.PF.VIM3.UI.Container;
-using SELBERO.PF.BaseUi.Classes.UIMaintenance;
 using FSIoLinkCommunication;
 using DevExpress.XtraCharts;
 using DevExpress.XtraCharts.Designer;

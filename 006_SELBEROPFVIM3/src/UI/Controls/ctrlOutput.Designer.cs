@@ -3,14 +3,11 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraCharts;
-using SELBERO.BaseUI.Diagnostic;
 using SELBERO.DTM.General;
-using SELBERO.DTM.FdtType.Generic;
 using SELBERO.BaseUI.Classes;
 using SELBERO.BaseUI;
 using SELBERO.PF.VIM3.Dtm;
 using SELBERO.BaseUI.General;
-using SELBERO.BaseUI.Communication;
 using System.Runtime.InteropServices;
 using SELBERO.BaseUI.GenericControl;
 

@@ -346,7 +346,7 @@ namespace SELBERO.PF.VIM3.UI.Display
 
     #region Member Variables
 
-    private Container components;
+    private System.ComponentModel.Container components;
 
     #endregion
 

@@ -103,8 +103,8 @@ namespace SELBERO.PF.VIM3.UI.Display
             this.ctrlPlug.HighlightIndex = default(int?);
             this.ctrlPlug.Location = new Point(3, 3);
             this.ctrlPlug.Name = "ctrlPlug";
-            this.ctrlPlug.PlugPins = Controls.enumPlugPins.Four;
-            this.ctrlPlug.PlugType = Controls.enumPlugType.Female;
+            this.ctrlPlug.PlugPins = SELBERO.PF.VIM3.UI.Controls.enumPlugPins.Four;
+            this.ctrlPlug.PlugType = SELBERO.PF.VIM3.UI.Controls.enumPlugType.Female;
             this.ctrlPlug.ShowBorder = false;
             this.ctrlPlug.Size = new Size(188, 250);
             this.ctrlPlug.TabIndex = 0;

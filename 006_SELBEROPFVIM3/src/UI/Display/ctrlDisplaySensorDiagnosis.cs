@@ -2,7 +2,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using SELBERO.PF.BaseUi;
 using SELBERO.PF.BaseUi.UI.Display;
-using SELBERO.PF.BaseUi.UiDtmEditor;
 using SELBERO.BaseUI.GenericControl;
 using SELBERO.BaseUI;
 using SELBERO.PF.VIM3.UI.Controls;

@@ -8,8 +8,6 @@ using FSDianavLoc;
 
 using SELBERO.BaseUI;
 using SELBERO.BaseUI.GenericControl;
-using SELBERO.BaseUI.EventArgsType;
-using SELBERO.BaseUI.FSVariableSourceProductModel;
 
 using SELBERO.PF.BaseUi.UI.Display;
 

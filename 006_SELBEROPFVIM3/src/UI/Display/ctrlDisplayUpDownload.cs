@@ -160,7 +160,7 @@ namespace SELBERO.PF.VIM3.UI.Display
             var btn = sender as BaseButton;
             if (btn != null && btn.Tag != null)
             {
-                WriteVariable(VarMenu.Id, DisplayManager.WriteMenuName, VAR.VarConnectUpdownload.ToString(),
+                WriteVariable(BaseUI.enumDataset.Offline, DisplayManager.WriteMenuName, VAR.VarConnectUpdownload.ToString(),
                     btn.Tag.ToString());
                 DisplayManager.CloseUI();
             }

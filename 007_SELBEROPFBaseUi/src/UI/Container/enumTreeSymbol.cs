@@ -15,6 +15,13 @@ namespace SELBERO.PF.BaseUi.UI.Container
         Observe,
         Information,
         Maintanance,
-        None
+        None,
+        tsUndefined = None,
+        tsMenu = None,
+        tsInformation = Information,
+        tsDiagnosis = Analysis,
+        tsView = Observe,
+        tsProcessdata = OutputConfiguration,
+        tsGroup = SensorConfiguration
     }
 }

@@ -15,7 +15,7 @@ using SELBERO.BaseUI.Classes;
 namespace SELBERO.PF.BaseUi.UI.Controls
 {
     [System.Runtime.InteropServices.ComVisible(false)]
-    public class PFTabControl : TabControl, IBaseVariableManager
+    public class PFTabControl : TabControl, IBaseVariableManager, IBaseVariable
     {
         private System.ComponentModel.Container components;        // required designer variable
         private IBaseDisplayManager m_DisplayManager;

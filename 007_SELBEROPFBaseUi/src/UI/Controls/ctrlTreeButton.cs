@@ -21,7 +21,7 @@ namespace SELBERO.PF.BaseUi.UI.Controls
     /// Most IBaseVariableManager members here return fixed values or do nothing; only
     /// InitializeControl and the label update change the control.
     /// </summary>
-    public class ctrlTreeButton : ctrlUIBase, IBaseVariableManager
+    public class ctrlTreeButton : ctrlUIBase, IBaseVariableManager, IBaseVariable
     {
         #region Variablendeklarationen
         // temporary variables

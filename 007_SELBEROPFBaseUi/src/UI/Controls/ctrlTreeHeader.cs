@@ -15,7 +15,7 @@ using SELBERO.BaseUI.Classes;
 
 namespace SELBERO.PF.BaseUi.UI.Controls
 {
-    public partial class ctrlTreeHeader : ctrlUIBase, IBaseVariableManager
+    public partial class ctrlTreeHeader : ctrlUIBase, IBaseVariableManager, IBaseVariable
     {
         #region Fields
 

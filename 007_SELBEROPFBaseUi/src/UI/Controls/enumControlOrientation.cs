@@ -12,7 +12,9 @@ namespace SELBERO.PF.BaseUi.UI.Controls
         TopLeft = 4,
         BottomLeft = 5,
         Right = 6,
-        BottomRight = 7
+        BottomRight = 7,
+        TopCenter = Top,
+        BottomCenter = Bottom
     }
 
     /// <summary>
@@ -23,6 +25,7 @@ namespace SELBERO.PF.BaseUi.UI.Controls
         Rotate0 = 0,
         Rotate90 = 90,
         Rotate180 = 180,
-        Rotate270 = 270
+        Rotate270 = 270,
+        down = Rotate180
     }
 }

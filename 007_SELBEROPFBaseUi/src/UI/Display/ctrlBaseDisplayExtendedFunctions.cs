@@ -11,7 +11,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using SELBERO.BaseUI.GenericControl;
 using SELBERO.PF.BaseUi.General;
-using SELBERO.PF.BaseUi.General.CommunicationLayer;
 
 namespace SELBERO.PF.BaseUi.UI.Display
 {

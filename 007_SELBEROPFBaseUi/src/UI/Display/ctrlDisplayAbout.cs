@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using SELBERO.BaseUI.GenericControl;
 using SELBERO.PF.BaseUi.General;
-using SELBERO.PF.BaseUi.General.CommunicationLayer;
 
 namespace SELBERO.PF.BaseUi.UI.Display
 {

@@ -17,6 +17,16 @@ namespace SELBERO.BaseUI.GenericControl
     {
         Visible,
         VisibleNotSupported,
-        NotVisible
+        NotVisible,
+        Hidden = NotVisible,
+        Never = NotVisible,
+        NONE = NotVisible,
+        No = NotVisible,
+        Left = Visible,
+        OnlyIfAppropriate = Visible,
+        DisplayOnly = Visible,
+        WriteAndReadWaitVisible = 3,
+        DifferentWriteAndReadWaitVisible = 4,
+        Validation = 5
     }
 }

@@ -128,7 +128,7 @@ namespace SELBERO.BaseUI.GenericControl
             // lblUnits
             // 
             this.lblUnits.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.lblUnits.LabelType = SELBERO.BaseUI.EnumBaseLabelType.UNITLABEL;
+            this.lblUnits.LabelType = SELBERO.BaseUI.GenericControl.EnumBaseLabelType.UNITLABEL;
             this.lblUnits.Location = new System.Drawing.Point(358, 0);
             this.lblUnits.Name = "lblUnits";
             this.lblUnits.Size = new System.Drawing.Size(CDEF_UNITSWIDTH, 27);
@@ -141,7 +141,7 @@ namespace SELBERO.BaseUI.GenericControl
             // lblRange
             // 
             this.lblRange.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.lblRange.LabelType = SELBERO.BaseUI.EnumBaseLabelType.TEXTBOXLABEL;
+            this.lblRange.LabelType = SELBERO.BaseUI.GenericControl.EnumBaseLabelType.TEXTBOXLABEL;
             this.lblRange.Location = new System.Drawing.Point(144, 1);
             this.lblRange.Name = "lblRange";
             this.lblRange.Size = new System.Drawing.Size(CDEF_RANGEWIDTH, 24);
@@ -992,7 +992,7 @@ namespace SELBERO.BaseUI.GenericControl
             }
         }
 
-        [DefaultValue(typeof(SELBERO.BaseUI.EnumBaseLabelType), "TextBoxLabel")]
+        [DefaultValue(typeof(SELBERO.BaseUI.GenericControl.EnumBaseLabelType), "TextBoxLabel")]
         public EnumBaseLabelType LabelType
         {
             get

@@ -10,6 +10,14 @@ namespace SELBERO.BaseUI.GenericControl
         MultilineTextBox,
         CheckBox,
         LinkLabel,
-        NumericUpDown
+        NumericUpDown,
+        STRING = TextBox,
+        Value = TextBox,
+        LabelUnitsLabel = TextBox,
+        Combo = ComboBox,
+        Enum = ComboBox,
+        StateComboBox = ComboBox,
+        LabelEnumItemEnumItem = ComboBox,
+        ComboBoxRight = Label
     }
 }
