@@ -252,7 +252,7 @@ namespace XPComponent.CustomSDK1Manager
                 case enumSDKStdAttributeObserver.attSDKStatusObserver:
                     return m_Object.Status == OBJECT_STATUS.MODIFIED ? enumSDKObserverStatusType.statusC : NotModified;
                 case enumSDKStdAttributeObserver.attSDKValidValueObserver:
-                    return m_Object.ValidEnums != null ? (int[])m_Object.ValidEnums.Clone() : null;
+                    return m_Object.ValidEnums;
                 default:
                     return m_Object.Value;
             }
