@@ -1,5 +1,5 @@
 /*
- * Measures time in milliseconds from the Windows high-resolution performance counter. The
+ * Measures time in milliseconds from the high-resolution performance counter. The
  * constructor turns the counter frequency into ticks per millisecond, and every reading divides
  * raw ticks by it. SetStart records the origin for both elapsed properties. TimeElapstIncMS moves
  * its own origin to now on each read, giving the time since the previous read.
@@ -89,11 +89,18 @@ namespace SELBERO.DTM.General
     }
 
 
-    [DllImport("kernel32.dll")]
-    private static extern int QueryPerformanceCounter(ref Int64 lpPerformanceCount);
+    // The high-resolution counter through Stopwatch, which has no kernel32 to call under Mono.
+    private static int QueryPerformanceCounter(ref Int64 lpPerformanceCount)
+    {
+      lpPerformanceCount = System.Diagnostics.Stopwatch.GetTimestamp();
+      return 1;
+    }
 
-    [DllImport("kernel32.dll")]
-    private static extern int QueryPerformanceFrequency(ref Int64 lpFrequency);
+    private static int QueryPerformanceFrequency(ref Int64 lpFrequency)
+    {
+      lpFrequency = System.Diagnostics.Stopwatch.Frequency;
+      return 1;
+    }
 
     private double _frequency;
     private Int64 _startTick;
