@@ -63,7 +63,7 @@ namespace SELBERO.PF.VIM3.Dtm.DataItems
             {
                 errstr = info.CommError.ToString();
             }
-            errmsg = Bo.GetLangStringMsg(VAR.MsgCmdFail.ToString(), errstr);
+            errmsg = Bo.GetLangStringMsg(ErrorMsgId, errstr);
 
             Bo.DTMModule.Events.OnErrorMessage(errmsg);
         }
