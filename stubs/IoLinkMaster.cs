@@ -96,11 +96,11 @@ namespace Stubs
         public ushort VendorId { get; private set; }
         public uint DeviceId { get; private set; }
 
-        /// <summary>The device's record at an ISDU index (a copy; null when it has none); set replaces it.</summary>
+        /// <summary>The device's record at an ISDU index (a copy; null when it has none); set replaces it, null removes it.</summary>
         public byte[] this[int index]
         {
             get { lock (m_Sync) { byte[] b; return m_Params.TryGetValue(index, out b) ? (byte[])b.Clone() : null; } }
-            set { lock (m_Sync) { m_Params[index] = (byte[])value.Clone(); } }
+            set { lock (m_Sync) { if (value == null) m_Params.Remove(index); else m_Params[index] = (byte[])value.Clone(); } }
         }
 
         #region IFdtCommunication
@@ -262,7 +262,7 @@ namespace Stubs
             if (!s_Fields.TryGetValue(index, out fields) || sub > fields.Length) return false;
             for (int i = 0; i < sub - 1; i++) offset += fields[i];
             length = fields[sub - 1];
-            return true;
+            return offset + length <= recordLength;
         }
 
         int SystemCommand(byte cmd)

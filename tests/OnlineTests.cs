@@ -1,0 +1,486 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml;
+using CWBaseDefinitions;
+using Jigfdt.Fdt100;
+using SELBERO.PF.VIM3.Dtm;
+using SELBERO.PF.VIM3.UI.Container;
+using Stubs;
+using Xunit;
+
+namespace PFVim3Dtm.Tests
+{
+    /// <summary>The DTM online with the IO-Link master stand-in and its VIM3, driven the way a frame does (issue 4 jobs).</summary>
+    public class OnlineTests
+    {
+        const int Timeout = 5000;
+
+        #region frame steps
+
+        /// <summary>new DtmMain, Environment2 with the frame, InitNew for the device type it reports, private dialogs on, SetCommunication.</summary>
+        static DtmMain Start(TestFrame frame, IoLinkMaster master)
+        {
+            var dtm = new DtmMain();
+            Assert.True(((IDtm2)dtm).Environment2("VIM3_1", frame, ""));
+            var info = new XmlDocument();
+            info.LoadXml(((IDtmInformation)dtm).GetInformation(""));
+            Assert.True(((IDtm)dtm).InitNew("<FDT xmlns=\"x-schema:DTMParameterSchema.xml\" xmlns:fdt=\"x-schema:FDTDataTypesSchema.xml\">"
+                + info.SelectSingleNode("//*[local-name()='DtmDeviceType']").OuterXml + "</FDT>"));
+            Assert.True(((IDtm)dtm).PrivateDialogEnabled(true));
+            Assert.True(((IDtm)dtm).SetCommunication(master));
+            return dtm;
+        }
+
+        /// <summary>Start, GoOnline and wait until the initial upload has ended.</summary>
+        static DtmMain Online(TestFrame frame, IoLinkMaster master)
+        {
+            var dtm = Start(frame, master);
+            Assert.True(((IDtmOnline)dtm).GoOnline());
+            WaitProgressEnd(frame, "Initial upload");
+            Assert.Equal(FDT_STATE.ONLINE, dtm.CurrentState);
+            return dtm;
+        }
+
+        static void Until(Func<bool> condition, string what)
+        {
+            var until = DateTime.UtcNow.AddMilliseconds(Timeout);
+            while (!condition())
+            {
+                Assert.True(DateTime.UtcNow < until, "timed out waiting for " + what);
+                Thread.Sleep(20);
+            }
+        }
+
+        /// <summary>Waits for the count-th OnProgress(title, …, show=false): the block with that label has ended.</summary>
+        static void WaitProgressEnd(TestFrame frame, string title, int count = 1) =>
+            Until(() => frame.Of("OnProgress").Count(p => p[1] == title && p[3] == "False") >= count, title + " to end");
+
+        static int Id(DtmMain dtm, string name)
+        {
+            int id = dtm.BOModule.GetIdByName(DATASET.OFFLINE, name);
+            Assert.True(id > 0, name);
+            return id;
+        }
+
+        static object Offline(DtmMain dtm, string name) => dtm.BOModule.GetObject(DATASET.OFFLINE, Id(dtm, name)).Value;
+
+        static object Online(DtmMain dtm, string name) => dtm.BOModule.GetObject(DATASET.ONLINE, Id(dtm, name)).Value;
+
+        /// <summary>What a display's edit or button does: the business object's WriteGUIValue of its variable (a button writes 1).</summary>
+        static void Write(DtmMain dtm, string name, object value) =>
+            Assert.True(dtm.BOModule.WriteGUIValue(DATASET.OFFLINE, Id(dtm, name), value));
+
+        static byte[] Hex(string s) => Enumerable.Range(0, s.Length / 2).Select(i => Convert.ToByte(s.Substring(2 * i, 2), 16)).ToArray();
+
+        static string Hex(byte[] b) => b == null ? null : string.Concat(b.Select(x => x.ToString("X2")));
+
+        /// <summary>
+        /// The user at the DTM's message boxes: answers each one that opens with <paramref name="answer"/> and keeps its text.
+        /// </summary>
+        sealed class User : IDisposable
+        {
+            public readonly ConcurrentQueue<string> Boxes = new ConcurrentQueue<string>();
+            readonly Thread m_Thread;
+            volatile bool m_Stop;
+
+            public User(DialogResult answer)
+            {
+                var seen = new HashSet<Form>();
+                m_Thread = new Thread(() =>
+                {
+                    while (!m_Stop)
+                    {
+                        Thread.Sleep(20);
+                        Form[] forms;
+                        try { forms = Application.OpenForms.Cast<Form>().ToArray(); }
+                        catch (InvalidOperationException) { continue; }   // changed while read: look again
+                        foreach (Form f in forms)
+                        {
+                            if (f.GetType().Name != "MessageBoxForm" || !f.IsHandleCreated || !seen.Add(f))
+                                continue;
+                            var text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f) as string;
+                            Boxes.Enqueue(text ?? f.Text);
+                            f.BeginInvoke((Action)(() => f.DialogResult = answer));
+                        }
+                    }
+                }) { IsBackground = true };
+                m_Thread.Start();
+            }
+
+            public void Dispose() { m_Stop = true; m_Thread.Join(1000); }
+        }
+
+        #endregion
+
+        [Fact]
+        public void J26_ConnectChecksTheIdentityAndFillsTheOnlineValuesFromTheDevice()
+        {
+            var frame = new TestFrame();
+            var master = new IoLinkMaster();
+            master[0x15] = System.Text.Encoding.UTF8.GetBytes("87654321");       // serial number
+            master[0x4A] = Hex("000000960000012C");                             // MDC3 switch 2: SP1 1.50 g, SP2 3.00 g
+            var dtm = Online(frame, master);
+            Assert.Equal(new[] { "VIM3_1", "True" }, frame.Of("OnOnlineStateChanged").Single());
+            Assert.Empty(frame.Of("OnErrorMessage"));
+            Assert.Equal("87654321", Online(dtm, "VarDeviceSerial"));
+            Assert.Equal(1, Convert.ToInt32(Online(dtm, "VarIOLinkVendorId")));
+            Assert.Equal(0x100705, Convert.ToInt32(Online(dtm, "VarIOLinkDeviceId")));
+            Assert.Equal(1.5, Convert.ToDouble(Online(dtm, "VarSwitchPoint32SP1")), 3);
+            Assert.Equal(3.0, Convert.ToDouble(Online(dtm, "VarSwitchPoint32SP2")), 3);
+            Assert.Equal("4321h", Online(dtm, "VarOperatingHours"));
+            Assert.Equal(0.0, Convert.ToDouble(Offline(dtm, "VarSwitchPoint32SP1")), 3);   // the DTM's own value stays
+        }
+
+        [Fact]
+        public void J21_UploadButtonTakesTheDeviceValuesIntoTheDtm()
+        {
+            var frame = new TestFrame();
+            var master = new IoLinkMaster();
+            var dtm = Online(frame, master);
+            master[0x40] = Hex("000000960000012C");     // MDC1 switch 1: SP1 1.50 mm/s, SP2 3.00 mm/s
+            master[0x60] = Hex("03");                   // signal filter
+            master[0x18] = System.Text.Encoding.UTF8.GetBytes("Pump 7");
+            Write(dtm, "ButtonUpload", 1);
+            WaitProgressEnd(frame, "Upload");
+            Assert.Equal(1.5, Convert.ToDouble(Offline(dtm, "VarSwitchPoint11SP1")), 3);
+            Assert.Equal(3.0, Convert.ToDouble(Offline(dtm, "VarSwitchPoint11SP2")), 3);
+            Assert.Equal(3, Convert.ToInt32(Offline(dtm, "VarSignalFilter")));
+            Assert.Equal("Pump 7", Offline(dtm, "VarApplicationTag"));
+            Assert.Equal(1.5, Convert.ToDouble(Online(dtm, "VarSwitchPoint11SP1")), 3);
+            Assert.Empty(frame.Of("OnErrorMessage"));
+        }
+
+        [Fact]
+        public void J22_DownloadButtonLeavesTheDtmValuesInTheDevice()
+        {
+            var frame = new TestFrame();
+            var master = new IoLinkMaster();
+            var dtm = Start(frame, master);
+            Write(dtm, "VarSwitchPoint12SP1", 2.5);       // edited offline
+            Write(dtm, "VarSwitchPoint12OffDelay", 300);
+            Write(dtm, "VarIQFunctionTemperatureSP2", 70);
+            Assert.True(((IDtmOnline)dtm).GoOnline());
+            WaitProgressEnd(frame, "Initial upload");
+            Write(dtm, "ButtonDownload", 1);
+            WaitProgressEnd(frame, "Download");
+            Assert.Equal("000000FA00000000", Hex(master[0x42]));
+            Assert.Equal("012C", Hex(master[0x55]));
+            Assert.Equal("FFFFFFD800000046", Hex(master[0x75]));
+            Assert.Equal(2.5, Convert.ToDouble(Online(dtm, "VarSwitchPoint12SP1")), 3);   // read back
+            Assert.Empty(frame.Of("OnErrorMessage"));
+        }
+
+        [Fact]
+        public void J23_AnEditWhileOnlineIsWrittenToTheDevice()
+        {
+            var frame = new TestFrame();
+            var master = new IoLinkMaster();
+            var dtm = Online(frame, master);
+            Write(dtm, "VarSwitchPoint21SP2", 0.75);
+            Until(() => Hex(master[0x44]) == "000000000000004B", "the device's SP2 of MDC2 switch 1");
+            Assert.Empty(frame.Of("OnErrorMessage"));
+        }
+
+        [Fact]
+        public void J11_ProcessDataIsReadCyclicallyWhileAUiIsOpen()
+        {
+            var frame = new TestFrame();
+            var master = new IoLinkMaster();
+            master[0x41] = Hex("000100000000");      // MDC1 switch 1: high-active, on above SP1 (0.00 mm/s)
+            master[0x43] = Hex("000100000000");      // MDC1 switch 2: high-active, on above SP1 …
+            master[0x42] = Hex("0000271000000000");  // … of 100.00 mm/s
+            master[0x4D] = Hex("010100000000");      // MDC4 switch 1: low-active, on above SP1 …
+            master[0x4C] = Hex("000000C800000000");  // … of 200 °C
+            var dtm = Online(frame, master);
+            Thread.Sleep(600);                       // three cycles without a UI: nothing read
+            Assert.Equal("-/-", Online(dtm, "VarMDC1OnlineValue"));
+            var form = new Form();
+            var ui = new ctrlConfiguration();
+            form.Controls.Add(ui);
+            form.Show();
+            Assert.True(((IDtmActiveXControl)ui).Init("ui1", "<FDT xmlns=\"x-schema:DTMFunctionCallSchema.xml\" xmlns:func=\"x-schema:DTMFunctionsSchema.xml\"><FDTFunctionCall func:functionId=\"100\"/></FDT>", dtm));
+            try
+            {
+                Until(() => (string)Online(dtm, "VarTrendData") != "", "a first cycle");    // set after all values
+                string v = (string)Online(dtm, "VarMDC1OnlineValue");
+                Assert.Matches(@"^[0-9]+\.[0-9]{2}mm/s$", v);
+                Assert.InRange(double.Parse(v.Replace("mm/s", ""), System.Globalization.CultureInfo.InvariantCulture), 0.5, 2.5);
+                Assert.Matches("^3[2-8]°C$", (string)Online(dtm, "VarMDC4OnlineValue"));
+                Assert.Equal(1, Convert.ToInt32(Online(dtm, "VarSwitchState11")));
+                Assert.Equal(0, Convert.ToInt32(Online(dtm, "VarSwitchState12")));
+                Assert.Equal(1, Convert.ToInt32(Online(dtm, "VarSwitchState41")));
+                var trend = Online(dtm, "VarTrendData");
+                Until(() => !Equals(Online(dtm, "VarTrendData"), trend), "the next cycle");
+            }
+            finally
+            {
+                ((IDtmActiveXControl)ui).PrepareToRelease();
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void J16_MaintenanceResetClearsTheCountersAndReadsThemAgain()
+        {
+            var frame = new TestFrame();
+            var master = new IoLinkMaster();
+            var dtm = Online(frame, master);
+            Assert.Equal("12h", Online(dtm, "VarMDC1OverrunTime"));
+            using (var user = new User(DialogResult.Yes))
+            {
+                Write(dtm, "ButtonMaintenanceReset", 1);
+                WaitProgressEnd(frame, "Upload");
+                Assert.Contains("Reset the maintenance data of the device?", user.Boxes);
+            }
+            Assert.Equal("000000000000", Hex(master[0xD8]));
+            Assert.Equal("0h", Online(dtm, "VarMDC1OverrunTime"));
+            Assert.Equal("0h", Online(dtm, "VarTimeSinceMaintenanceReset"));
+            Assert.Empty(frame.Of("OnErrorMessage"));
+        }
+
+        [Fact]
+        public void J18_RestoreFactorySettingsPutsTheDeviceBackToItsStartValues()
+        {
+            var frame = new TestFrame();
+            var master = new IoLinkMaster();
+            master[0x40] = Hex("000000960000012C");
+            master[0x18] = System.Text.Encoding.UTF8.GetBytes("Pump 7");
+            var dtm = Online(frame, master);
+            using (var user = new User(DialogResult.Yes))
+            {
+                Write(dtm, "ButtonRestoreFactorySettings", 1);
+                Until(() => user.Boxes.Count >= 2, "the success message");
+                Assert.Equal(new[] { "Restore the factory settings of the device? All device parameters are reset.",
+                    "The factory settings have been restored." }, user.Boxes.ToArray());
+            }
+            Assert.Equal("0000000000000000", Hex(master[0x40]));
+            Assert.Equal("", Hex(master[0x18]));
+            Assert.Empty(frame.Of("OnErrorMessage"));
+        }
+
+        [Fact]
+        public void J19_ApplicationResetIsFollowedByAnUpload()
+        {
+            var frame = new TestFrame();
+            var master = new IoLinkMaster();
+            master[0x46] = Hex("000000960000012C");
+            master[0x18] = System.Text.Encoding.UTF8.GetBytes("Pump 7");
+            var dtm = Online(frame, master);
+            Assert.Equal(1.5, Convert.ToDouble(Online(dtm, "VarSwitchPoint22SP1")), 3);
+            Assert.Equal("", Offline(dtm, "VarApplicationTag"));
+            using (var user = new User(DialogResult.Yes))
+            {
+                Write(dtm, "ButtonApplicationReset", 1);
+                WaitProgressEnd(frame, "Upload");
+                Assert.Equal(new[] { "Reset the device application? The parameters are uploaded from the device afterwards." }, user.Boxes.ToArray());
+            }
+            Assert.Equal(0.0, Convert.ToDouble(Offline(dtm, "VarSwitchPoint22SP1")), 3);
+            Assert.Equal(0.0, Convert.ToDouble(Online(dtm, "VarSwitchPoint22SP1")), 3);
+            Assert.Equal("Pump 7", Offline(dtm, "VarApplicationTag"));      // the tags stay
+            Assert.Empty(frame.Of("OnErrorMessage"));
+        }
+
+        [Fact]
+        public void J15_MaintenanceRefreshReadsTheMaintenanceIndices()
+        {
+            var frame = new TestFrame();
+            var master = new IoLinkMaster();
+            var dtm = Online(frame, master);
+            master[0xD9] = Hex("000000210007");       // MDC2: 33 h over threshold, 7 times
+            master[0xDD] = Hex("00000064");           // 100 h since maintenance
+            master[0xDF] = Hex("0001");               // MDC1 time alarm
+            Write(dtm, "ButtonMaintenanceRefresh", 1);
+            WaitProgressEnd(frame, "Upload");
+            Assert.Equal("33h", Online(dtm, "VarMDC2OverrunTime"));
+            Assert.Equal(7, Convert.ToInt32(Online(dtm, "VarMDC2OverrunCount")));
+            Assert.Equal("100h", Online(dtm, "VarTimeSinceMaintenanceReset"));
+            Assert.Equal(1, Convert.ToInt32(Online(dtm, "VarMDC1TimeAlarm")));
+        }
+
+        [Fact]
+        public void J17_DiagnosisRefreshReadsTheTemperatureAndPowerMonitors()
+        {
+            var frame = new TestFrame();
+            var master = new IoLinkMaster();
+            var dtm = Online(frame, master);
+            master[0xE2] = Hex("00000005000350F62A");   // 5 h, 3 times, max 80, min -10, now 42 °C
+            master[0xE3] = Hex("0000003A000D2F000000A8C000000E11");
+            Write(dtm, "ButtonRefreshDiagnosis", 1);
+            WaitProgressEnd(frame, "Upload");
+            Assert.Equal("5h", Online(dtm, "VarExceededOperatingHours"));
+            Assert.Equal("3", Online(dtm, "VarExceededCounter"));
+            Assert.Equal("80°C", Online(dtm, "VarMaxTemperature"));
+            Assert.Equal("-10°C", Online(dtm, "VarMinTemperature"));
+            Assert.Equal("42°C", Online(dtm, "VarOperatingTemperature"));
+            Assert.Equal("58", Online(dtm, "VarPowerCycles"));
+        }
+
+        [Fact]
+        public void J27_DifferingValuesAfterConnectAskTheFrameToOpenFunction500()
+        {
+            var frame = new TestFrame();
+            var master = new IoLinkMaster();
+            master[0x40] = Hex("000000960000012C");
+            var dtm = Online(frame, master);
+            var call = frame.WaitFor("OpenDialogActiveXControlRequest", 1, Timeout).Single();
+            Assert.Equal("VIM3_1", call[0]);
+            var doc = new XmlDocument();
+            doc.LoadXml(call[1]);
+            Assert.Equal("500", doc.SelectSingleNode("//@*[local-name()='functionId']").Value);
+        }
+
+        [Fact]
+        public void J28_DisconnectGoesOfflineAndClearsTheOnlineValues()
+        {
+            var frame = new TestFrame();
+            var master = new IoLinkMaster();
+            master[0x15] = System.Text.Encoding.UTF8.GetBytes("87654321");
+            var dtm = Online(frame, master);
+            Assert.Equal("87654321", Online(dtm, "VarDeviceSerial"));
+            Assert.True(((IDtm)dtm).PrepareToReleaseCommunication());
+            frame.WaitFor("OnPreparedToReleaseCommunication", 1, Timeout);
+            Assert.Equal(new[] { "VIM3_1", "False" }, frame.Of("OnOnlineStateChanged").Last());
+            Assert.Equal("", dtm.CommModule.CommunicationReference);
+            Assert.True(((IDtm)dtm).ReleaseCommunication());
+            Assert.NotEqual("87654321", Online(dtm, "VarDeviceSerial"));
+        }
+            // ---- the rules, branches and error paths these jobs rest on ----
+
+        [Theory]
+        [InlineData(0x0002, 0x100705, "Vendor ID2(2) invalid")]
+        [InlineData(0x0001, 0x100706, "Device ID3(6) invalid")]
+        public void AWrongDeviceIsRefusedWithItsMessageAndDisconnected(int vendorId, int deviceId, string reason)
+        {
+            var frame = new TestFrame();
+            var master = new IoLinkMaster((ushort)vendorId, (uint)deviceId);
+            var dtm = Start(frame, master);
+            Assert.True(((IDtmOnline)dtm).GoOnline());
+            var error = frame.WaitFor("OnErrorMessage", 1, Timeout).Single();
+            Assert.Equal(new[] { "VIM3_1", "The connected device is not a VIM3: " + reason }, error);
+            Until(() => dtm.CurrentState == FDT_STATE.OFFLINE, "offline");
+            Assert.Equal("", dtm.CommModule.CommunicationReference);
+            Assert.Empty(frame.Of("OnOnlineStateChanged"));
+            Assert.DoesNotContain(frame.Of("OnProgress"), p => p[1] == "Initial upload");
+        }
+
+        [Fact]
+        public void ADeviceRefusingAWriteFailsTheDownloadWithItsIoLinkError()
+        {
+            var frame = new TestFrame();
+            var master = new IoLinkMaster();
+            var dtm = Online(frame, master);
+            master[0x73] = Hex("0000");                 // a 2-byte record: the 4 bytes of a-RMS overrun it
+            Write(dtm, "ButtonDownload", 1);
+            WaitProgressEnd(frame, "Download");
+            Assert.Equal(new[] { "VIM3_1", "Download errors:\nIoLink Index: 115: ErrorCode: 128 AdditionalCode: 51" },
+                frame.WaitFor("OnErrorMessage", 1, Timeout).Single());
+        }
+
+        [Fact]
+        public void AnIndexTheDeviceDoesNotHoldFailsTheUploadWithItsIoLinkError()
+        {
+            var frame = new TestFrame();
+            var master = new IoLinkMaster();
+            var dtm = Online(frame, master);
+            master[0x60] = null;                        // the device no longer holds the signal filter
+            Write(dtm, "ButtonUpload", 1);
+            WaitProgressEnd(frame, "Upload");
+            Assert.Equal(new[] { "VIM3_1", "Upload errors:\nIoLink Index: 96: ErrorCode: 128 AdditionalCode: 17" },
+                frame.WaitFor("OnErrorMessage", 1, Timeout).Single());
+        }
+
+        [Theory]
+        [InlineData("VarSwitchPoint11SP1", 0.57, 0x40, "00000039")]              // u32 ×100, subindex 1 of two
+        [InlineData("VarIQFunctionVRMS", 20.07, 0x72, "000007D7")]              // u32 ×100, the whole record
+        [InlineData("VarIQFunctionTemperatureSP1", -45, 0x75, "FFFFFFD3")]     // signed i32 ×1
+        [InlineData("VarMDC1OverrunThreshold", 12.34, 0xD0, "000004D2")]       // u32 ×100 of a three-field record
+        public void AValueIsScaledOnTheWayToTheDeviceAndBack(string name, double value, int index, string bytes)
+        {
+            var frame = new TestFrame();
+            var master = new IoLinkMaster();
+            var dtm = Online(frame, master);
+            Write(dtm, name, value);
+            Until(() => Hex(master[index]).StartsWith(bytes), "the device's record " + index);
+            Write(dtm, name, 0);                        // the DTM forgets it …
+            Until(() => !Hex(master[index]).StartsWith(bytes), "the device's record " + index + " cleared");
+            master[index] = Hex(bytes + Hex(master[index]).Substring(bytes.Length));
+            Write(dtm, "ButtonUpload", 1);              // … and gets it back from the device
+            WaitProgressEnd(frame, "Upload");
+            Assert.Equal(value, Convert.ToDouble(Offline(dtm, name)), 4);
+        }
+
+        [Fact]
+        public void TheFrameUploadsAndDownloadsThroughIDtmOnlineParameter()
+        {
+            var frame = new TestFrame();
+            var master = new IoLinkMaster();
+            var dtm = Online(frame, master);
+            master[0x60] = Hex("02");
+            Assert.True(((IDtmOnlineParameter)dtm).UploadRequest("up1", ""));
+            Assert.Equal(new[] { "VIM3_1", "True" }, frame.WaitFor("OnUploadFinished", 1, Timeout).Single());
+            Assert.Equal(2, Convert.ToInt32(Offline(dtm, "VarSignalFilter")));
+            master[0x60] = Hex("05");
+            Assert.True(((IDtmOnlineParameter)dtm).DownloadRequest("down1", ""));
+            Assert.Equal(new[] { "VIM3_1", "True" }, frame.WaitFor("OnDownloadFinished", 1, Timeout).Single());
+            Assert.Equal("02", Hex(master[0x60]));
+        }
+
+        [Fact]
+        public void NoDialogOpensWhenTheValuesAgreeOrTheFrameForbidsPrivateDialogs()
+        {
+            var agree = new TestFrame();
+            Online(agree, new IoLinkMaster());
+            var forbids = new TestFrame();
+            var master = new IoLinkMaster();
+            master[0x40] = Hex("000000960000012C");
+            var dtm = Start(forbids, master);
+            Assert.True(((IDtm)dtm).PrivateDialogEnabled(false));
+            Assert.True(((IDtmOnline)dtm).GoOnline());
+            WaitProgressEnd(forbids, "Initial upload");
+            Thread.Sleep(500);                          // the dialog would be asked for 200 ms after the upload
+            Assert.Empty(agree.Of("OpenDialogActiveXControlRequest"));
+            Assert.Empty(forbids.Of("OpenDialogActiveXControlRequest"));
+        }
+
+        [Fact]
+        public void AConfirmationAnsweredNoSendsNoCommand()
+        {
+            var frame = new TestFrame();
+            var master = new IoLinkMaster();
+            var dtm = Online(frame, master);
+            using (var user = new User(DialogResult.No))
+            {
+                Write(dtm, "ButtonMaintenanceReset", 1);
+                Assert.Single(user.Boxes);
+            }
+            Write(dtm, "ButtonMaintenanceRefresh", 1);  // sent after the reset would have been
+            WaitProgressEnd(frame, "Upload");
+            Assert.Equal("0000000C0003", Hex(master[0xD8]));
+            Assert.Equal("12h", Online(dtm, "VarMDC1OverrunTime"));
+        }
+
+        [Fact]
+        public void ClosingTheLastUiStopsTheCyclicReads()
+        {
+            var frame = new TestFrame();
+            var dtm = Online(frame, new IoLinkMaster());
+            var form = new Form();
+            var ui = new ctrlConfiguration();
+            form.Controls.Add(ui);
+            form.Show();
+            Assert.True(((IDtmActiveXControl)ui).Init("ui1", "<FDT xmlns=\"x-schema:DTMFunctionCallSchema.xml\" xmlns:func=\"x-schema:DTMFunctionsSchema.xml\"><FDTFunctionCall func:functionId=\"100\"/></FDT>", dtm));
+            Until(() => (string)Online(dtm, "VarTrendData") != "", "a first cycle");
+            Assert.True(((IDtmActiveXControl)ui).PrepareToRelease());
+            form.Close();
+            Thread.Sleep(300);                          // a read sent before the close may still land
+            var trend = Online(dtm, "VarTrendData");
+            Thread.Sleep(600);                          // three cycles
+            Assert.Equal(trend, Online(dtm, "VarTrendData"));
+        }
+    }
+}
