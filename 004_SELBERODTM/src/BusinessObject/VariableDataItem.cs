@@ -66,9 +66,9 @@ namespace SELBERO.DTM.BusinessObject
         /// </summary>
         ReadOnlyOnline,
 
+        Invisible,
         ClearReadOnly = ReadWrite,
         ReadOnlyInOfflienMode = ReadOnlyOffline,
-        Invisible,
     }
 
     /// <summary>
