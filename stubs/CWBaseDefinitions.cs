@@ -84,11 +84,6 @@ namespace CWBaseDefinitions
         Offline = 1,
     }
 
-    public enum enumUIType
-    {
-        Modal = 1,
-    }
-
     public enum EXPORT
     {
         NONE = 0,
@@ -360,12 +355,6 @@ namespace CWBaseDefinitions
                 IsStandard = false, ApplicationId = (APPLIDS)(-1), Label = name ?? "", Text1 = s1, Text2 = s2, FunctionId = functionId,
                 Status = status, Features = feature, Text3 = s3, Text4 = s4, DataSet = dataset, ProgId = progId ?? ""
             });
-        }
-
-        /// <summary>Removes all entries (before the DTM recalculates its functions).</summary>
-        internal void Clear()
-        {
-            Entries.Clear();
         }
 
         /// <summary>

@@ -85,7 +85,6 @@ namespace Jigfdt.Fdt100
     [ComVisible(true)]
     public interface IDtmActiveXInformation
     {
-        string GetActiveXGuid(string functionCall);
         string GetActiveXProgId(string functionCall);
     }
 
