@@ -130,7 +130,6 @@ namespace CWGenericBase
         /// <summary>The frame's event sink (the container given in Environment2).</summary>
         internal IDtmEvents FrameEvents { get { return m_Container as IDtmEvents; } }
 
-        internal IFdtContainer Container { get { return m_Container; } }
 
         /// <summary>
         /// Joins DTM, communication module and business object, then lets both modules initialize.
@@ -498,24 +497,6 @@ namespace CWGenericBase
         {
             FunctionInfo.Entry entry = FindFunction(FunctionIdOf(functionCall));
             return entry != null ? entry.ProgId : "";
-        }
-
-        /// <summary>The GUID of the DTM's class registered under the function's ProgId.</summary>
-        public string GetActiveXGuid(string functionCall)
-        {
-            string progId = GetActiveXProgId(functionCall);
-            if (progId != "")
-            {
-                foreach (Type t in GetType().Assembly.GetTypes())
-                {
-                    ProgIdAttribute attr = (ProgIdAttribute)Attribute.GetCustomAttribute(t, typeof(ProgIdAttribute));
-                    if (attr != null && attr.Value == progId)
-                    {
-                        return t.GUID.ToString("B");
-                    }
-                }
-            }
-            return "";
         }
 
         #endregion

@@ -242,17 +242,6 @@ namespace PFVim3Dtm.Tests
         }
 
         [Fact]
-        public void InvokeFunctionRequestHandsUiFunctionsToTheFrameAndRefusesUnknownOnes()
-        {
-            var frame = new TestFrame();
-            var dtm = Start(frame);
-            Assert.False(((IDtm)dtm).InvokeFunctionRequest("inv999", FunctionCall(999)));
-            Assert.True(((IDtm)dtm).InvokeFunctionRequest("inv100", FunctionCall(100)));
-            Assert.Equal(FunctionCall(100), frame.Of("OpenActiveXControlRequest").Single()[1]);
-            Assert.Equal(new[] { "VIM3_1", "inv100", "True" }, frame.Of("OnInvokedFunctionFinished").Single());
-        }
-
-        [Fact]
         public void SingleInstanceReadAndWriteOfUnknownIdsAnswerTheirErrors()
         {
             var sida = (IDtmSingleInstanceDataAccess)Start(new TestFrame());

@@ -79,42 +79,6 @@ namespace PFVim3Dtm.Tests
 
         static string Hex(byte[] b) => b == null ? null : string.Concat(b.Select(x => x.ToString("X2")));
 
-        /// <summary>
-        /// The user at the DTM's message boxes: answers each one that opens with <paramref name="answer"/> and keeps its text.
-        /// </summary>
-        sealed class User : IDisposable
-        {
-            public readonly ConcurrentQueue<string> Boxes = new ConcurrentQueue<string>();
-            readonly Thread m_Thread;
-            volatile bool m_Stop;
-
-            public User(DialogResult answer)
-            {
-                var seen = new HashSet<Form>();
-                m_Thread = new Thread(() =>
-                {
-                    while (!m_Stop)
-                    {
-                        Thread.Sleep(20);
-                        Form[] forms;
-                        try { forms = Application.OpenForms.Cast<Form>().ToArray(); }
-                        catch (InvalidOperationException) { continue; }   // changed while read: look again
-                        foreach (Form f in forms)
-                        {
-                            if (f.GetType().Name != "MessageBoxForm" || !f.IsHandleCreated || !seen.Add(f))
-                                continue;
-                            var text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f) as string;
-                            Boxes.Enqueue(text ?? f.Text);
-                            f.BeginInvoke((Action)(() => f.DialogResult = answer));
-                        }
-                    }
-                }) { IsBackground = true };
-                m_Thread.Start();
-            }
-
-            public void Dispose() { m_Stop = true; m_Thread.Join(1000); }
-        }
-
         #endregion
 
         [Fact]
@@ -134,45 +98,6 @@ namespace PFVim3Dtm.Tests
             Assert.Equal(3.0, Convert.ToDouble(Online(dtm, "VarSwitchPoint32SP2")), 3);
             Assert.Equal("4321h", Online(dtm, "VarOperatingHours"));
             Assert.Equal(0.0, Convert.ToDouble(Offline(dtm, "VarSwitchPoint32SP1")), 3);   // the DTM's own value stays
-        }
-
-        [Fact]
-        public void J21_UploadButtonTakesTheDeviceValuesIntoTheDtm()
-        {
-            var frame = new TestFrame();
-            var master = new IoLinkMaster();
-            var dtm = Online(frame, master);
-            master[0x40] = Hex("000000960000012C");     // MDC1 switch 1: SP1 1.50 mm/s, SP2 3.00 mm/s
-            master[0x60] = Hex("03");                   // signal filter
-            master[0x18] = System.Text.Encoding.UTF8.GetBytes("Pump 7");
-            Write(dtm, "ButtonUpload", 1);
-            WaitProgressEnd(frame, "Upload");
-            Assert.Equal(1.5, Convert.ToDouble(Offline(dtm, "VarSwitchPoint11SP1")), 3);
-            Assert.Equal(3.0, Convert.ToDouble(Offline(dtm, "VarSwitchPoint11SP2")), 3);
-            Assert.Equal(3, Convert.ToInt32(Offline(dtm, "VarSignalFilter")));
-            Assert.Equal("Pump 7", Offline(dtm, "VarApplicationTag"));
-            Assert.Equal(1.5, Convert.ToDouble(Online(dtm, "VarSwitchPoint11SP1")), 3);
-            Assert.Empty(frame.Of("OnErrorMessage"));
-        }
-
-        [Fact]
-        public void J22_DownloadButtonLeavesTheDtmValuesInTheDevice()
-        {
-            var frame = new TestFrame();
-            var master = new IoLinkMaster();
-            var dtm = Start(frame, master);
-            Write(dtm, "VarSwitchPoint12SP1", 2.5);       // edited offline
-            Write(dtm, "VarSwitchPoint12OffDelay", 300);
-            Write(dtm, "VarIQFunctionTemperatureSP2", 70);
-            Assert.True(((IDtmOnline)dtm).GoOnline());
-            WaitProgressEnd(frame, "Initial upload");
-            Write(dtm, "ButtonDownload", 1);
-            WaitProgressEnd(frame, "Download");
-            Assert.Equal("000000FA00000000", Hex(master[0x42]));
-            Assert.Equal("012C", Hex(master[0x55]));
-            Assert.Equal("FFFFFFD800000046", Hex(master[0x75]));
-            Assert.Equal(2.5, Convert.ToDouble(Online(dtm, "VarSwitchPoint12SP1")), 3);   // read back
-            Assert.Empty(frame.Of("OnErrorMessage"));
         }
 
         [Fact]
@@ -222,102 +147,6 @@ namespace PFVim3Dtm.Tests
                 ((IDtmActiveXControl)ui).PrepareToRelease();
                 form.Close();
             }
-        }
-
-        [Fact]
-        public void J16_MaintenanceResetClearsTheCountersAndReadsThemAgain()
-        {
-            var frame = new TestFrame();
-            var master = new IoLinkMaster();
-            var dtm = Online(frame, master);
-            Assert.Equal("12h", Online(dtm, "VarMDC1OverrunTime"));
-            using (var user = new User(DialogResult.Yes))
-            {
-                Write(dtm, "ButtonMaintenanceReset", 1);
-                WaitProgressEnd(frame, "Upload");
-                Assert.Contains("Reset the maintenance data of the device?", user.Boxes);
-            }
-            Assert.Equal("000000000000", Hex(master[0xD8]));
-            Assert.Equal("0h", Online(dtm, "VarMDC1OverrunTime"));
-            Assert.Equal("0h", Online(dtm, "VarTimeSinceMaintenanceReset"));
-            Assert.Empty(frame.Of("OnErrorMessage"));
-        }
-
-        [Fact]
-        public void J18_RestoreFactorySettingsPutsTheDeviceBackToItsStartValues()
-        {
-            var frame = new TestFrame();
-            var master = new IoLinkMaster();
-            master[0x40] = Hex("000000960000012C");
-            master[0x18] = System.Text.Encoding.UTF8.GetBytes("Pump 7");
-            var dtm = Online(frame, master);
-            using (var user = new User(DialogResult.Yes))
-            {
-                Write(dtm, "ButtonRestoreFactorySettings", 1);
-                Until(() => user.Boxes.Count >= 2, "the success message");
-                Assert.Equal(new[] { "Restore the factory settings of the device? All device parameters are reset.",
-                    "The factory settings have been restored." }, user.Boxes.ToArray());
-            }
-            Assert.Equal("0000000000000000", Hex(master[0x40]));
-            Assert.Equal("", Hex(master[0x18]));
-            Assert.Empty(frame.Of("OnErrorMessage"));
-        }
-
-        [Fact]
-        public void J19_ApplicationResetIsFollowedByAnUpload()
-        {
-            var frame = new TestFrame();
-            var master = new IoLinkMaster();
-            master[0x46] = Hex("000000960000012C");
-            master[0x18] = System.Text.Encoding.UTF8.GetBytes("Pump 7");
-            var dtm = Online(frame, master);
-            Assert.Equal(1.5, Convert.ToDouble(Online(dtm, "VarSwitchPoint22SP1")), 3);
-            Assert.Equal("", Offline(dtm, "VarApplicationTag"));
-            using (var user = new User(DialogResult.Yes))
-            {
-                Write(dtm, "ButtonApplicationReset", 1);
-                WaitProgressEnd(frame, "Upload");
-                Assert.Equal(new[] { "Reset the device application? The parameters are uploaded from the device afterwards." }, user.Boxes.ToArray());
-            }
-            Assert.Equal(0.0, Convert.ToDouble(Offline(dtm, "VarSwitchPoint22SP1")), 3);
-            Assert.Equal(0.0, Convert.ToDouble(Online(dtm, "VarSwitchPoint22SP1")), 3);
-            Assert.Equal("Pump 7", Offline(dtm, "VarApplicationTag"));      // the tags stay
-            Assert.Empty(frame.Of("OnErrorMessage"));
-        }
-
-        [Fact]
-        public void J15_MaintenanceRefreshReadsTheMaintenanceIndices()
-        {
-            var frame = new TestFrame();
-            var master = new IoLinkMaster();
-            var dtm = Online(frame, master);
-            master[0xD9] = Hex("000000210007");       // MDC2: 33 h over threshold, 7 times
-            master[0xDD] = Hex("00000064");           // 100 h since maintenance
-            master[0xDF] = Hex("0001");               // MDC1 time alarm
-            Write(dtm, "ButtonMaintenanceRefresh", 1);
-            WaitProgressEnd(frame, "Upload");
-            Assert.Equal("33h", Online(dtm, "VarMDC2OverrunTime"));
-            Assert.Equal(7, Convert.ToInt32(Online(dtm, "VarMDC2OverrunCount")));
-            Assert.Equal("100h", Online(dtm, "VarTimeSinceMaintenanceReset"));
-            Assert.Equal(1, Convert.ToInt32(Online(dtm, "VarMDC1TimeAlarm")));
-        }
-
-        [Fact]
-        public void J17_DiagnosisRefreshReadsTheTemperatureAndPowerMonitors()
-        {
-            var frame = new TestFrame();
-            var master = new IoLinkMaster();
-            var dtm = Online(frame, master);
-            master[0xE2] = Hex("00000005000350F62A");   // 5 h, 3 times, max 80, min -10, now 42 °C
-            master[0xE3] = Hex("0000003A000D2F000000A8C000000E11");
-            Write(dtm, "ButtonRefreshDiagnosis", 1);
-            WaitProgressEnd(frame, "Upload");
-            Assert.Equal("5h", Online(dtm, "VarExceededOperatingHours"));
-            Assert.Equal("3", Online(dtm, "VarExceededCounter"));
-            Assert.Equal("80°C", Online(dtm, "VarMaxTemperature"));
-            Assert.Equal("-10°C", Online(dtm, "VarMinTemperature"));
-            Assert.Equal("42°C", Online(dtm, "VarOperatingTemperature"));
-            Assert.Equal("58", Online(dtm, "VarPowerCycles"));
         }
 
         [Fact]

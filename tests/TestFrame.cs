@@ -1,8 +1,16 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
+using System.Windows.Forms;
 using Jigfdt.Fdt100;
+using Xunit;
+
+// WinForms under Mono (libgdiplus) is not safe with UIs built on several threads at once, and each UI test
+// class closes the forms it opened: the test classes run one after another.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace PFVim3Dtm.Tests
 {
@@ -42,5 +50,41 @@ namespace PFVim3Dtm.Tests
         public void OnItemListResponse(string invokeId, string itemList) => Add(nameof(OnItemListResponse), invokeId, itemList);
         public void OnReadResponse(string invokeId, string itemList) => Add(nameof(OnReadResponse), invokeId, itemList);
         public void OnWriteResponse(string invokeId, string itemList) => Add(nameof(OnWriteResponse), invokeId, itemList);
+    }
+
+    /// <summary>
+    /// The user at the DTM's message boxes: answers each one that opens with <paramref name="answer"/> and keeps its text.
+    /// </summary>
+    sealed class User : IDisposable
+    {
+        public readonly ConcurrentQueue<string> Boxes = new ConcurrentQueue<string>();
+        readonly Thread m_Thread;
+        volatile bool m_Stop;
+
+        public User(DialogResult answer)
+        {
+            var seen = new HashSet<Form>();
+            m_Thread = new Thread(() =>
+            {
+                while (!m_Stop)
+                {
+                    Thread.Sleep(20);
+                    Form[] forms;
+                    try { forms = Application.OpenForms.Cast<Form>().ToArray(); }
+                    catch (InvalidOperationException) { continue; }   // changed while read: look again
+                    foreach (Form f in forms)
+                    {
+                        if (f.GetType().Name != "MessageBoxForm" || !f.IsHandleCreated || !seen.Add(f))
+                            continue;
+                        var text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f) as string;
+                        Boxes.Enqueue(text ?? f.Text);
+                        f.BeginInvoke((Action)(() => f.DialogResult = answer));
+                    }
+                }
+            }) { IsBackground = true };
+            m_Thread.Start();
+        }
+
+        public void Dispose() { m_Stop = true; m_Thread.Join(1000); }
     }
 }

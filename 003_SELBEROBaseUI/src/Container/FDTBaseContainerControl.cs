@@ -138,7 +138,8 @@ namespace SELBERO.BaseUI.Container
 			bool help = false;
 			if(m_HelpfileName != "")
 			{
-				Help.ShowHelp(this,m_HelpfileName,HelpNavigator.Topic,helpcontextid);
+				// the topic file of the help folder, opened as the help file is (Mono's ShowHelp ignores HelpNavigator.Topic)
+				Help.ShowHelp(this,System.IO.Path.GetDirectoryName(m_HelpfileName)+"/"+helpcontextid.Replace('\\','/'));
 				help = true;
 			}
 

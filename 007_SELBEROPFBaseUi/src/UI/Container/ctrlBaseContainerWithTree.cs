@@ -116,6 +116,8 @@ namespace SELBERO.PF.BaseUi.UI.Container
 
         protected virtual void OnActivateDisplay(string displayname)
         {
+            // an activated display refreshes what it shows (BaseDisplayControl.TriggerRefresh)
+            GetControl(displayname)?.TriggerRefresh();
         }
 
         #endregion

@@ -279,7 +279,9 @@ namespace SELBERO.PF.BaseUi.UI.Display
         {
            if(m_CloseOnLeave)
            {
-              if(Visible && !IsDisposed)
+              // not for clicks in a dialog opened from here (file dialog, message box): on Windows these
+              // run their own message loop, under Mono they reach the filter and closing would leave this form empty
+              if(Visible && !IsDisposed && Form.ActiveForm == FindForm())
               {
                  // The current cursor position is compared with the client area mapped to screen
                  // coordinates. Child controls lie inside that area, so clicks on them do not

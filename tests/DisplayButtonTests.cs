@@ -1,0 +1,410 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml;
+using CWBaseDefinitions;
+using Jigfdt.Fdt100;
+using SELBERO.BaseUI.GenericControl;
+using SELBERO.DTM.BusinessObject;
+using SELBERO.PF.BaseUi.UI.Container;
+using SELBERO.PF.VIM3.Dtm;
+using SELBERO.PF.VIM3.UI.Display;
+using Stubs;
+using Xunit;
+
+namespace PFVim3Dtm.Tests
+{
+    /// <summary>
+    /// The buttons of the configuration UI's displays (issue 6: J15-J19, J21, J22, J30-J33), pressed in the UI the frame
+    /// opened, with the IO-Link master stand-in and its VIM3; and the rules these jobs rest on.
+    /// </summary>
+    public class DisplayButtonTests
+    {
+        static readonly string DataPath = Path.Combine(Path.GetDirectoryName(typeof(DtmMain).Assembly.Location), "DtmData");
+
+        /// <summary>A DTM with its frame and device; the user answers its message boxes (their texts are kept).</summary>
+        class Session
+        {
+            public readonly TestFrame Frame = new TestFrame();
+            public readonly IoLinkMaster Master;
+            public readonly DtmMain Dtm = new DtmMain();
+            public readonly User User;
+            public ConcurrentQueue<string> Boxes => User.Boxes;
+            public ctrlBaseContainerWithTree Ui;
+
+            public Session(IFdtCommunication channel = null, IoLinkMaster master = null)
+            {
+                Master = master ?? new IoLinkMaster();
+                Assert.True(((IDtm2)Dtm).Environment2("VIM3_1", Frame, ""));
+                var type = Doc(((IDtmInformation)Dtm).GetInformation("")).SelectSingleNode("//*[local-name()='DtmDeviceType']");
+                Assert.True(((IDtm)Dtm).InitNew("<FDT xmlns=\"x-schema:DTMDeviceTypeSchema.xml\" xmlns:fdt=\"x-schema:FDTDataTypesSchema.xml\">" + type.OuterXml + "</FDT>"));
+                Assert.True(((IDtm)Dtm).PrivateDialogEnabled(true));
+                Assert.True(((IDtm)Dtm).SetCommunication(channel ?? Master));
+                if (t_Disposables != null)                                    // on a test's UI thread
+                    t_Disposables.Add(User = new User(DialogResult.Yes));
+            }
+
+            /// <summary>Connects and waits until the initial upload has finished.</summary>
+            public void Connect()
+            {
+                Assert.True(((IDtmOnline)Dtm).GoOnline());
+                Assert.True(Pump(() => Ended("Initial upload")), "initial upload");
+            }
+
+            public bool Ended(string block, int count = 1) => Frame.Of("OnProgress").Count(p => p[1] == block && p[3] == "False") >= count;
+
+            /// <summary>Opens function 100 as the frame does and shows one of its displays.</summary>
+            public Control Show(string display)
+            {
+                var ui = new SELBERO.PF.VIM3.UI.Container.ctrlConfiguration { Dock = DockStyle.Fill };
+                Ui = ui;
+                var form = new Form { Width = 1200, Height = 800 };
+                t_Disposables.Add(form);
+                form.Controls.Add(ui);
+                form.FormClosed += delegate { ((IDtmActiveXControl)ui).PrepareToRelease(); };
+                form.Show();
+                Assert.True(((IDtmActiveXControl)ui).Init(Guid.NewGuid().ToString(),
+                    "<FDT xmlns=\"x-schema:DTMFunctionCallSchema.xml\" xmlns:func=\"x-schema:DTMFunctionsSchema.xml\"><FDTFunctionCall func:functionId=\"100\"/></FDT>", (IDtm)Dtm));
+                Pump(() => false, 300);
+                Assert.True(ui.ShowDisplay(display), display);
+                return ui.GetControl(display);
+            }
+
+            public object Offline(string name) => Value(DATASET.OFFLINE, name);
+
+            object Value(DATASET ds, string name) => Dtm.BOModule.GetObject(ds, Dtm.BOModule.GetIdByName(ds, name)).Value;
+        }
+
+        /// <summary>The frame's channel to a device that answers every system command (index 2) with an IO-Link error.</summary>
+        class RefusingChannel : IFdtCommunication, IFdtCommunicationEvents
+        {
+            public readonly IoLinkMaster Master = new IoLinkMaster();
+            IFdtCommunicationEvents m_Dtm;
+            public string GetSupportedProtocols() => Master.GetSupportedProtocols();
+            public bool ConnectRequest(IFdtCommunicationEvents callback, string invokeId, string protocolId, string fdtXml) { m_Dtm = callback; return Master.ConnectRequest(this, invokeId, protocolId, fdtXml); }
+            public bool DisconnectRequest(string invokeId, string fdtXml) => Master.DisconnectRequest(invokeId, fdtXml);
+            public bool TransactionRequest(string invokeId, string fdtXml) => Master.TransactionRequest(invokeId, fdtXml);
+            public void OnConnectResponse(string invokeId, string response) => m_Dtm.OnConnectResponse(invokeId, response);
+            public void OnDisconnectResponse(string invokeId, string response) => m_Dtm.OnDisconnectResponse(invokeId, response);
+            public void OnAbort(string communicationReference) => m_Dtm.OnAbort(communicationReference);
+            public void OnTransactionResponse(string invokeId, string response) => m_Dtm.OnTransactionResponse(invokeId,
+                response.Contains("<WriteResponse") && response.Contains(" index=\"2\"") ? response.Replace("errorCode=\"0\" additionalCode=\"0\"", "errorCode=\"128\" additionalCode=\"53\"") : response);
+        }
+
+        static XmlDocument Doc(string xml)
+        {
+            var doc = new XmlDocument();
+            doc.LoadXml(xml);
+            return doc;
+        }
+
+        static byte[] Hex(string s) => Enumerable.Range(0, s.Length / 2).Select(i => Convert.ToByte(s.Substring(2 * i, 2), 16)).ToArray();
+
+        static string Hex(byte[] b) => b == null ? null : string.Concat(b.Select(x => x.ToString("X2")));
+
+        [ThreadStatic] static List<IDisposable> t_Disposables;
+
+        /// <summary>Runs a test body on an STA thread of its own that owns its WinForms controls; rethrows its failure.</summary>
+        static void OnUiThread(Action body)
+        {
+            Exception error = null;
+            var thread = new Thread(() =>
+            {
+                t_Disposables = new List<IDisposable>();
+                try { body(); }
+                catch (Exception e) { error = e; }
+                finally { foreach (IDisposable d in t_Disposables) d.Dispose(); t_Disposables.Clear(); }   // only this test's forms: other classes run alongside
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            Assert.True(thread.Join(120000), "the UI thread did not finish");
+            if (error != null)
+                ExceptionDispatchInfo.Capture(error).Throw();
+        }
+
+        /// <summary>Processes window messages until the condition holds or the time is up; returns the condition.</summary>
+        static bool Pump(Func<bool> until, int timeoutMs = 10000)
+        {
+            var end = DateTime.UtcNow.AddMilliseconds(timeoutMs);
+            while (!until() && DateTime.UtcNow < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            return until();
+        }
+
+        static IEnumerable<Control> All(Control c) => new[] { c }.Concat(c.Controls.Cast<Control>().SelectMany(All));
+
+        static Control Find(Control root, string name) => All(root).First(c => c.Name == name);
+
+        /// <summary>What the display shows in a label, or in the value box of a variable control.</summary>
+        static string Shown(Control display, string name)
+        {
+            var c = Find(display, name);
+            return (All(c).FirstOrDefault(v => v.Name == "txtVar" || v.Name == "lblVar") ?? c).Text;
+        }
+
+        /// <summary>The user clicks a button of a display.</summary>
+        static void Click(Control display, string button) =>
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Find(display, button), new object[] { EventArgs.Empty });
+
+        /// <summary>Sets MONO_HELP_VIEWER to a script that records what it is asked to open; returns the file it writes.</summary>
+        static string RecordHelp()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "vim3help" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string script = Path.Combine(dir, "viewer.sh"), log = Path.Combine(dir, "opened");
+            File.WriteAllText(script, "#!/bin/sh\necho \"$@\" >> \"" + log + "\"\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + script).WaitForExit();
+            Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", script);
+            return log;
+        }
+
+        static string[] Opened(string log, int count) =>
+            Pump(() => File.Exists(log) && File.ReadAllLines(log).Length >= count) ? File.ReadAllLines(log) : new string[0];
+
+        [Fact] // J15
+        public void MaintenanceDisplayShowsTheDeviceReadingsAndItsRefreshButtonReadsThemAgain()
+        {
+            OnUiThread(() =>
+            {
+                var s = new Session();
+                s.Connect();
+                s.Master[0xD8] = Hex("000000210007");                 // read when the display opens
+                var display = s.Show("DisplaySensorConfigurationMaintenance");
+                Assert.True(Pump(() => Shown(display, "lblMDC1OverrunTimeValue") == "33h"), Shown(display, "lblMDC1OverrunTimeValue"));
+                Assert.Equal("7", Shown(display, "lblMDC1OverrunCountValue"));
+                Assert.Equal("4321h", Shown(display, "lblTimeSinceMaintenanceResetValue"));
+                Assert.True(Pump(() => Shown(display, "lblMDC1Value").EndsWith("mm/s")), Shown(display, "lblMDC1Value"));   // process data
+                Assert.Equal("0", Shown(display, "lblMaintenanceWarningValue"));
+                s.Master[0xDD] = Hex("00000064");
+                s.Master[0xDF] = Hex("0001");
+                Click(display, "btRefresh");
+                Assert.True(Pump(() => Shown(display, "lblTimeSinceMaintenanceResetValue") == "100h"), Shown(display, "lblTimeSinceMaintenanceResetValue"));
+                Assert.True(Pump(() => Shown(display, "lblMDC1TimeAlarmValue") == "1"), "time alarm");
+                Assert.True(Pump(() => Shown(display, "lblMaintenanceWarningValue") == "1"), "maintenance warning");
+            });
+        }
+
+        [Fact] // J16
+        public void MaintenanceResetButtonAsksAndTheDisplayShowsTheClearedCounters()
+        {
+            OnUiThread(() =>
+            {
+                var s = new Session();
+                s.Connect();
+                var display = s.Show("DisplaySensorConfigurationMaintenance");
+                Assert.True(Pump(() => Shown(display, "lblMDC2OverrunTimeValue") == "12h"));
+                Click(display, "btMaintenanceReset");
+                Assert.Equal(new[] { "Reset the maintenance data of the device?" }, s.Boxes);
+                Assert.True(Pump(() => Shown(display, "lblMDC2OverrunTimeValue") == "0h"), Shown(display, "lblMDC2OverrunTimeValue"));
+                Assert.Equal("0", Shown(display, "lblMDC2OverrunCountValue"));
+                Assert.True(Pump(() => Shown(display, "lblTimeSinceMaintenanceResetValue") == "0h"), "time since maintenance");
+                Assert.Equal("000000000000", Hex(s.Master[0xD9]));
+                Assert.Empty(s.Frame.Of("OnErrorMessage"));
+            });
+        }
+
+        [Fact] // J17
+        public void DiagnosisDisplayReadsTheMonitorsWhenItOpensAndShowsThem()
+        {
+            OnUiThread(() =>
+            {
+                var s = new Session();
+                s.Connect();
+                s.Master[0xE2] = Hex("00000005000350F62A");            // 5 h, 3 times, max 80, min -10, now 42 °C
+                var display = s.Show("DisplaySensorDiagnosis");
+                Assert.True(Pump(() => Shown(display, "ctrlVarDeviceOperatingTemperature") == "42°C"), Shown(display, "ctrlVarDeviceOperatingTemperature"));
+                Assert.Equal("80°C", Shown(display, "ctrlVarDeviceMaxTemperature"));
+                Assert.Equal("-10°C", Shown(display, "ctrlVarDeviceMinTemperature"));
+                Assert.Equal("57", Shown(display, "ctrlVarDevicePowerCycles"));
+                Assert.Equal("4321h", Shown(display, "ctrlVarDeviceOperatingHours"));
+                Assert.Equal("0x000000 No event", Shown(display, "ctrlDetailedDeviceStatus1"));
+            });
+        }
+
+        [Fact] // J18
+        public void RestoreFactorySettingsButtonAsksAndReportsTheDevicesSuccess()
+        {
+            OnUiThread(() =>
+            {
+                var s = new Session();
+                s.Master[0x40] = Hex("000000960000012C");
+                s.Connect();
+                var display = s.Show("DisplaySensorService");
+                Click(display, "btResetToFactoryDefaults");
+                Assert.True(Pump(() => s.Boxes.Count >= 2), "the device's answer");
+                Assert.Equal(new[] { "Restore the factory settings of the device? All device parameters are reset.",
+                    "The factory settings have been restored." }, s.Boxes);
+                Assert.Equal("0000000000000000", Hex(s.Master[0x40]));
+            });
+        }
+
+        [Fact] // J19
+        public void ApplicationResetButtonAsksAndUploadsTheDevicesValues()
+        {
+            OnUiThread(() =>
+            {
+                var s = new Session();
+                s.Master[0x60] = Hex("04");
+                s.Connect();
+                Assert.NotEqual(4, Convert.ToInt32(s.Offline("VarSignalFilter")));
+                var display = s.Show("DisplaySensorService");
+                Click(display, "btApplicationReset");
+                Assert.Equal(new[] { "Reset the device application? The parameters are uploaded from the device afterwards." }, s.Boxes);
+                Assert.True(Pump(() => s.Ended("Upload")), "upload");
+                Assert.Equal(0, Convert.ToInt32(s.Offline("VarSignalFilter")));
+                Assert.Equal("00", Hex(s.Master[0x60]));
+            });
+        }
+
+        [Fact] // J21
+        public void UploadTreeButtonTakesTheDeviceValuesIntoTheDisplays()
+        {
+            OnUiThread(() =>
+            {
+                var s = new Session();
+                s.Connect();
+                s.Master[0xD0] = Hex("000004D2000A01F4");              // MDC1: threshold 12.34, 10 times, 500 h
+                var display = s.Show("DisplaySensorConfigurationMaintenance");
+                var upload = All(s.Ui).OfType<SELBERO.PF.BaseUi.UI.Controls.ctrlTreeButton>().Single(b => b.VariableName == "ButtonUpload");
+                typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(upload, new object[] { EventArgs.Empty });
+                Assert.True(Pump(() => s.Ended("Upload")), "upload");
+                Assert.True(Pump(() => Shown(display, "ctrlVarMDC1OperatingLimit") == "500"), Shown(display, "ctrlVarMDC1OperatingLimit"));
+                Assert.Equal("10", Shown(display, "ctrlVarMDC1CountLimit"));
+                Assert.Equal(12.34, Convert.ToDouble(s.Offline("VarMDC1OverrunThreshold")), 3);
+            });
+        }
+
+        [Fact] // J22
+        public void DownloadTreeButtonLeavesTheDtmValuesInTheDevice()
+        {
+            OnUiThread(() =>
+            {
+                var s = new Session();
+                Assert.True(s.Dtm.BOModule.WriteGUIValue(DATASET.OFFLINE, s.Dtm.BOModule.GetIdByName(DATASET.OFFLINE, "VarMDC2CountLimit"), 9));   // edited offline
+                s.Connect();
+                var display = s.Show("DisplaySensorConfigurationMaintenance");
+                var download = All(s.Ui).OfType<SELBERO.PF.BaseUi.UI.Controls.ctrlTreeButton>().Single(b => b.VariableName == "ButtonDownload");
+                typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(download, new object[] { EventArgs.Empty });
+                Assert.True(Pump(() => s.Ended("Download")), "download");
+                Assert.Equal("0000000000090000", Hex(s.Master[0xD1]));
+                Assert.Empty(s.Frame.Of("OnErrorMessage"));
+            });
+        }
+
+        [Fact] // J30
+        public void SaveDataWritesTheDtmsDeviceVariablesToACsvFile()
+        {
+            var s = new Session();
+            Assert.True(s.Dtm.BOModule.WriteGUIValue(DATASET.OFFLINE, s.Dtm.BOModule.GetIdByName(DATASET.OFFLINE, "VarSwitchPoint11SP1"), 2.5));
+            string file = Path.Combine(Path.GetTempPath(), "vim3save" + Guid.NewGuid().ToString("N") + ".csv");
+            Assert.True(new ExportImportDeviceData((BaseBo)s.Dtm.BOModule) { CSVSeparator = ";" }.ExportToFile(file, enumExportType.Csv));
+            string[] lines = File.ReadAllLines(file);
+            Assert.Equal("\"#DEVICE#\";\"VIM3\"", lines[0]);
+            Assert.Contains("\"VarSwitchPoint11SP1\";\"2.5\"", lines);
+            Assert.Contains("\"VarIQFunctionTemperatureSP1\";\"-40\"", lines);
+        }
+
+        /// <summary>The import the Load button runs once its dialog has a file and a filter index (1 csv, 2 txt, 3 xml).</summary>
+        static bool Load(Session s, string file, int filterIndex)
+        {
+            var data = new ExportImportDeviceData((BaseBo)s.Dtm.BOModule) { CSVSeparator = ";" };
+            return (bool)typeof(ExportImportDeviceData).GetMethod("ImportFromFile", BindingFlags.NonPublic | BindingFlags.Instance, null,
+                new[] { typeof(string), typeof(int), typeof(string), typeof(string), typeof(string), typeof(string[]) }, null)
+                .Invoke(data, new object[] { file, filterIndex, "", "", "", new string[0] });
+        }
+
+        [Theory] // J31
+        [InlineData(enumExportType.Csv, 1)]
+        [InlineData(enumExportType.Txt, 2)]
+        [InlineData(enumExportType.Xml, 3)]
+        public void LoadDataTakesBackWhatSaveDataWrote(enumExportType type, int filterIndex)
+        {
+            var s = new Session();
+            void Set(string name, object value) => Assert.True(s.Dtm.BOModule.WriteGUIValue(DATASET.OFFLINE, s.Dtm.BOModule.GetIdByName(DATASET.OFFLINE, name), value));
+            Set("VarSwitchPoint21SP2", 0.75);
+            Set("VarSignalFilter", 3);
+            Set("VarApplicationTag", "Pump 7");
+            string file = Path.Combine(Path.GetTempPath(), "vim3data" + Guid.NewGuid().ToString("N") + "." + type.ToString().ToLower());
+            Assert.True(new ExportImportDeviceData((BaseBo)s.Dtm.BOModule) { CSVSeparator = ";" }.ExportToFile(file, type));
+            Set("VarSwitchPoint21SP2", 0.0);
+            Set("VarSignalFilter", 0);
+            Set("VarApplicationTag", "");
+            Assert.True(Load(s, file, filterIndex));
+            Assert.Equal(0.75, Convert.ToDouble(s.Offline("VarSwitchPoint21SP2")), 3);
+            Assert.Equal(3, Convert.ToInt32(s.Offline("VarSignalFilter")));
+            Assert.Equal("Pump 7", s.Offline("VarApplicationTag"));
+            Assert.Empty(s.Frame.Of("OnErrorMessage"));
+        }
+
+        [Fact]
+        public void AFileOfAnotherDeviceIsRefusedWithItsMessage()
+        {
+            var s = new Session();
+            string file = Path.Combine(Path.GetTempPath(), "vim3other" + Guid.NewGuid().ToString("N") + ".csv");
+            File.WriteAllLines(file, new[] { "\"#DEVICE#\";\"VIM2\"", "\"#TIME#\";\"2026-12-18\"", "\"VarSignalFilter\";\"5\"" });
+            Load(s, file, 1);
+            Assert.Equal(new[] { "VIM3_1", "The file " + file + " could not be loaded: Devicename VIM2 invalid" }, s.Frame.Of("OnErrorMessage").Single());
+            Assert.Equal(0, Convert.ToInt32(s.Offline("VarSignalFilter")));
+        }
+
+        [Fact] // J32
+        public void PrintButtonAsksTheFrameToPrintAndTheDocumentationHoldsTheSensorInformation()
+        {
+            OnUiThread(() =>
+            {
+                var s = new Session();
+                s.Connect();
+                var display = s.Show("DisplaySensorInformation");
+                var functions = new ctrlDisplayExtendedFunctions();              // the popup of the tree button "Extended functions"
+                ((SELBERO.BaseUI.IBaseVariableManager)functions).InitializeControl(s.Ui);
+                Click(functions, "btPrint");
+                var print = s.Frame.WaitFor("OnPrint").Single();
+                Assert.Equal("100", Doc(print[1]).SelectSingleNode("//@*[local-name()='functionId']").Value);
+                var doc = Doc(((IDtmDocumentation)s.Dtm).GetDocumentation(print[1]));
+                Assert.Contains("Dordevel+Quadalio", doc.OuterXml);
+                Assert.Contains("12345678", doc.OuterXml);                      // the serial number the device reported
+            });
+        }
+
+        [Fact] // J33
+        public void HelpButtonOpensTheHelpFileAndF1TheTopicOfTheDisplay()
+        {
+            string log = RecordHelp();
+            OnUiThread(() =>
+            {
+                var s = new Session();
+                var display = (BaseDisplayControl)s.Show("DisplaySensorConfigurationMaintenance");
+                Assert.True(display.ShowHelp());                                  // what F1 in the display calls
+                var functions = new ctrlDisplayExtendedFunctions();
+                ((SELBERO.BaseUI.IBaseVariableManager)functions).InitializeControl(s.Ui);
+                Click(functions, "btHelp");
+                Assert.Equal(new[] { Path.Combine(DataPath, "help/409") + "/html/SensorConfigurationMaintenance.html", Path.Combine(DataPath, "help/409/index.html") },
+                    Opened(log, 2));
+            });
+        }
+
+        [Fact]
+        public void ACommandTheDeviceRefusesShowsItsFailureMessage()
+        {
+            OnUiThread(() =>
+            {
+                var channel = new RefusingChannel();
+                var s = new Session(channel, channel.Master);
+                s.Connect();
+                var display = s.Show("DisplaySensorService");
+                Click(display, "btMaintenanceReset");
+                Assert.Equal(new[] { "VIM3_1", "The maintenance reset failed." }, s.Frame.WaitFor("OnErrorMessage").Single());
+                Assert.False(s.Ended("Upload"));                               // no reading again after a refused reset
+            });
+        }
+    }
+}
