@@ -244,7 +244,7 @@ namespace XPComponent.CustomSDK1Manager
             switch (m_Attribute)
             {
                 case enumSDKStdAttributeObserver.attSDKHandlingObserver:
-                    return m_Object.Handling == HANDLING.HANDLING ? 1 : 0;
+                    return m_Object.Handling == HANDLING.HANDLING ? 0 : 1;
                 case enumSDKStdAttributeObserver.attSDKVisibilityObserver:
                     return m_Object.Validity;
                 case enumSDKStdAttributeObserver.attSDKUnitObserver:

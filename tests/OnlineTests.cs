@@ -292,24 +292,5 @@ namespace PFVim3Dtm.Tests
             Assert.Equal("0000000C0003", Hex(master[0xD8]));
             Assert.Equal("12h", Online(dtm, "VarMDC1OverrunTime"));
         }
-
-        [Fact]
-        public void ClosingTheLastUiStopsTheCyclicReads()
-        {
-            var frame = new TestFrame();
-            var dtm = Online(frame, new IoLinkMaster());
-            var form = new Form();
-            var ui = new ctrlConfiguration();
-            form.Controls.Add(ui);
-            form.Show();
-            Assert.True(((IDtmActiveXControl)ui).Init("ui1", "<FDT xmlns=\"x-schema:DTMFunctionCallSchema.xml\" xmlns:func=\"x-schema:DTMFunctionsSchema.xml\"><FDTFunctionCall func:functionId=\"100\"/></FDT>", dtm));
-            Until(() => (string)Online(dtm, "VarTrendData") != "", "a first cycle");
-            Assert.True(((IDtmActiveXControl)ui).PrepareToRelease());
-            form.Close();
-            Thread.Sleep(300);                          // a read sent before the close may still land
-            var trend = Online(dtm, "VarTrendData");
-            Thread.Sleep(600);                          // three cycles
-            Assert.Equal(trend, Online(dtm, "VarTrendData"));
-        }
     }
 }

@@ -142,7 +142,8 @@ namespace SELBERO.BaseUI.Container
 				}
 				using(RegistryKey subkey = key.CreateSubKey("TypeLib"))
 				{
-					Guid guidLib = Marshal.GetTypeLibGuidForAssembly(t.Assembly);
+					// the type library id, derived from the assembly's full name (Marshal.GetTypeLibGuidForAssembly is missing on Mono)
+					Guid guidLib = new Guid(System.Security.Cryptography.MD5.Create().ComputeHash(System.Text.Encoding.UTF8.GetBytes(t.Assembly.FullName)));
 					subkey.SetValue("", guidLib.ToString("B"));
 				}
 				using(RegistryKey subkey = key.CreateSubKey("Version"))

@@ -161,7 +161,7 @@ namespace SELBERO.BaseUI.GenericControl
             this.ctrlDeviceValueState.Name = "ctrlDeviceValueState";
             this.ctrlDeviceValueState.ShowBorder = false;
             this.ctrlDeviceValueState.ShowStatus = false;
-            this.ctrlDeviceValueState.Size = new System.Drawing.Size(93, 130);
+            this.ctrlDeviceValueState.Size = new System.Drawing.Size(24, 25);
             this.ctrlDeviceValueState.TabIndex = 0;
             this.ctrlDeviceValueState.TabStop = false;
             this.ctrlDeviceValueState.UseValidity = false;

@@ -14,7 +14,7 @@ namespace SELBERO.BaseUI.GenericControl
         STRING = TextBox,
         Value = TextBox,
         LabelUnitsLabel = TextBox,
-        Combo = ComboBox,
+        Combo = Label,
         Enum = ComboBox,
         StateComboBox = ComboBox,
         LabelEnumItemEnumItem = ComboBox,
