@@ -253,7 +253,7 @@ namespace SELBERO.PROTOCOL.IOLINK.BusinessObject
         public bool DownloadValue(int objectid, CWBaseDefinitions.DATASET dataset = CWBaseDefinitions.DATASET.DEVICE)
         {
             bool ret = false;
-            if (DTMModule.CurrentState == CWBaseDefinitions.FDT_STATE.OFFLINE && GetObject(dataset, objectid) != null)
+            if (DTMModule.CurrentState == CWBaseDefinitions.FDT_STATE.ONLINE && GetObject(dataset, objectid) != null)
             {
                 IoLinkBaseCmd cmd = GetCmd(objectid) as IoLinkBaseCmd;
                 if (cmd != null)

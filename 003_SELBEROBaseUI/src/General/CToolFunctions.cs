@@ -215,7 +215,7 @@ namespace SELBERO.BaseUI.General
         /// </summary>
         internal static void DoBeep()
         {
-            Beep(1000, 300);
+            Console.Beep(1000, 300);
 
         }
 

@@ -242,6 +242,8 @@ namespace SELBERO.BaseUI.GenericControl
 
         protected override void OnResize(System.EventArgs e)
         {
+            // only once the window exists: asking for Handle here would create it outside its parent (Mono)
+            if (this.IsHandleCreated)
             SetWindowPos(this.Handle, IntPtr.Zero, 0, 0, 0, 0, (uint)(WinAPI_SWP.SWP_NOMOVE | WinAPI_SWP.SWP_NOSIZE |
               WinAPI_SWP.SWP_NOZORDER | WinAPI_SWP.SWP_NOACTIVATE |
               WinAPI_SWP.SWP_FRAMECHANGED));

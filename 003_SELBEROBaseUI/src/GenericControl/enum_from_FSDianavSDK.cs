@@ -32,7 +32,7 @@ namespace SELBERO.BaseUI.GenericControl
         Unit,
         ValueEnum,
         LABEL = Label,
-        TextLabel = Value,
+        TextLabel = ValueEnum,
         TEXTBOXLABEL = Value,
         ValueLabel = Value,
         Standard = Value,

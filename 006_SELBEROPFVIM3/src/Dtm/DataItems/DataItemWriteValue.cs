@@ -6,12 +6,12 @@ using CWBaseDefinitions;
 
 namespace SELBERO.PF.VIM3.Dtm.DataItems
 {
-    class DataItemWriteValue : DataItem<int>
+    class DataItemWriteValue : DataItem<string>
     {
         private DtmBo m_Bo;
 
         public DataItemWriteValue(Enum enumitem, DtmBo bo)
-            : base(enumitem, 0, false)
+            : base(enumitem, "", false)
         {
             m_Bo = bo;
         }

@@ -1,0 +1,311 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Jigfdt.Fdt100;
+using SELBERO.BaseUI;
+using SELBERO.DTM.BusinessObject;
+using SELBERO.DTM.DataItems;
+using SELBERO.PF.VIM3.Dtm;
+using SELBERO.PF.VIM3.UI.Container;
+using Stubs;
+using Xunit;
+
+namespace PFVim3Dtm.Tests
+{
+    /// <summary>
+    /// The displays of the configuration UI (function 100) with the DTM and the IO-Link master stand-in: values,
+    /// edits offline and online, comparison, validation and logging, each through the UI's own write path.
+    /// </summary>
+    public class DisplayValueTests
+    {
+        /// <summary>A DTM with its frame, the device stand-in and function 100 open in a window.</summary>
+        sealed class Rig : IDisposable
+        {
+            public readonly TestFrame Frame = new TestFrame();
+            public readonly IoLinkMaster Device = new IoLinkMaster();
+            public readonly DtmMain Dtm = new DtmMain();
+            public readonly ctrlConfiguration Ui = new ctrlConfiguration { Dock = DockStyle.Fill };
+            readonly Form m_Form = new Form { Width = 1100, Height = 800 };
+
+            public Rig(bool online, Action<IoLinkMaster> deviceSetup = null)
+            {
+                ((IDtm2)Dtm).Environment2("VIM3_T", Frame, "");
+                string info = ((IDtmInformation)Dtm).GetInformation("");
+                var doc = new System.Xml.XmlDocument();
+                doc.LoadXml(info);
+                var type = doc.GetElementsByTagName("*").Cast<System.Xml.XmlElement>().First(e => e.LocalName == "DtmDeviceType");
+                Assert.True(((IDtm)Dtm).InitNew("<FDT xmlns=\"x-schema:DTMDeviceTypeSchema.xml\" xmlns:fdt=\"x-schema:FDTDataTypesSchema.xml\">" + type.OuterXml + "</FDT>"));
+                deviceSetup?.Invoke(Device);
+                Assert.True(((IDtm)Dtm).SetCommunication(Device));
+                m_Form.Controls.Add(Ui);
+                m_Form.Show();
+                Assert.True(((IDtmActiveXControl)Ui).Init(Guid.NewGuid().ToString(),
+                    "<FDT xmlns=\"x-schema:DTMFunctionCallSchema.xml\" xmlns:func=\"x-schema:DTMFunctionsSchema.xml\"><FDTFunctionCall func:functionId=\"100\"/></FDT>", (IDtm)Dtm));
+                Pump(() => false, 300);
+                if (online)
+                {
+                    Assert.True(((IDtmOnline)Dtm).GoOnline());
+                    Assert.True(Pump(() => Frame.Of("OnProgress").Any(p => p[1].StartsWith("Initial upload") && p[3] == "False")), "initial upload");
+                }
+            }
+
+            public BaseBo Bo { get { return (BaseBo)Dtm.BOModule; } }
+            public DataItem Item(string name) { return Bo.GetDataItem(name); }
+
+            /// <summary>Writes as a control of a display does (FDTBaseContainerControl.WriteVariable on the write menu).</summary>
+            public bool Write(string variable, object value, enumDataset dataset = enumDataset.Offline)
+            {
+                bool ok = Ui.WriteVariable(dataset, Ui.WriteMenuName, variable, value);
+                Pump(() => false, 100);
+                return ok;
+            }
+
+            public T Find<T>(Func<T, bool> match) where T : Control
+            {
+                return All(Ui).OfType<T>().FirstOrDefault(match);
+            }
+
+            public void Dispose()
+            {
+                ((IDtmActiveXControl)Ui).PrepareToRelease();
+                m_Form.Close();
+                m_Form.Dispose();
+                ((IDtm)Dtm).PrepareToRelease();
+            }
+        }
+
+        static IEnumerable<Control> All(Control c)
+        {
+            yield return c;
+            foreach (Control child in c.Controls)
+                foreach (Control x in All(child))
+                    yield return x;
+        }
+
+        /// <summary>Runs a test on a UI thread of its own (STA), as a frame's UI runs, within a bounded time.</summary>
+        static void OnUi(Action body)
+        {
+            Exception error = null;
+            var thread = new Thread(() => { try { body(); } catch (Exception e) { error = e; } }) { IsBackground = true };
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            Assert.True(thread.Join(120000), "the UI thread did not finish");
+            if (error != null)
+                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(error).Throw();
+        }
+
+        /// <summary>Runs the UI thread's messages until <paramref name="until"/> holds or the time is up.</summary>
+        static bool Pump(Func<bool> until, int timeoutMs = 10000)
+        {
+            DateTime end = DateTime.UtcNow.AddMilliseconds(timeoutMs);
+            while (true)
+            {
+                Application.DoEvents();
+                if (until()) return true;
+                if (DateTime.UtcNow > end) return false;
+                Thread.Sleep(20);
+            }
+        }
+
+        static object Field(object o, string name)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (f != null) return f.GetValue(o);
+            }
+            return null;
+        }
+
+        static uint U32(byte[] b, int offset) { return (uint)(b[offset] << 24 | b[offset + 1] << 16 | b[offset + 2] << 8 | b[offset + 3]); }
+
+        // J11: the outputs display shows the measured values and switch states of the device's process data and
+        // draws them in the trend chart; the zoom sets the chart's value axis.
+        [Fact]
+        public void Outputs_FollowProcessData_AndZoom()
+        {
+            OnUi(() =>
+            {
+                using (var rig = new Rig(true, d => d[65] = new byte[] { 0, 1, 0, 0, 0, 0 }))   // SSC1.1: single point at 0
+                {
+                    Assert.True(rig.Ui.ShowDisplay("DisplaySensorConfigurationOutput"));
+                    var output1 = rig.Find<Control>(c => c.Name == "ctrlOutput1");
+                    var value = All(output1).First(c => c.Name == "lblDistance");
+                    Assert.True(Pump(() => value.Text.EndsWith("mm/s") && value.Text == (string)rig.Item("VarMDC1OnlineValue").ValueObjectOnline), value.Text);
+                    Assert.Equal(1, Convert.ToInt32(rig.Item("VarSwitchState11").ValueObjectOnline));
+                    Assert.Equal(0, Convert.ToInt32(rig.Item("VarSwitchState12").ValueObjectOnline));
+                    var chart = (DevExpress.XtraCharts.ChartControl)All(output1).First(c => c is DevExpress.XtraCharts.ChartControl);
+                    var points = (System.Collections.ICollection)Field(chart.Series[0].Points, "Points");
+                    Assert.True(Pump(() => points.Count >= 3), "trend points");
+
+                    Assert.True(rig.Write("VarMDC1Zoom", 25));
+                    var axisY = ((DevExpress.XtraCharts.SwiftPlotSeriesViewBase)(DevExpress.XtraCharts.SwiftPlotSeriesView)chart.Series[0].View).AxisY;
+                    Assert.True(Pump(() => Convert.ToDouble(axisY.Range.MaxValue) == 25));
+                }
+            });
+        }
+
+        // J12 (+J23): a switch point edited offline is kept in the DTM only; edited online it is written to the device.
+        [Fact]
+        public void SwitchPoint_OfflineKept_OnlineWrittenToDevice()
+        {
+            OnUi(() =>
+            {
+                using (var rig = new Rig(false))
+                {
+                    Assert.True(rig.Write("VarSwitchPoint21SP1", 1.5f));
+                    Assert.Equal(1.5f, Convert.ToSingle(rig.Item("VarSwitchPoint21SP1").ValueObject));
+                    Assert.True(rig.Item("VarSwitchPoint21SP1").HasToBeWritten);
+                    Assert.Equal(0u, U32(rig.Device[0x44], 0));
+
+                    Assert.True(((IDtmOnline)rig.Dtm).GoOnline());
+                    Assert.True(Pump(() => rig.Frame.Of("OnProgress").Any(p => p[1].StartsWith("Initial upload") && p[3] == "False")));
+                    Assert.Equal(0u, U32(rig.Device[0x44], 0));
+
+                    Assert.True(rig.Ui.ShowDisplay("DisplaySensorConfigurationOutput"));
+                    var mode = (ComboBox)All(rig.Find<Control>(c => c.Name == "ctrlOutput2"))
+                        .First(c => c.GetType().Name == "BaseComboBoxEnhanced" && (string)Field(c, "m_VariableName") == "VarSwitchPoint21Mode");
+                    Assert.True(Pump(() => mode.Items.Count == 3));
+                    mode.SelectedIndex = 2;   // Window: SP1 and SP2
+                    Assert.True(Pump(() => rig.Item("VarSwitchPoint21SP2").IsVisible));
+                    Assert.True(rig.Write("VarSwitchPoint21SP2", 2.5f));
+                    Assert.True(rig.Write("VarSwitchPoint21OffDelay", 300));
+                    Assert.True(Pump(() => rig.Device[0x45][1] == 2 && U32(rig.Device[0x44], 4) == 250
+                        && (rig.Device[0x56][0] << 8 | rig.Device[0x56][1]) == 300), "device " + BitConverter.ToString(rig.Device[0x44]));
+                }
+            });
+        }
+
+        // J13: the signal filter written online reaches the device, and its description follows the choice.
+        [Fact]
+        public void SignalFilter_WrittenOnline_DescriptionFollows()
+        {
+            OnUi(() =>
+            {
+                using (var rig = new Rig(true))
+                {
+                    Assert.True(rig.Ui.ShowDisplay("DisplaySensorConfigurationEvaluation"));
+                    Assert.True(rig.Write("VarSignalFilter", 2));
+                    Assert.True(Pump(() => rig.Device[0x60][0] == 2));
+                    Assert.Equal(2, Convert.ToInt32(rig.Item("LabelSignalFilterDescription").ValueObject));
+                    var description = rig.Find<Control>(c => c.Name == "lblDescription");
+                    Assert.True(Pump(() => description.Text == "Medium filtering."), description.Text);   // the enum text, not the number
+                }
+            });
+        }
+
+        // J14: the IQ function chooses which limit value is shown; the limit is written to the device scaled by 100.
+        [Fact]
+        public void IQFunction_ShowsItsLimit_WritesScaledValue()
+        {
+            OnUi(() =>
+            {
+                using (var rig = new Rig(true))
+                {
+                    Assert.True(rig.Ui.ShowDisplay("DisplaySensorConfigurationInputsAndOutputs"));
+                    Assert.True(rig.Write("VarIQFunction", 12));
+                    Assert.True(rig.Item("VarIQFunctionARMS").IsVisible);
+                    Assert.False(rig.Item("VarIQFunctionVRMS").IsVisible);
+                    Assert.True(rig.Write("VarIQFunctionARMS", 0.5f));
+                    Assert.True(rig.Write("VarCQFunction", 1));
+                    Assert.True(Pump(() => rig.Device[0x71][0] == 12 && U32(rig.Device[0x73], 0) == 50 && rig.Device[0x70][0] == 1),
+                        BitConverter.ToString(rig.Device[0x73]));
+                }
+            });
+        }
+
+        // J24: the device holds another value than the DTM. "Use DTM value" ends in VarWriteValue = the variable's
+        // name, which writes the DTM's value to the device (IoLinkBaseBo.DownloadValue while online); "use device
+        // value" in the comparison popup takes the device's value into the DTM.
+        [Fact]
+        public void ValueState_TakeDtmOrDeviceValue()
+        {
+            OnUi(() =>
+            {
+                using (var rig = new Rig(true, d => d[0x60] = new byte[] { 3 }))
+                {
+                    Assert.Equal(3, Convert.ToInt32(rig.Item("VarSignalFilter").ValueObjectOnline));
+                    Assert.Equal(0, Convert.ToInt32(rig.Item("VarSignalFilter").ValueObject));
+                    Assert.True(rig.Write("VarWriteValue", "VarSignalFilter"));
+                    Assert.True(Pump(() => rig.Device[0x60][0] == 0));
+
+                    var popup = new SELBERO.PF.BaseUi.UI.Display.ctrlDisplayDeviceValueState(rig.Ui, rig.Ui.WriteMenuName, 0, 3,
+                        "VarSignalFilter", "VarWriteValue", 100, false) { VariableName = "VarSignalFilter" };
+                    ((Button)Field(popup, "btUseDeviceValue")).PerformClick();
+                    Assert.True(Pump(() => Convert.ToInt32(rig.Item("VarSignalFilter").ValueObject) == 3));
+                }
+            });
+        }
+
+        // J25: an entry outside the range file's rule is refused (validation variable "name:-") and its message goes
+        // to the frame; the limit itself (u16 off-delay: 65535) passes.
+        [Fact]
+        public void Validation_RefusesValueOutsideRange()
+        {
+            OnUi(() =>
+            {
+                using (var rig = new Rig(false))
+                {
+                    Assert.True(rig.Write("VarValidateVariable", "VarSwitchPoint11OffDelay:VarSwitchPoint11OffDelay=70000"));
+                    Assert.Equal("VarSwitchPoint11OffDelay:-", rig.Item("VarLastValidationFailVariable").ValueObject);
+                    Assert.Contains("70000", rig.Frame.WaitFor("OnErrorMessage").Single()[1]);
+                    Assert.True(rig.Write("VarValidateVariable", "VarSwitchPoint11OffDelay:VarSwitchPoint11OffDelay=65535"));
+                    Assert.Equal("VarSwitchPoint11OffDelay:+", rig.Item("VarLastValidationFailVariable").ValueObject);
+                }
+            });
+        }
+
+        // J20: start logging (file chosen in the save dialog), one line per process-data cycle; a disconnect while it
+        // runs is refused (default answer of the question), stop ends it.
+        [Fact]
+        public void Logging_WritesCsv_BlocksDisconnect_Stops()
+        {
+            OnUi(() =>
+            {
+                string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "u6a_log_" + Guid.NewGuid().ToString("N") + ".csv");
+                using (var rig = new Rig(true))
+                {
+                    var questions = new List<string>();
+                    var timer = new System.Windows.Forms.Timer { Interval = 300 };
+                    timer.Tick += delegate
+                    {
+                        foreach (Form dialog in Application.OpenForms.Cast<Form>().ToArray())
+                        {
+                            Button no = All(dialog).OfType<Button>().FirstOrDefault(b => b.Text == "No");
+                            if (dialog.GetType().FullName.Contains("DialogForm"))
+                            {
+                                // the save dialog: the file name, then Save
+                                All(dialog).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && !c.Text.Contains("*.csv")).Text = file;
+                                All(dialog).OfType<Button>().First(b => b.Text == "Save").PerformClick();
+                            }
+                            else if (no != null)
+                            {
+                                questions.Add(dialog.Controls.Cast<Control>().Select(c => c.Text).FirstOrDefault(t => t.Length > 10) ?? dialog.Text);
+                                no.PerformClick();   // the disconnect question: stay connected
+                            }
+                        }
+                    };
+                    timer.Start();
+                    try
+                    {
+                        Assert.True(rig.Write("ButtonLogStart", 1));
+                        Assert.True(Pump(() => System.IO.File.Exists(file) && System.IO.File.ReadAllLines(file).Count(l => l.StartsWith("\"VarTrendData\";")) >= 3));
+                        Assert.False(rig.Item("ButtonLogStart").IsVisible);
+                        Assert.False(((IDtm)rig.Dtm).PrepareToReleaseCommunication());
+                        Assert.Single(questions);
+                        Assert.True(rig.Write("ButtonLogStop", 1));
+                        Assert.Equal(0, Convert.ToInt32(rig.Item("VarLogActive").ValueObject));
+                        int lines = System.IO.File.ReadAllLines(file).Length;
+                        Pump(() => false, 800);
+                        Assert.Equal(lines, System.IO.File.ReadAllLines(file).Length);
+                    }
+                    finally { timer.Dispose(); }
+                }
+                System.IO.File.Delete(file);
+            });
+        }
+    }
+}
