@@ -63,7 +63,7 @@ namespace Example
             Height = 650;
             FlowLayoutPanel bar = new FlowLayoutPanel { Dock = DockStyle.Top, Height = 34 };
             bar.Controls.Add(Button("Connect", delegate { Log("GoOnline: " + ((IDtmOnline)m_Dtm).GoOnline()); }));
-            bar.Controls.Add(Button("Disconnect", delegate { Log("GoOffline: " + ((IDtmOnline)m_Dtm).GoOffline()); }));
+            bar.Controls.Add(Button("Disconnect", delegate { Log("PrepareToReleaseCommunication: " + ((IDtm)m_Dtm).PrepareToReleaseCommunication()); }));
             bar.Controls.Add(Button("Upload", delegate { Log("UploadRequest: " + ((IDtmOnlineParameter)m_Dtm).UploadRequest(Guid.NewGuid().ToString(), "")); }));
             bar.Controls.Add(Button("Download", delegate { Log("DownloadRequest: " + ((IDtmOnlineParameter)m_Dtm).DownloadRequest(Guid.NewGuid().ToString(), "")); }));
             bar.Controls.Add(Button("English / Deutsch", delegate

@@ -1364,11 +1364,6 @@ namespace CWGenericBase
             return CommModule != null && CommModule.ConnectRequest();
         }
 
-        public bool GoOffline()
-        {
-            return CommModule != null && CommModule.DisconnectRequest();
-        }
-
         internal void NotifyOnlineStateChanged(bool online)
         {
             IDtmEvents events = FrameEvents;

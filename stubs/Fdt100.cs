@@ -74,12 +74,11 @@ namespace Jigfdt.Fdt100
         bool Load(string xml);
     }
 
-    /// <summary>Going online / offline (connect / disconnect the device through the channel set by SetCommunication).</summary>
+    /// <summary>Going online: connects the device through the channel set by SetCommunication (IDtm.PrepareToReleaseCommunication disconnects).</summary>
     [ComVisible(true)]
     public interface IDtmOnline
     {
         bool GoOnline();
-        bool GoOffline();
     }
 
     [ComVisible(true)]
