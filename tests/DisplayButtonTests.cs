@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Concurrent;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
-using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
 using CWBaseDefinitions;
@@ -17,6 +14,7 @@ using SELBERO.PF.VIM3.Dtm;
 using SELBERO.PF.VIM3.UI.Display;
 using Stubs;
 using Xunit;
+using static PFVim3Dtm.Tests.Ui;
 
 namespace PFVim3Dtm.Tests
 {
@@ -46,8 +44,8 @@ namespace PFVim3Dtm.Tests
                 Assert.True(((IDtm)Dtm).InitNew("<FDT xmlns=\"x-schema:DTMDeviceTypeSchema.xml\" xmlns:fdt=\"x-schema:FDTDataTypesSchema.xml\">" + type.OuterXml + "</FDT>"));
                 Assert.True(((IDtm)Dtm).PrivateDialogEnabled(true));
                 Assert.True(((IDtm)Dtm).SetCommunication(channel ?? Master));
-                if (t_Disposables != null)                                    // on a test's UI thread
-                    t_Disposables.Add(User = new User(DialogResult.Yes));
+                if (IsUiThread)
+                    DisposeAtEnd(User = new User(DialogResult.Yes));
             }
 
             /// <summary>Connects and waits until the initial upload has finished.</summary>
@@ -65,7 +63,7 @@ namespace PFVim3Dtm.Tests
                 var ui = new SELBERO.PF.VIM3.UI.Container.ctrlConfiguration { Dock = DockStyle.Fill };
                 Ui = ui;
                 var form = new Form { Width = 1200, Height = 800 };
-                t_Disposables.Add(form);
+                DisposeAtEnd(form);
                 form.Controls.Add(ui);
                 form.FormClosed += delegate { ((IDtmActiveXControl)ui).PrepareToRelease(); };
                 form.Show();
@@ -108,52 +106,12 @@ namespace PFVim3Dtm.Tests
 
         static string Hex(byte[] b) => b == null ? null : string.Concat(b.Select(x => x.ToString("X2")));
 
-        [ThreadStatic] static List<IDisposable> t_Disposables;
-
-        /// <summary>Runs a test body on an STA thread of its own that owns its WinForms controls; rethrows its failure.</summary>
-        static void OnUiThread(Action body)
-        {
-            Exception error = null;
-            var thread = new Thread(() =>
-            {
-                t_Disposables = new List<IDisposable>();
-                try { body(); }
-                catch (Exception e) { error = e; }
-                finally { foreach (IDisposable d in t_Disposables) d.Dispose(); t_Disposables.Clear(); }   // only this test's forms: other classes run alongside
-            });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            Assert.True(thread.Join(120000), "the UI thread did not finish");
-            if (error != null)
-                ExceptionDispatchInfo.Capture(error).Throw();
-        }
-
-        /// <summary>Processes window messages until the condition holds or the time is up; returns the condition.</summary>
-        static bool Pump(Func<bool> until, int timeoutMs = 10000)
-        {
-            var end = DateTime.UtcNow.AddMilliseconds(timeoutMs);
-            while (!until() && DateTime.UtcNow < end)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
-            return until();
-        }
-
-        static IEnumerable<Control> All(Control c) => new[] { c }.Concat(c.Controls.Cast<Control>().SelectMany(All));
-
-        static Control Find(Control root, string name) => All(root).First(c => c.Name == name);
-
         /// <summary>What the display shows in a label, or in the value box of a variable control.</summary>
         static string Shown(Control display, string name)
         {
             var c = Find(display, name);
             return (All(c).FirstOrDefault(v => v.Name == "txtVar" || v.Name == "lblVar") ?? c).Text;
         }
-
-        /// <summary>The user clicks a button of a display.</summary>
-        static void Click(Control display, string button) =>
-            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Find(display, button), new object[] { EventArgs.Empty });
 
         /// <summary>Sets MONO_HELP_VIEWER to a script that records what it is asked to open; returns the file it writes.</summary>
         static string RecordHelp()
@@ -275,7 +233,7 @@ namespace PFVim3Dtm.Tests
                 s.Master[0xD0] = Hex("000004D2000A01F4");              // MDC1: threshold 12.34, 10 times, 500 h
                 var display = s.Show("DisplaySensorConfigurationMaintenance");
                 var upload = All(s.Ui).OfType<SELBERO.PF.BaseUi.UI.Controls.ctrlTreeButton>().Single(b => b.VariableName == "ButtonUpload");
-                typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(upload, new object[] { EventArgs.Empty });
+                Click(upload);
                 Assert.True(Pump(() => s.Ended("Upload")), "upload");
                 Assert.True(Pump(() => Shown(display, "ctrlVarMDC1OperatingLimit") == "500"), Shown(display, "ctrlVarMDC1OperatingLimit"));
                 Assert.Equal("10", Shown(display, "ctrlVarMDC1CountLimit"));
@@ -293,7 +251,7 @@ namespace PFVim3Dtm.Tests
                 s.Connect();
                 var display = s.Show("DisplaySensorConfigurationMaintenance");
                 var download = All(s.Ui).OfType<SELBERO.PF.BaseUi.UI.Controls.ctrlTreeButton>().Single(b => b.VariableName == "ButtonDownload");
-                typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(download, new object[] { EventArgs.Empty });
+                Click(download);
                 Assert.True(Pump(() => s.Ended("Download")), "download");
                 Assert.Equal("0000000000090000", Hex(s.Master[0xD1]));
                 Assert.Empty(s.Frame.Of("OnErrorMessage"));

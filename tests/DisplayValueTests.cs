@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using Jigfdt.Fdt100;
 using SELBERO.BaseUI;
@@ -12,6 +11,7 @@ using SELBERO.PF.VIM3.Dtm;
 using SELBERO.PF.VIM3.UI.Container;
 using Stubs;
 using Xunit;
+using static PFVim3Dtm.Tests.Ui;
 
 namespace PFVim3Dtm.Tests
 {
@@ -77,39 +77,6 @@ namespace PFVim3Dtm.Tests
             }
         }
 
-        static IEnumerable<Control> All(Control c)
-        {
-            yield return c;
-            foreach (Control child in c.Controls)
-                foreach (Control x in All(child))
-                    yield return x;
-        }
-
-        /// <summary>Runs a test on a UI thread of its own (STA), as a frame's UI runs, within a bounded time.</summary>
-        static void OnUi(Action body)
-        {
-            Exception error = null;
-            var thread = new Thread(() => { try { body(); } catch (Exception e) { error = e; } }) { IsBackground = true };
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            Assert.True(thread.Join(120000), "the UI thread did not finish");
-            if (error != null)
-                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(error).Throw();
-        }
-
-        /// <summary>Runs the UI thread's messages until <paramref name="until"/> holds or the time is up.</summary>
-        static bool Pump(Func<bool> until, int timeoutMs = 10000)
-        {
-            DateTime end = DateTime.UtcNow.AddMilliseconds(timeoutMs);
-            while (true)
-            {
-                Application.DoEvents();
-                if (until()) return true;
-                if (DateTime.UtcNow > end) return false;
-                Thread.Sleep(20);
-            }
-        }
-
         static object Field(object o, string name)
         {
             for (Type t = o.GetType(); t != null; t = t.BaseType)
@@ -122,12 +89,22 @@ namespace PFVim3Dtm.Tests
 
         static uint U32(byte[] b, int offset) { return (uint)(b[offset] << 24 | b[offset + 1] << 16 | b[offset + 2] << 8 | b[offset + 3]); }
 
+        /// <summary>The lines of a file the DTM may be writing at the same time: a read refused while it writes is tried again.</summary>
+        static string[] Lines(string file)
+        {
+            for (int attempt = 1; ; attempt++)
+            {
+                try { return System.IO.File.ReadAllLines(file); }
+                catch (System.IO.IOException) when (attempt < 50) { System.Threading.Thread.Sleep(5); }
+            }
+        }
+
         // J11: the outputs display shows the measured values and switch states of the device's process data and
         // draws them in the trend chart; the zoom sets the chart's value axis.
         [Fact]
         public void Outputs_FollowProcessData_AndZoom()
         {
-            OnUi(() =>
+            OnUiThread(() =>
             {
                 using (var rig = new Rig(true, d => d[65] = new byte[] { 0, 1, 0, 0, 0, 0 }))   // SSC1.1: single point at 0
                 {
@@ -152,7 +129,7 @@ namespace PFVim3Dtm.Tests
         [Fact]
         public void SwitchPoint_OfflineKept_OnlineWrittenToDevice()
         {
-            OnUi(() =>
+            OnUiThread(() =>
             {
                 using (var rig = new Rig(false))
                 {
@@ -183,7 +160,7 @@ namespace PFVim3Dtm.Tests
         [Fact]
         public void SignalFilter_WrittenOnline_DescriptionFollows()
         {
-            OnUi(() =>
+            OnUiThread(() =>
             {
                 using (var rig = new Rig(true))
                 {
@@ -201,7 +178,7 @@ namespace PFVim3Dtm.Tests
         [Fact]
         public void IQFunction_ShowsItsLimit_WritesScaledValue()
         {
-            OnUi(() =>
+            OnUiThread(() =>
             {
                 using (var rig = new Rig(true))
                 {
@@ -223,7 +200,7 @@ namespace PFVim3Dtm.Tests
         [Fact]
         public void ValueState_TakeDtmOrDeviceValue()
         {
-            OnUi(() =>
+            OnUiThread(() =>
             {
                 using (var rig = new Rig(true, d => d[0x60] = new byte[] { 3 }))
                 {
@@ -245,7 +222,7 @@ namespace PFVim3Dtm.Tests
         [Fact]
         public void Validation_RefusesValueOutsideRange()
         {
-            OnUi(() =>
+            OnUiThread(() =>
             {
                 using (var rig = new Rig(false))
                 {
@@ -263,7 +240,7 @@ namespace PFVim3Dtm.Tests
         [Fact]
         public void Logging_WritesCsv_BlocksDisconnect_Stops()
         {
-            OnUi(() =>
+            OnUiThread(() =>
             {
                 string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "u6a_log_" + Guid.NewGuid().ToString("N") + ".csv");
                 using (var rig = new Rig(true))
@@ -292,15 +269,15 @@ namespace PFVim3Dtm.Tests
                     try
                     {
                         Assert.True(rig.Write("ButtonLogStart", 1));
-                        Assert.True(Pump(() => System.IO.File.Exists(file) && System.IO.File.ReadAllLines(file).Count(l => l.StartsWith("\"VarTrendData\";")) >= 3));
+                        Assert.True(Pump(() => System.IO.File.Exists(file) && Lines(file).Count(l => l.StartsWith("\"VarTrendData\";")) >= 3));
                         Assert.False(rig.Item("ButtonLogStart").IsVisible);
                         Assert.False(((IDtm)rig.Dtm).PrepareToReleaseCommunication());
                         Assert.Single(questions);
                         Assert.True(rig.Write("ButtonLogStop", 1));
                         Assert.Equal(0, Convert.ToInt32(rig.Item("VarLogActive").ValueObject));
-                        int lines = System.IO.File.ReadAllLines(file).Length;
+                        int lines = Lines(file).Length;
                         Pump(() => false, 800);
-                        Assert.Equal(lines, System.IO.File.ReadAllLines(file).Length);
+                        Assert.Equal(lines, Lines(file).Length);
                     }
                     finally { timer.Dispose(); }
                 }

@@ -3,6 +3,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
 using Jigfdt.Fdt100;
@@ -86,5 +87,65 @@ namespace PFVim3Dtm.Tests
         }
 
         public void Dispose() { m_Stop = true; m_Thread.Join(1000); }
+    }
+
+    /// <summary>What the UI tests share: a test body on a UI thread of its own, message pumping, finding and clicking controls.</summary>
+    static class Ui
+    {
+        [ThreadStatic] static List<IDisposable> t_Disposables;
+
+        /// <summary>Whether this is the thread of a test body run by <see cref="OnUiThread"/>.</summary>
+        public static bool IsUiThread => t_Disposables != null;
+
+        /// <summary>Disposes <paramref name="d"/> (a form, the user…) when the test body of this UI thread ends; returns it.</summary>
+        public static T DisposeAtEnd<T>(T d) where T : IDisposable
+        {
+            t_Disposables.Add(d);
+            return d;
+        }
+
+        /// <summary>Runs a test body on an STA thread of its own that owns its WinForms controls and disposes what it
+        /// registered (only this test's forms: other classes run alongside); rethrows its failure.</summary>
+        public static void OnUiThread(Action body)
+        {
+            Exception error = null;
+            var thread = new Thread(() =>
+            {
+                t_Disposables = new List<IDisposable>();
+                try { body(); }
+                catch (Exception e) { error = e; }
+                finally { foreach (IDisposable d in t_Disposables) d.Dispose(); t_Disposables.Clear(); }
+            }) { IsBackground = true };
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            Assert.True(thread.Join(120000), "the UI thread did not finish");
+            if (error != null)
+                ExceptionDispatchInfo.Capture(error).Throw();
+        }
+
+        /// <summary>Processes window messages until the condition holds or the time is up; returns the condition.</summary>
+        public static bool Pump(Func<bool> until, int timeoutMs = 20000)
+        {
+            var end = DateTime.UtcNow.AddMilliseconds(timeoutMs);
+            while (true)
+            {
+                Application.DoEvents();
+                if (until()) return true;
+                if (DateTime.UtcNow > end) return false;
+                Thread.Sleep(20);
+            }
+        }
+
+        /// <summary>The control and all below it.</summary>
+        public static IEnumerable<Control> All(Control c) => new[] { c }.Concat(c.Controls.Cast<Control>().SelectMany(All));
+
+        public static Control Find(Control root, string name) => All(root).First(c => c.Name == name);
+
+        /// <summary>The user clicks the control.</summary>
+        public static void Click(Control c) =>
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
+
+        /// <summary>The user clicks the control of that name below <paramref name="root"/> (a button of a display).</summary>
+        public static void Click(Control root, string name) => Click(Find(root, name));
     }
 }

@@ -1,8 +1,6 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
@@ -15,6 +13,7 @@ using SELBERO.PF.BaseUi.UI.Container;
 using SELBERO.PF.VIM3.Dtm;
 using Stubs;
 using Xunit;
+using static PFVim3Dtm.Tests.Ui;
 
 namespace PFVim3Dtm.Tests
 {
@@ -48,7 +47,7 @@ namespace PFVim3Dtm.Tests
                 var control = (Control)Activator.CreateInstance(type);
                 control.Dock = DockStyle.Fill;
                 var form = new Form { Width = 1000, Height = 700 };
-                t_Forms.Add(form);
+                DisposeAtEnd(form);
                 form.Controls.Add(control);
                 form.FormClosed += delegate { ((IDtmActiveXControl)control).PrepareToRelease(); };
                 form.Show();
@@ -101,50 +100,9 @@ namespace PFVim3Dtm.Tests
         static string FunctionCall(int id) =>
             "<FDT xmlns=\"x-schema:DTMFunctionCallSchema.xml\" xmlns:func=\"x-schema:DTMFunctionsSchema.xml\"><FDTFunctionCall func:functionId=\"" + id + "\"/></FDT>";
 
-        [ThreadStatic] static List<Form> t_Forms;
-
-        /// <summary>Runs a test body on a thread of its own that owns its WinForms controls and closes the forms it
-        /// opened; rethrows its failure.</summary>
-        static void OnUiThread(Action body)
-        {
-            Exception error = null;
-            var thread = new Thread(() =>
-            {
-                t_Forms = new List<Form>();
-                try { body(); }
-                catch (Exception e) { error = e; }
-                finally { foreach (Form f in t_Forms) f.Dispose(); }
-            }) { IsBackground = true };
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            Assert.True(thread.Join(120000), "the UI thread did not finish");
-            if (error != null)
-                ExceptionDispatchInfo.Capture(error).Throw();
-        }
-
-        /// <summary>Processes window messages until the condition holds or the time is up; returns the condition.</summary>
-        static bool Pump(Func<bool> until, int timeoutMs = 20000)
-        {
-            var end = DateTime.UtcNow.AddMilliseconds(timeoutMs);
-            while (!until() && DateTime.UtcNow < end)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
-            return until();
-        }
-
-        static IEnumerable<Control> All(Control c) => new[] { c }.Concat(c.Controls.Cast<Control>().SelectMany(All));
-
-        static T Find<T>(Control root, string name = null) where T : Control =>
-            All(root).OfType<T>().First(c => name == null || c.Name == name);
-
-        static void Click(Control c) =>
-            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
-
         /// <summary>The value control (text box or label) of a variable control of a display.</summary>
         static Control ValueOf(Control display, string variableControl) =>
-            All(Find<Control>(display, variableControl)).First(c => c.Name == "txtVar" || c.Name == "lblVar");
+            All(Find(display, variableControl)).First(c => c.Name == "txtVar" || c.Name == "lblVar");
 
         [Fact] // J07
         public void ConfigurationUiShowsItsDisplayTreeAndOpensEveryDisplay()
@@ -152,19 +110,19 @@ namespace PFVim3Dtm.Tests
             OnUiThread(() =>
             {
                 var ui = (ctrlBaseContainerWithTree)new Session().Open(FunctionCall(100));
-                var tree = Find<Control>(ui, "ctrlTreeControl");
+                var tree = Find(ui, "ctrlTreeControl");
                 var buttons = tree.Controls.Cast<Control>().OrderBy(b => b.Top).ToArray();
                 Assert.Equal(new[] { "Sensor information", "Outputs", "Sensor configuration", "Diagnosis", "Service", "Information" }, buttons.Select(b => b.Text));
-                Assert.True(Find<Control>(ui, "DisplaySensorInformation").Visible);
+                Assert.True(Find(ui, "DisplaySensorInformation").Visible);
 
                 Click(buttons[5]);
                 Pump(() => false, 300);
                 var tabs = All(ui).OfType<DevExpress.XtraTab.XtraTabControl>().Single(t => t.Visible);
                 Assert.Equal(new[] { "IO-Link information", "DTM information" }, tabs.TabPages.Cast<Control>().Select(p => p.Text.Trim()));
-                Assert.True(Find<Control>(ui, "DisplayInformationIoLink").Visible);
+                Assert.True(Find(ui, "DisplayInformationIoLink").Visible);
                 Click(buttons[3]);
                 Pump(() => false, 300);
-                Assert.True(Find<Control>(ui, "DisplaySensorDiagnosis").Visible);
+                Assert.True(Find(ui, "DisplaySensorDiagnosis").Visible);
                 Assert.False(tabs.Visible);
 
                 foreach (string display in new[] { "DisplaySensorInformation", "DisplaySensorConfigurationOutput", "DisplaySensorConfigurationOutput1",
@@ -184,7 +142,7 @@ namespace PFVim3Dtm.Tests
             OnUiThread(() =>
             {
                 var s = new Session();
-                var display = Find<Control>(s.Open(FunctionCall(100)), "DisplaySensorInformation");
+                var display = Find(s.Open(FunctionCall(100)), "DisplaySensorInformation");
                 var tag = (TextBox)ValueOf(display, "ctrlVarFunctionTag");
                 Assert.False(tag.ReadOnly);
                 tag.Text = "Pump 7";
@@ -209,7 +167,7 @@ namespace PFVim3Dtm.Tests
                 var ui = (ctrlBaseContainerWithTree)s.Open(FunctionCall(100));
                 Assert.True(ui.ShowDisplay("DisplayInformationIoLink"));
                 s.Connect();
-                var display = Find<Control>(ui, "DisplayInformationIoLink");
+                var display = Find(ui, "DisplayInformationIoLink");
                 Assert.True(Pump(() => ValueOf(display, "ctrlVarDeviceIDHex").Text == "0x100705"));
                 Assert.Equal("1050373", ValueOf(display, "ctrlVarDeviceID").Text);
                 Assert.Equal("1", ValueOf(display, "ctrlVarVendorID").Text);
@@ -226,7 +184,7 @@ namespace PFVim3Dtm.Tests
             {
                 var ui = (ctrlBaseContainerWithTree)new Session().Open(FunctionCall(100));
                 Assert.True(ui.ShowDisplay("DisplayInformationDTM"));
-                var display = Find<Control>(ui, "DisplayInformationDTM");
+                var display = Find(ui, "DisplayInformationDTM");
                 Assert.True(Pump(() => ValueOf(display, "ctrlVarDTMVersion").Text == "1.0.0.6"));
                 Assert.Equal(new DateTime(2023, 8, 18).ToShortDateString(), ValueOf(display, "ctrlVarBuildDate").Text);
             });
@@ -248,7 +206,7 @@ namespace PFVim3Dtm.Tests
                 var dialog = s.Open(request[1]);
                 Assert.Equal("PFVim3Dtm.ConnectUpDownControl", ((IDtmActiveXInformation)s.Dtm).GetActiveXProgId(request[1]));
                 Form form = dialog.FindForm();
-                Click(Find<Control>(dialog, button));
+                Click(Find(dialog, button));
                 Assert.True(Pump(() => !form.Visible), "the dialog stays open");
                 string device() => Encoding.ASCII.GetString(s.Master[25] ?? new byte[0]).TrimEnd('\0', ' ');
                 switch (button)
@@ -297,11 +255,11 @@ namespace PFVim3Dtm.Tests
             {
                 var s = new Session();
                 var ui = s.Open(FunctionCall(100));
-                var display = Find<Control>(ui, "DisplaySensorInformation");
-                Assert.Equal("Firmware revision", Find<Control>(Find<Control>(display, "ctrlVarFirmwareRevision"), "lblVarLabel").Text);
+                var display = Find(ui, "DisplaySensorInformation");
+                Assert.Equal("Firmware revision", Find(Find(display, "ctrlVarFirmwareRevision"), "lblVarLabel").Text);
                 Assert.True(((IDtm)s.Dtm).SetLanguage(1031));
-                Assert.True(Pump(() => Find<Control>(Find<Control>(display, "ctrlVarFirmwareRevision"), "lblVarLabel").Text == "Firmwarestand"));
-                Assert.Contains("Sensorinformation", Find<Control>(ui, "ctrlTreeControl").Controls.Cast<Control>().Select(b => b.Text));
+                Assert.True(Pump(() => Find(Find(display, "ctrlVarFirmwareRevision"), "lblVarLabel").Text == "Firmwarestand"));
+                Assert.Contains("Sensorinformation", Find(ui, "ctrlTreeControl").Controls.Cast<Control>().Select(b => b.Text));
             });
         }
 
