@@ -219,6 +219,34 @@ namespace CWBaseDefinitions
         {
             return doc.CreateElement("fdt", name, NsFdt);
         }
+
+        /// <summary>fdt:BusCategories with one fdt:BusCategory (fdt:busCategory, name, communicationType) each.</summary>
+        internal static XmlElement BusCategories(XmlDocument doc, IEnumerable<string[]> busCategories)
+        {
+            XmlElement bcs = Fdt(doc, "BusCategories");
+            foreach (string[] bc in busCategories)
+            {
+                XmlElement e = Fdt(doc, "BusCategory");
+                e.SetAttribute("busCategory", NsFdt, bc[0]);
+                e.SetAttribute("name", bc[1]);
+                e.SetAttribute("communicationType", bc[2]);
+                bcs.AppendChild(e);
+            }
+            return bcs;
+        }
+
+        /// <summary>fdt:Languages with one fdt:Language (fdt:languageId = LCID) each.</summary>
+        internal static XmlElement Languages(XmlDocument doc, IEnumerable<string> languages)
+        {
+            XmlElement langs = Fdt(doc, "Languages");
+            foreach (string l in languages)
+            {
+                XmlElement e = Fdt(doc, "Language");
+                e.SetAttribute("languageId", NsFdt, l);
+                langs.AppendChild(e);
+            }
+            return langs;
+        }
     }
 
     /// <summary>One device type of the DTM, serialised as fdt:DtmDeviceType.</summary>
@@ -290,25 +318,8 @@ namespace CWBaseDefinitions
             vi.SetAttribute("descriptor", _strGSDInfo ?? "");
             dt.AppendChild(vi);
 
-            XmlElement bcs = FdtXml.Fdt(doc, "BusCategories");
-            foreach (string[] bc in BusCategories)
-            {
-                XmlElement e = FdtXml.Fdt(doc, "BusCategory");
-                e.SetAttribute("busCategory", FdtXml.NsFdt, bc[0]);
-                e.SetAttribute("name", bc[1]);
-                e.SetAttribute("communicationType", bc[2]);
-                bcs.AppendChild(e);
-            }
-            dt.AppendChild(bcs);
-
-            XmlElement langs = FdtXml.Fdt(doc, "Languages");
-            foreach (string l in Languages)
-            {
-                XmlElement e = FdtXml.Fdt(doc, "Language");
-                e.SetAttribute("languageId", FdtXml.NsFdt, l);
-                langs.AppendChild(e);
-            }
-            dt.AppendChild(langs);
+            dt.AppendChild(FdtXml.BusCategories(doc, BusCategories));
+            dt.AppendChild(FdtXml.Languages(doc, Languages));
 
             if (!string.IsNullOrEmpty(IconFile))
             {

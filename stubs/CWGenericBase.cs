@@ -1225,25 +1225,8 @@ namespace CWGenericBase
             version.SetAttribute("access", FdtXml.Access(m_Access));
             device.AppendChild(version);
 
-            XmlElement languages = FdtXml.Fdt(doc, "Languages");
-            foreach (string l in m_Languages)
-            {
-                XmlElement e = FdtXml.Fdt(doc, "Language");
-                e.SetAttribute("languageId", FdtXml.NsFdt, l);
-                languages.AppendChild(e);
-            }
-            device.AppendChild(languages);
-
-            XmlElement buses = FdtXml.Fdt(doc, "BusCategories");
-            foreach (string[] bc in m_BusCategories)
-            {
-                XmlElement e = FdtXml.Fdt(doc, "BusCategory");
-                e.SetAttribute("busCategory", FdtXml.NsFdt, bc[0]);
-                e.SetAttribute("name", bc[1]);
-                e.SetAttribute("communicationType", bc[2]);
-                buses.AppendChild(e);
-            }
-            device.AppendChild(buses);
+            device.AppendChild(FdtXml.Languages(doc, m_Languages));
+            device.AppendChild(FdtXml.BusCategories(doc, m_BusCategories));
         }
     }
 
