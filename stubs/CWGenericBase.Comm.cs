@@ -1366,38 +1366,22 @@ namespace CWGenericBase
 
         internal void NotifyOnlineStateChanged(bool online)
         {
-            IDtmEvents events = FrameEvents;
-            if (events != null)
-            {
-                events.OnOnlineStateChanged(SystemTag, online);
-            }
+            FrameEvents?.OnOnlineStateChanged(SystemTag, online);
         }
 
         internal void NotifyPreparedToReleaseCommunication()
         {
-            IDtmEvents events = FrameEvents;
-            if (events != null)
-            {
-                events.OnPreparedToReleaseCommunication(SystemTag);
-            }
+            FrameEvents?.OnPreparedToReleaseCommunication(SystemTag);
         }
 
         internal void NotifyUploadFinished(bool success)
         {
-            IDtmEvents events = FrameEvents;
-            if (events != null)
-            {
-                events.OnUploadFinished(SystemTag, success);
-            }
+            FrameEvents?.OnUploadFinished(SystemTag, success);
         }
 
         internal void NotifyDownloadFinished(bool success)
         {
-            IDtmEvents events = FrameEvents;
-            if (events != null)
-            {
-                events.OnDownloadFinished(SystemTag, success);
-            }
+            FrameEvents?.OnDownloadFinished(SystemTag, success);
         }
     }
 }

@@ -319,11 +319,7 @@ namespace CWGenericBase
             {
                 m_Comm.CallOnRelease();
             }
-            IDtmEvents events = FrameEvents;
-            if (events != null)
-            {
-                events.OnPreparedToRelease(m_SystemTag);
-            }
+            FrameEvents?.OnPreparedToRelease(m_SystemTag);
             return true;
         }
 
@@ -779,29 +775,17 @@ namespace CWGenericBase
 
         public void OnErrorMessage(string message)
         {
-            IDtmEvents events = m_Dtm.FrameEvents;
-            if (events != null)
-            {
-                events.OnErrorMessage(m_Dtm.SystemTag, message);
-            }
+            m_Dtm.FrameEvents?.OnErrorMessage(m_Dtm.SystemTag, message);
         }
 
         public void OnProgress(string title, short percent, bool show)
         {
-            IDtmEvents events = m_Dtm.FrameEvents;
-            if (events != null)
-            {
-                events.OnProgress(m_Dtm.SystemTag, title, percent, show);
-            }
+            m_Dtm.FrameEvents?.OnProgress(m_Dtm.SystemTag, title, percent, show);
         }
 
         public void OnInvokedFunctionFinished(string invokeId, bool success)
         {
-            IDtmEvents events = m_Dtm.FrameEvents;
-            if (events != null)
-            {
-                events.OnInvokedFunctionFinished(m_Dtm.SystemTag, invokeId, success);
-            }
+            m_Dtm.FrameEvents?.OnInvokedFunctionFinished(m_Dtm.SystemTag, invokeId, success);
         }
     }
 
