@@ -269,12 +269,14 @@ namespace PFVim3Dtm.Tests
                     try
                     {
                         Assert.True(rig.Write("ButtonLogStart", 1));
-                        Assert.True(Pump(() => System.IO.File.Exists(file) && Lines(file).Count(l => l.StartsWith("\"VarTrendData\";")) >= 3));
+                        Assert.True(Pump(() => System.IO.File.Exists(file)));
+                        Pump(() => false, 1500);    // process-data cycles of 200 ms; the file is read once the logging stopped
                         Assert.False(rig.Item("ButtonLogStart").IsVisible);
                         Assert.False(((IDtm)rig.Dtm).PrepareToReleaseCommunication());
                         Assert.Single(questions);
                         Assert.True(rig.Write("ButtonLogStop", 1));
                         Assert.Equal(0, Convert.ToInt32(rig.Item("VarLogActive").ValueObject));
+                        Assert.True(Lines(file).Count(l => l.StartsWith("\"VarTrendData\";")) >= 3);
                         int lines = Lines(file).Length;
                         Pump(() => false, 800);
                         Assert.Equal(lines, Lines(file).Length);
