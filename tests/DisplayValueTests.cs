@@ -125,7 +125,7 @@ namespace PFVim3Dtm.Tests
             });
         }
 
-        // J12 (+J23): a switch point edited offline is kept in the DTM only; edited online it is written to the device.
+        // J12 (+J23): a switch point edited offline is kept in the DTM only; edited online in its channel's display it is written to the device.
         [Fact]
         public void SwitchPoint_OfflineKept_OnlineWrittenToDevice()
         {
@@ -142,8 +142,8 @@ namespace PFVim3Dtm.Tests
                     Assert.True(Pump(() => rig.Frame.Of("OnProgress").Any(p => p[1].StartsWith("Initial upload") && p[3] == "False")));
                     Assert.Equal(0u, U32(rig.Device[0x44], 0));
 
-                    Assert.True(rig.Ui.ShowDisplay("DisplaySensorConfigurationOutput"));
-                    var mode = (ComboBox)All(rig.Find<Control>(c => c.Name == "ctrlOutput2"))
+                    Assert.True(rig.Ui.ShowDisplay("DisplaySensorConfigurationOutput2"));   // MDC2's own display
+                    var mode = (ComboBox)All(rig.Find<Control>(c => c.Name == "ctrlOutput"))
                         .First(c => c.GetType().Name == "BaseComboBoxEnhanced" && (string)Field(c, "m_VariableName") == "VarSwitchPoint21Mode");
                     Assert.True(Pump(() => mode.Items.Count == 3));
                     mode.SelectedIndex = 2;   // Window: SP1 and SP2

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
@@ -9,7 +10,10 @@ using System.Xml;
 using CWBaseDefinitions;
 using Jigfdt.Fdt100;
 using Microsoft.Win32;
+using DevExpress.XtraTab;
 using SELBERO.PF.BaseUi.UI.Container;
+using SELBERO.PF.BaseUi.UI.Controls;
+using SELBERO.PF.BaseUi.UI.Display;
 using SELBERO.PF.VIM3.Dtm;
 using Stubs;
 using Xunit;
@@ -105,34 +109,43 @@ namespace PFVim3Dtm.Tests
             All(Find(display, variableControl)).First(c => c.Name == "txtVar" || c.Name == "lblVar");
 
         [Fact] // J07
-        public void ConfigurationUiShowsItsDisplayTreeAndOpensEveryDisplay()
+        public void ConfigurationUiOpensEveryDisplayOfItsTreeThroughTreeTilesAndTabs()
         {
             OnUiThread(() =>
             {
-                var ui = (ctrlBaseContainerWithTree)new Session().Open(FunctionCall(100));
-                var tree = Find(ui, "ctrlTreeControl");
-                var buttons = tree.Controls.Cast<Control>().OrderBy(b => b.Top).ToArray();
+                var ui = new Session().Open(FunctionCall(100));
+                var buttons = Find(ui, "ctrlTreeControl").Controls.Cast<Control>().OrderBy(b => b.Top).ToArray();
                 Assert.Equal(new[] { "Sensor information", "Outputs", "Sensor configuration", "Diagnosis", "Service", "Information" }, buttons.Select(b => b.Text));
-                Assert.True(Find(ui, "DisplaySensorInformation").Visible);
-
-                Click(buttons[5]);
-                Pump(() => false, 300);
-                var tabs = All(ui).OfType<DevExpress.XtraTab.XtraTabControl>().Single(t => t.Visible);
-                Assert.Equal(new[] { "IO-Link information", "DTM information" }, tabs.TabPages.Cast<Control>().Select(p => p.Text.Trim()));
-                Assert.True(Find(ui, "DisplayInformationIoLink").Visible);
-                Click(buttons[3]);
-                Pump(() => false, 300);
-                Assert.True(Find(ui, "DisplaySensorDiagnosis").Visible);
-                Assert.False(tabs.Visible);
-
-                foreach (string display in new[] { "DisplaySensorInformation", "DisplaySensorConfigurationOutput", "DisplaySensorConfigurationOutput1",
+                var opened = new List<string>();
+                void Shown() => opened.Add(All(ui).OfType<ctrlBaseDisplayControl>().Single(d => d.Visible).DisplayName);
+                Control[] Tiles() => All(ui).OfType<ctrlTileButton>().Where(t => t.Visible).ToArray();
+                foreach (Control button in buttons)
+                {
+                    Click(button);
+                    Pump(() => false, 200);
+                    int tiles = Tiles().Length;
+                    if (tiles == 0)
+                        Shown();
+                    for (int i = 0; i < tiles; i++)
+                    {
+                        Click(button);
+                        Click(Find(Tiles()[i], "btShowDisplay"));
+                        Pump(() => false, 200);
+                        var tabs = All(ui).OfType<XtraTabControl>().SingleOrDefault(t => t.Visible);
+                        if (tabs == null)
+                            Shown();
+                        else foreach (XtraTabPage page in tabs.TabPages)
+                        {
+                            tabs.SelectedTabPage = page;
+                            Pump(() => false, 100);
+                            Shown();
+                        }
+                    }
+                }
+                Assert.Equal(new[] { "DisplaySensorInformation", "DisplaySensorConfigurationOutput", "DisplaySensorConfigurationOutput1",
                     "DisplaySensorConfigurationOutput2", "DisplaySensorConfigurationOutput3", "DisplaySensorConfigurationOutput4",
                     "DisplaySensorConfigurationMaintenance", "DisplaySensorConfigurationEvaluation", "DisplaySensorConfigurationInputsAndOutputs",
-                    "DisplaySensorDiagnosis", "DisplaySensorService", "DisplayInformationIoLink", "DisplayInformationDTM" })
-                {
-                    Assert.NotNull(ui.GetControl(display));
-                    Assert.True(ui.ShowDisplay(display), display);
-                }
+                    "DisplaySensorDiagnosis", "DisplaySensorService", "DisplayInformationIoLink", "DisplayInformationDTM" }, opened);
             });
         }
 
@@ -260,6 +273,14 @@ namespace PFVim3Dtm.Tests
                 Assert.True(((IDtm)s.Dtm).SetLanguage(1031));
                 Assert.True(Pump(() => Find(Find(display, "ctrlVarFirmwareRevision"), "lblVarLabel").Text == "Firmwarestand"));
                 Assert.Contains("Sensorinformation", Find(ui, "ctrlTreeControl").Controls.Cast<Control>().Select(b => b.Text));
+
+                // the tab captions of the Outputs tile follow the language both ways
+                Click(Find(ui, "ctrlTreeControl").Controls.Cast<Control>().Single(b => b.Text == "Ausgänge"));
+                Click(All(ui).OfType<ctrlTileButton>().Single(t => t.Visible));
+                var tab = All(ui).OfType<XtraTabControl>().Single(t => t.Visible).TabPages[0];
+                Assert.Equal("Ausgänge", tab.Text.Trim());
+                Assert.True(((IDtm)s.Dtm).SetLanguage(1033));
+                Assert.True(Pump(() => tab.Text.Trim() == "Outputs"), tab.Text);
             });
         }
 

@@ -1,8 +1,9 @@
 /*
  * Base of a configuration UI with a display tree: a header with the device name and family, on the
  * left the tree header, the tree of displays and the buttons for the extended functions, upload and
- * download, and on the right the selected display, or a tab view when the tree item has children.
- * The derived container adds the tree items and creates the displays on demand (GetControl).
+ * download, and on the right the selected display. A tree item with children shows them as tiles; a
+ * tile with children shows them as tabs, else its own display. The derived container adds the tree
+ * items and creates the displays on demand (GetControl).
  */
 using System;
 using System.Drawing;
@@ -10,6 +11,7 @@ using System.Windows.Forms;
 using SELBERO.BaseUI;
 using SELBERO.BaseUI.Container;
 using SELBERO.PF.BaseUi.Classes;
+using SELBERO.PF.BaseUi.Classes.Events;
 using SELBERO.PF.BaseUi.UI.Controls;
 using SELBERO.PF.BaseUi.UI.Display;
 using SELBERO.PF.BaseUi.UI.Forms;
@@ -31,6 +33,7 @@ namespace SELBERO.PF.BaseUi.UI.Container
         private ctrlTreeButton m_ButtonDownload;
         private Panel m_PanelView;
         private ctrlTabViewContainer m_TabView;
+        private ctrlTileButtonContainer m_TileView;
         private Panel m_PanelDisplay;
         private ctrlBaseDisplayControl m_OnlineView;
 
@@ -57,6 +60,7 @@ namespace SELBERO.PF.BaseUi.UI.Container
             m_ButtonDownload = new ctrlTreeButton();
             m_PanelView = new Panel();
             m_TabView = new ctrlTabViewContainer();
+            m_TileView = new ctrlTileButtonContainer();
             m_PanelDisplay = new Panel();
 
             this.SuspendLayout();
@@ -67,6 +71,10 @@ namespace SELBERO.PF.BaseUi.UI.Container
             m_PanelView.Dock = DockStyle.Fill;
             m_PanelView.Controls.Add(m_PanelDisplay);
             m_PanelView.Controls.Add(m_TabView);
+            m_TileView.Dock = DockStyle.Fill;
+            m_TileView.Visible = false;
+            m_TileView.DisplaySelected += new EventHandler<DisplaySelectedEventArgs>(TileView_DisplaySelected);
+            m_PanelView.Controls.Add(m_TileView);
 
             foreach (ctrlTreeButton button in new ctrlTreeButton[] { m_ButtonDownload, m_ButtonUpload, m_ButtonExtendedFunctions })
             {
@@ -79,6 +87,7 @@ namespace SELBERO.PF.BaseUi.UI.Container
             m_PanelTreeButtons.Height = 3 * m_ButtonUpload.Height;
 
             m_TreeControl.Dock = DockStyle.Fill;
+            m_TreeControl.LabelUpdate += new EventHandler(TreeControl_LabelUpdate);
             m_TreeHeader.Dock = DockStyle.Top;
             m_TreeHeader.ExpandTree += new EventHandler(TreeHeader_ExpandReduceTree);
             m_TreeHeader.ReduceTree += new EventHandler(TreeHeader_ExpandReduceTree);
@@ -166,9 +175,7 @@ namespace SELBERO.PF.BaseUi.UI.Container
 
         public clsDisplayItem AddTreeItem(string variablename, int nodelevel, string displayname, enumTreeSymbol symbol, string helpcontextid = "", params clsTileDescriptionItem[] tiles)
         {
-            clsDisplayItem item = m_TreeControl.Add(variablename, nodelevel, displayname, symbol, helpcontextid, tiles);
-            item.ItemUpdated += new EventHandler(DisplayItem_ItemUpdated);
-            return item;
+            return m_TreeControl.Add(variablename, nodelevel, displayname, symbol, helpcontextid, tiles);
         }
 
         public void OnDisplayChanged(object sender, bool changed)
@@ -183,46 +190,66 @@ namespace SELBERO.PF.BaseUi.UI.Container
 
         public override bool ShowDisplay(string displayname)
         {
+            // a tree item's name shows the item (tiles, tabs or its display), a display's name that display
             clsDisplayItem item = m_TreeControl.GetBaseItem(displayname);
-            bool shown = false;
-
-            this.SuspendLayout();
-            if (item != null && item.VisibleChildList.Count > 0)
+            if (item != null && item.VariableName != displayname)
             {
-                m_PanelDisplay.Visible = false;
-                m_TabView.Initialize(item, this);
-                m_TabView.Visible = true;
-                shown = true;
+                item = null;
             }
-            else
-            {
-                ctrlBaseDisplayControl control = GetControl(item != null ? item.DisplayName : displayname);
-                if (control != null)
-                {
-                    m_TabView.Visible = false;
-                    foreach (Control ctrl in m_PanelDisplay.Controls)
-                    {
-                        ctrl.Visible = false;
-                    }
-                    if (!m_PanelDisplay.Controls.Contains(control))
-                    {
-                        m_PanelDisplay.Controls.Add(control);
-                    }
-                    control.Visible = true;
-                    m_PanelDisplay.Visible = true;
-                    m_HelpContextId = control.HelpContextId;
-                    OnActivateDisplay(control.DisplayName);
-                    shown = true;
-                }
-            }
-            this.ResumeLayout(true);
-
+            bool shown = ShowItem(item, item != null ? item.DisplayName : displayname);
             if (shown)
             {
-                m_TreeControl.SetSelectedDisplay(item != null ? item.VariableName : displayname);
+                m_TreeControl.SetSelectedDisplay(displayname);
                 base.ShowDisplay(displayname);
             }
             return shown;
+        }
+
+        private bool ShowItem(clsDisplayItem item, string displayname)
+        {
+            bool children = item != null && item.VisibleChildList.Count > 0;
+            ctrlBaseDisplayControl control = children ? null : GetControl(displayname);
+            if (!children && control == null)
+            {
+                return false;
+            }
+
+            this.SuspendLayout();
+            m_TileView.Visible = false;
+            m_TabView.Visible = false;
+            m_PanelDisplay.Visible = false;
+            if (children && item.NodeLevel == 0)
+            {
+                while (m_TileView.Controls.Count > 0)
+                {
+                    m_TileView.Controls[0].Dispose();
+                }
+                m_TileView.Initialize(item);
+                m_TileView.Visible = true;
+                m_HelpContextId = "";
+            }
+            else if (children)
+            {
+                m_TabView.Initialize(item, this);
+                m_TabView.Visible = true;
+            }
+            else
+            {
+                foreach (Control ctrl in m_PanelDisplay.Controls)
+                {
+                    ctrl.Visible = false;
+                }
+                if (!m_PanelDisplay.Controls.Contains(control))
+                {
+                    m_PanelDisplay.Controls.Add(control);
+                }
+                control.Visible = true;
+                m_PanelDisplay.Visible = true;
+                m_HelpContextId = control.HelpContextId;
+                OnActivateDisplay(control.DisplayName);
+            }
+            this.ResumeLayout(true);
+            return true;
         }
 
         #endregion
@@ -263,9 +290,15 @@ namespace SELBERO.PF.BaseUi.UI.Container
             m_PanelTree.Width = expand ? m_TreeHeader.Width : m_TreeHeader.Height;
         }
 
-        private void DisplayItem_ItemUpdated(object sender, EventArgs e)
+        private void TileView_DisplaySelected(object sender, DisplaySelectedEventArgs e)
+        {
+            ShowItem(e.DisplayItem, e.DisplayItem.DisplayName);
+        }
+
+        private void TreeControl_LabelUpdate(object sender, EventArgs e)
         {
             m_TabView.UpdateDisplayItemCaption((clsDisplayItem)sender);
+            m_TileView.UpdateDisplayItemCaption((clsDisplayItem)sender);
         }
 
         #endregion
