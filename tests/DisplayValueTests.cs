@@ -99,8 +99,8 @@ namespace PFVim3Dtm.Tests
             }
         }
 
-        // J11: the outputs display shows the measured values and switch states of the device's process data and
-        // draws them in the trend chart; the zoom sets the chart's value axis.
+        // J11: the outputs display shows the measured values and switch states (readable in their boxes) of the device's
+        // process data and draws them in the trend chart; the zoom sets the chart's value axis.
         [Fact]
         public void Outputs_FollowProcessData_AndZoom()
         {
@@ -112,8 +112,9 @@ namespace PFVim3Dtm.Tests
                     var output1 = rig.Find<Control>(c => c.Name == "ctrlOutput1");
                     var value = All(output1).First(c => c.Name == "lblDistance");
                     Assert.True(Pump(() => value.Text.EndsWith("mm/s") && value.Text == (string)rig.Item("VarMDC1OnlineValue").ValueObjectOnline), value.Text);
-                    Assert.Equal(1, Convert.ToInt32(rig.Item("VarSwitchState11").ValueObjectOnline));
-                    Assert.Equal(0, Convert.ToInt32(rig.Item("VarSwitchState12").ValueObjectOnline));
+                    ComboBox State(string name) => All(output1).First(c => c.Name == name).Controls.OfType<ComboBox>().Single();
+                    Assert.True(Pump(() => State("ctrlSP1State").Text == "On" && State("ctrlSP2State").Text == "Off"), State("ctrlSP1State").Text);
+                    Assert.True(State("ctrlSP1State").Width - SystemInformation.VerticalScrollBarWidth > TextRenderer.MeasureText("Off", State("ctrlSP1State").Font).Width);   // readable
                     var chart = (DevExpress.XtraCharts.ChartControl)All(output1).First(c => c is DevExpress.XtraCharts.ChartControl);
                     var points = (System.Collections.ICollection)Field(chart.Series[0].Points, "Points");
                     Assert.True(Pump(() => points.Count >= 3), "trend points");

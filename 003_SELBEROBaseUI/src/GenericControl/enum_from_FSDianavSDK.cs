@@ -17,6 +17,7 @@ namespace SELBERO.BaseUI.GenericControl
         ValidItems,
         AllItems,
         UseItemVariable,
+        Variable = AllItems,
         ALL = AllItems,
         HideEnumValues = AllItems,
         OnlyValues = AllItems,

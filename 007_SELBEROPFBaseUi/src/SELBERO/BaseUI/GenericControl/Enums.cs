@@ -24,7 +24,7 @@ namespace SELBERO.BaseUI.GenericControl
         No = NotVisible,
         Left = Visible,
         OnlyIfAppropriate = Visible,
-        DisplayOnly = Visible,
+        DisplayOnly = NotVisible,
         WriteAndReadWaitVisible = 3,
         DifferentWriteAndReadWaitVisible = 4,
         Validation = 5

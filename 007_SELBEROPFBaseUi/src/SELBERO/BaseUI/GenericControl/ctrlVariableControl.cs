@@ -48,7 +48,7 @@ namespace SELBERO.BaseUI.GenericControl
         private enumVariableControlType m_VariableControlType;
         private System.Drawing.ContentAlignment m_LabelTextAlign = System.Drawing.ContentAlignment.MiddleLeft;
         private System.Drawing.Color m_LabelBackColor = System.Drawing.SystemColors.Control;
-        private enumSDKShowEnumItems m_ShowEnumItems;
+        private enumSDKShowEnumItems m_ShowEnumItems = enumSDKShowEnumItems.Variable;
         private EnumEllipsisMode m_LabelEllipsisMode;
         private bool m_LabelVisible = true;
         private bool m_UseLabelVariable = true;
