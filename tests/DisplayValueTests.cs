@@ -195,9 +195,9 @@ namespace PFVim3Dtm.Tests
             });
         }
 
-        // J24: the device holds another value than the DTM. "Use DTM value" ends in VarWriteValue = the variable's
-        // name, which writes the DTM's value to the device (IoLinkBaseBo.DownloadValue while online); "use device
-        // value" in the comparison popup takes the device's value into the DTM.
+        // J24: the device holds another value than the DTM. The value-state icon of the parameter opens the comparison
+        // popup: "use device value" takes the device's value into the DTM; "use DTM value" writes the DTM's value to the
+        // device (VarWriteValue = the variable's name, IoLinkBaseBo.DownloadValue while online).
         [Fact]
         public void ValueState_TakeDtmOrDeviceValue()
         {
@@ -205,15 +205,26 @@ namespace PFVim3Dtm.Tests
             {
                 using (var rig = new Rig(true, d => d[0x60] = new byte[] { 3 }))
                 {
-                    Assert.Equal(3, Convert.ToInt32(rig.Item("VarSignalFilter").ValueObjectOnline));
-                    Assert.Equal(0, Convert.ToInt32(rig.Item("VarSignalFilter").ValueObject));
-                    Assert.True(rig.Write("VarWriteValue", "VarSignalFilter"));
-                    Assert.True(Pump(() => rig.Device[0x60][0] == 0));
-
-                    var popup = new SELBERO.PF.BaseUi.UI.Display.ctrlDisplayDeviceValueState(rig.Ui, rig.Ui.WriteMenuName, 0, 3,
-                        "VarSignalFilter", "VarWriteValue", 100, false) { VariableName = "VarSignalFilter" };
-                    ((Button)Field(popup, "btUseDeviceValue")).PerformClick();
+                    Assert.True(rig.Ui.ShowDisplay("DisplaySensorConfigurationEvaluation"));
+                    var icon = Find(rig.Find<Control>(c => c.Name == "ctrlVarSignalFilter"), "picData");
+                    void Take(string button)
+                    {
+                        Pump(() => false, 300);
+                        var timer = new Timer { Interval = 100 };
+                        timer.Tick += delegate
+                        {
+                            Form popup = Application.OpenForms.OfType<SELBERO.PF.BaseUi.UI.Forms.frmDisplayContainer>().FirstOrDefault();
+                            if (popup != null) { timer.Stop(); Click(popup, button); }
+                        };
+                        timer.Start();
+                        Click(icon);                                  // the popup is modal: this returns once it closed
+                        timer.Dispose();
+                    }
+                    Take("btUseDeviceValue");
                     Assert.True(Pump(() => Convert.ToInt32(rig.Item("VarSignalFilter").ValueObject) == 3));
+                    rig.Device[0x60] = new byte[] { 5 };                // changed in the device since it was read
+                    Take("btUseDTMValue");
+                    Assert.True(Pump(() => rig.Device[0x60][0] == 3), rig.Device[0x60][0].ToString());
                 }
             });
         }

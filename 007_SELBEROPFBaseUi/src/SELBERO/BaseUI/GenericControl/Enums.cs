@@ -27,6 +27,6 @@ namespace SELBERO.BaseUI.GenericControl
         DisplayOnly = NotVisible,
         WriteAndReadWaitVisible = 3,
         DifferentWriteAndReadWaitVisible = 4,
-        Validation = 5
+        Validation = Visible
     }
 }
