@@ -1,7 +1,8 @@
 // Stand-in for XPComponent (XPCustomManager, the "SDKManager" component of the CodeWrights DTM runtime):
 // the SDKTYPELIBLib data access that the WinForms UI gets as ISDKManager, built on the DTM's business
 // object. Object ids are BO variables found by name in the offline or online dataset; attribute
-// observers call ISDKObserverCallback.Update with the current value when enabled and on every change;
+// observers call ISDKObserverCallback.Update with the current value when enabled and on every change, on the
+// thread that attached them (the UI's);
 // menu processing writes through CWBaseBusinessObject.WriteGUIValue; DestroyModule closes the UI.
 using System.Collections.Generic;
 using System.Linq;
@@ -113,7 +114,8 @@ namespace XPComponent.CustomSDK1Manager
     }
 
     /// <summary>
-    /// Observes one attribute of one variable. Update runs on the thread that changed the variable.
+    /// Observes one attribute of one variable. Update runs on the thread that attached the callback (the UI's thread),
+    /// whichever thread changed the variable.
     /// </summary>
     internal class SDKAttributeObserver : ISDKObserver
     {
@@ -124,12 +126,15 @@ namespace XPComponent.CustomSDK1Manager
             internal bool Enabled;
             internal bool Sent;
             internal object Last;
+            internal System.Windows.Forms.Control UiThread;
         }
 
         // enumSDKObserverStatusType: statusC = modified, any other value = not modified
         private const enumSDKObserverStatusType NotModified = (enumSDKObserverStatusType)0;
 
         private static int s_NextHandle = 0;
+        // a window of each thread that attaches observers (a UI's thread), through which their updates reach it
+        [System.ThreadStatic] private static System.Windows.Forms.Control t_UiThread;
         private readonly CWGenericDataType m_Object;
         private readonly enumSDKStdAttributeObserver m_Attribute;
         private readonly Dictionary<int, Subscription> m_Subscriptions = new Dictionary<int, Subscription>();
@@ -148,8 +153,13 @@ namespace XPComponent.CustomSDK1Manager
                 {
                     m_Object.AttributeChanged += OnObjectChanged;
                 }
+                if (t_UiThread == null)
+                {
+                    t_UiThread = new System.Windows.Forms.Control();
+                    t_UiThread.CreateControl();
+                }
                 int hdl = System.Threading.Interlocked.Increment(ref s_NextHandle);
-                m_Subscriptions.Add(hdl, new Subscription { Cookie = cookie, Callback = callback });
+                m_Subscriptions.Add(hdl, new Subscription { Cookie = cookie, Callback = callback, UiThread = t_UiThread });
                 return hdl;
             }
         }
@@ -229,14 +239,22 @@ namespace XPComponent.CustomSDK1Manager
                 s.Sent = true;
                 s.Last = value;
             }
-            try
+            System.Windows.Forms.MethodInvoker update = delegate
             {
-                s.Callback.Update(s.Cookie, value);
-            }
-            catch (System.Exception)
-            {
-                // a failing UI sink must not break the business object that changed the variable
-            }
+                try
+                {
+                    s.Callback.Update(s.Cookie, CurrentValue());
+                }
+                catch (System.Exception)
+                {
+                    // a failing UI sink must not break the business object that changed the variable
+                }
+            };
+            // on the UI's thread the value current when it takes the update, so an older one never comes last
+            if (s.UiThread.InvokeRequired)
+                s.UiThread.BeginInvoke(update);
+            else
+                update();
         }
 
         private object CurrentValue()

@@ -230,14 +230,15 @@ namespace PFVim3Dtm.Tests
             {
                 var s = new Session();
                 s.Connect();
-                s.Master[0xD0] = Hex("000004D2000A01F4");              // MDC1: threshold 12.34, 10 times, 500 h
-                var display = s.Show("DisplaySensorConfigurationMaintenance");
+                var display = s.Show("DisplaySensorConfigurationOutput");   // SSC1.1 deactivated: no SP1 box shown
+                s.Master[0x40] = Hex("0000009600000000");              // SP1 1.50
+                s.Master[0x41] = Hex("000100000000");                  // single point
                 var upload = All(s.Ui).OfType<SELBERO.PF.BaseUi.UI.Controls.ctrlTreeButton>().Single(b => b.VariableName == "ButtonUpload");
                 Click(upload);
                 Assert.True(Pump(() => s.Ended("Upload")), "upload");
-                Assert.True(Pump(() => Shown(display, "ctrlVarMDC1OperatingLimit") == "500"), Shown(display, "ctrlVarMDC1OperatingLimit"));
-                Assert.Equal("10", Shown(display, "ctrlVarMDC1CountLimit"));
-                Assert.Equal(12.34, Convert.ToDouble(s.Offline("VarMDC1OverrunThreshold")), 3);
+                var sp1 = Find(Find(Find(display, "ctrlOutput1"), "ctrlOutputConfiguration1"), "ctrlSP1");
+                Assert.True(Pump(() => sp1.Visible && Shown(sp1, "ctrlSP1") == "1.5"), Shown(sp1, "ctrlSP1"));
+                Assert.False(Find(sp1, "txtVar").InvokeRequired);       // its window belongs to the UI's thread, which paints it
             });
         }
 
