@@ -334,20 +334,29 @@ namespace PFVim3Dtm.Tests
             });
         }
 
+        /// <summary>The user presses F1 with the focus in the display.</summary>
+        static void F1(Control display) => typeof(Control).GetMethod("ProcessKeyPreview", BindingFlags.NonPublic | BindingFlags.Instance)
+            .Invoke(display, new object[] { Message.Create(display.Handle, 0x100, (IntPtr)112, IntPtr.Zero) });
+
         [Fact] // J33
         public void HelpButtonOpensTheHelpFileAndF1TheTopicOfTheDisplay()
         {
-            string log = RecordHelp();
+            string log = RecordHelp(), help = Path.Combine(DataPath, "help/409");
             OnUiThread(() =>
             {
                 var s = new Session();
                 var display = (BaseDisplayControl)s.Show("DisplaySensorConfigurationMaintenance");
-                Assert.True(display.ShowHelp());                                  // what F1 in the display calls
+                display.ActiveControl = Find(display, "ctrlVarMDC3CountLimit");
+                F1(display);
+                Assert.True(s.Ui.ShowDisplay("DisplaySensorInformation"));      // no topic of its own: the contents
+                F1(s.Ui.GetControl("DisplaySensorInformation"));
+                Assert.True(s.Ui.ShowHelp(null));                                // no topic at all: the help file
                 var functions = new ctrlDisplayExtendedFunctions();
                 ((SELBERO.BaseUI.IBaseVariableManager)functions).InitializeControl(s.Ui);
                 Click(functions, "btHelp");
-                Assert.Equal(new[] { Path.Combine(DataPath, "help/409") + "/html/SensorConfigurationMaintenance.html", Path.Combine(DataPath, "help/409/index.html") },
-                    Opened(log, 2));
+                Assert.Equal(new[] { help + "/html/SensorConfigurationMaintenance.html#VarMDC3CountLimit", help + "/html/Contents.html",
+                    Path.Combine(help, "index.html"), Path.Combine(help, "index.html") }, Opened(log, 4));
+                Assert.Contains("id=\"VarMDC3CountLimit\"", File.ReadAllText(help + "/html/SensorConfigurationMaintenance.html"));
             });
         }
 

@@ -138,8 +138,9 @@ namespace SELBERO.BaseUI.Container
 			bool help = false;
 			if(m_HelpfileName != "")
 			{
-				// the topic file of the help folder, opened as the help file is (Mono's ShowHelp ignores HelpNavigator.Topic)
-				Help.ShowHelp(this,System.IO.Path.GetDirectoryName(m_HelpfileName)+"/"+helpcontextid.Replace('\\','/'));
+				// the topic file of the help folder, opened as the help file is (Mono's ShowHelp ignores HelpNavigator.Topic);
+				// without a topic the help file itself
+				Help.ShowHelp(this,string.IsNullOrEmpty(helpcontextid)?m_HelpfileName:System.IO.Path.GetDirectoryName(m_HelpfileName)+"/"+helpcontextid.Replace('\\','/'));
 				help = true;
 			}
 

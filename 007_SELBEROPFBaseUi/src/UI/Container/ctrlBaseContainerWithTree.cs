@@ -235,6 +235,15 @@ namespace SELBERO.PF.BaseUi.UI.Container
             hevent.Handled = true;
         }
 
+        // F1 that no display took: Mono raises HelpRequested on the focused control only, not on its parents
+        protected override bool ProcessKeyPreview(ref Message m)
+        {
+            if (m.Msg != 0x100 || (int)m.WParam != 112)
+                return base.ProcessKeyPreview(ref m);
+            OnHelpRequested(new HelpEventArgs(MousePosition));
+            return true;
+        }
+
         private void TreeButton_Click(object sender, EventArgs e)
         {
             if (sender == m_ButtonExtendedFunctions)
