@@ -304,6 +304,17 @@ namespace PFVim3Dtm.Tests
             Assert.Empty(s.Frame.Of("OnErrorMessage"));
         }
 
+        [Fact] // J31
+        public void ACsvFileOfTwoLinesLoads()
+        {
+            var s = new Session();
+            string file = Path.Combine(Path.GetTempPath(), "vim3short" + Guid.NewGuid().ToString("N") + ".csv");
+            File.WriteAllLines(file, new[] { "\"#DEVICE#\";\"VIM3\"", "\"VarSignalFilter\";\"5\"" });
+            Assert.True(Load(s, file, 1));
+            Assert.Equal(5, Convert.ToInt32(s.Offline("VarSignalFilter")));
+            Assert.Empty(s.Frame.Of("OnErrorMessage"));
+        }
+
         [Fact]
         public void AFileOfAnotherDeviceIsRefusedWithItsMessage()
         {

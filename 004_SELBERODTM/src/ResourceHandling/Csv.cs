@@ -14,7 +14,8 @@ namespace SELBERO.DTM.ResourceHandling
 
         public Csv(StreamReader sr, string separator)
         {
-            m_Parser = new TextFieldParser(sr);
+            // the parser closes its reader at the end of the file: sr stays open, so that it can be read again
+            m_Parser = new TextFieldParser(new StringReader(sr.ReadToEnd()));
             m_Parser.SetDelimiters(separator);
             m_Parser.HasFieldsEnclosedInQuotes = true;
             m_Parser.TrimWhiteSpace = false;
