@@ -230,14 +230,15 @@ namespace PFVim3Dtm.Tests
             {
                 var s = new Session();
                 s.Connect();
-                s.Master[0xD0] = Hex("000004D2000A01F4");              // MDC1: threshold 12.34, 10 times, 500 h
-                var display = s.Show("DisplaySensorConfigurationMaintenance");
+                var display = s.Show("DisplaySensorConfigurationOutput");   // SSC1.1 deactivated: no SP1 box shown
+                s.Master[0x40] = Hex("0000009600000000");              // SP1 1.50
+                s.Master[0x41] = Hex("000100000000");                  // single point
                 var upload = All(s.Ui).OfType<SELBERO.PF.BaseUi.UI.Controls.ctrlTreeButton>().Single(b => b.VariableName == "ButtonUpload");
                 Click(upload);
                 Assert.True(Pump(() => s.Ended("Upload")), "upload");
-                Assert.True(Pump(() => Shown(display, "ctrlVarMDC1OperatingLimit") == "500"), Shown(display, "ctrlVarMDC1OperatingLimit"));
-                Assert.Equal("10", Shown(display, "ctrlVarMDC1CountLimit"));
-                Assert.Equal(12.34, Convert.ToDouble(s.Offline("VarMDC1OverrunThreshold")), 3);
+                var sp1 = Find(Find(Find(display, "ctrlOutput1"), "ctrlOutputConfiguration1"), "ctrlSP1");
+                Assert.True(Pump(() => sp1.Visible && Shown(sp1, "ctrlSP1") == "1.5"), Shown(sp1, "ctrlSP1"));
+                Assert.False(Find(sp1, "txtVar").InvokeRequired);       // its window belongs to the UI's thread, which paints it
             });
         }
 
@@ -303,6 +304,17 @@ namespace PFVim3Dtm.Tests
             Assert.Empty(s.Frame.Of("OnErrorMessage"));
         }
 
+        [Fact] // J31
+        public void ACsvFileOfTwoLinesLoads()
+        {
+            var s = new Session();
+            string file = Path.Combine(Path.GetTempPath(), "vim3short" + Guid.NewGuid().ToString("N") + ".csv");
+            File.WriteAllLines(file, new[] { "\"#DEVICE#\";\"VIM3\"", "\"VarSignalFilter\";\"5\"" });
+            Assert.True(Load(s, file, 1));
+            Assert.Equal(5, Convert.ToInt32(s.Offline("VarSignalFilter")));
+            Assert.Empty(s.Frame.Of("OnErrorMessage"));
+        }
+
         [Fact]
         public void AFileOfAnotherDeviceIsRefusedWithItsMessage()
         {
@@ -333,20 +345,29 @@ namespace PFVim3Dtm.Tests
             });
         }
 
+        /// <summary>The user presses F1 with the focus in the display.</summary>
+        static void F1(Control display) => typeof(Control).GetMethod("ProcessKeyPreview", BindingFlags.NonPublic | BindingFlags.Instance)
+            .Invoke(display, new object[] { Message.Create(display.Handle, 0x100, (IntPtr)112, IntPtr.Zero) });
+
         [Fact] // J33
         public void HelpButtonOpensTheHelpFileAndF1TheTopicOfTheDisplay()
         {
-            string log = RecordHelp();
+            string log = RecordHelp(), help = Path.Combine(DataPath, "help/409");
             OnUiThread(() =>
             {
                 var s = new Session();
                 var display = (BaseDisplayControl)s.Show("DisplaySensorConfigurationMaintenance");
-                Assert.True(display.ShowHelp());                                  // what F1 in the display calls
+                display.ActiveControl = Find(display, "ctrlVarMDC3CountLimit");
+                F1(display);
+                Assert.True(s.Ui.ShowDisplay("DisplaySensorInformation"));      // no topic of its own: the contents
+                F1(s.Ui.GetControl("DisplaySensorInformation"));
+                Assert.True(s.Ui.ShowHelp(null));                                // no topic at all: the help file
                 var functions = new ctrlDisplayExtendedFunctions();
                 ((SELBERO.BaseUI.IBaseVariableManager)functions).InitializeControl(s.Ui);
                 Click(functions, "btHelp");
-                Assert.Equal(new[] { Path.Combine(DataPath, "help/409") + "/html/SensorConfigurationMaintenance.html", Path.Combine(DataPath, "help/409/index.html") },
-                    Opened(log, 2));
+                Assert.Equal(new[] { help + "/html/SensorConfigurationMaintenance.html#VarMDC3CountLimit", help + "/html/Contents.html",
+                    Path.Combine(help, "index.html"), Path.Combine(help, "index.html") }, Opened(log, 4));
+                Assert.Contains("id=\"VarMDC3CountLimit\"", File.ReadAllText(help + "/html/SensorConfigurationMaintenance.html"));
             });
         }
 

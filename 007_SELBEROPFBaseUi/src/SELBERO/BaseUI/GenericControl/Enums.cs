@@ -24,9 +24,9 @@ namespace SELBERO.BaseUI.GenericControl
         No = NotVisible,
         Left = Visible,
         OnlyIfAppropriate = Visible,
-        DisplayOnly = Visible,
+        DisplayOnly = NotVisible,
         WriteAndReadWaitVisible = 3,
         DifferentWriteAndReadWaitVisible = 4,
-        Validation = 5
+        Validation = Visible
     }
 }
