@@ -195,21 +195,24 @@ namespace PFVim3Dtm.Tests
             });
         }
 
-        // J24: the device holds another value than the DTM. The value-state icon of the parameter opens the comparison
-        // popup: "use device value" takes the device's value into the DTM; "use DTM value" writes the DTM's value to the
-        // device (VarWriteValue = the variable's name, IoLinkBaseBo.DownloadValue while online).
+        // J24: the DTM and the device hold different tags. The value-state icon beside a tag opens the comparison popup:
+        // "use DTM value" writes the DTM's value to the device (VarWriteValue = the variable's name, IoLinkBaseBo.DownloadValue
+        // while online); "use device value" takes the device's value into the DTM.
         [Fact]
         public void ValueState_TakeDtmOrDeviceValue()
         {
             OnUiThread(() =>
             {
-                using (var rig = new Rig(true, d => d[0x60] = new byte[] { 3 }))
+                using (var rig = new Rig(false))
                 {
-                    Assert.True(rig.Ui.ShowDisplay("DisplaySensorConfigurationEvaluation"));
-                    var icon = Find(rig.Find<Control>(c => c.Name == "ctrlVarSignalFilter"), "picData");
-                    void Take(string button)
+                    Assert.True(rig.Write("VarFunctionTag", "Pump 7"));
+                    Assert.True(rig.Write("VarApplicationTag", "Line 3"));
+                    Assert.True(((IDtmOnline)rig.Dtm).GoOnline());
+                    Assert.True(Pump(() => rig.Frame.Of("OnProgress").Any(p => p[1].StartsWith("Initial upload") && p[3] == "False")));
+                    void Take(string variableControl, string button)
                     {
-                        Pump(() => false, 300);
+                        var icon = Find(rig.Find<Control>(c => c.Name == variableControl), "picData");
+                        Assert.True(Pump(() => icon.Visible), "no value-state icon");
                         var timer = new Timer { Interval = 100 };
                         timer.Tick += delegate
                         {
@@ -219,12 +222,12 @@ namespace PFVim3Dtm.Tests
                         timer.Start();
                         Click(icon);                                  // the popup is modal: this returns once it closed
                         timer.Dispose();
+                        Assert.True(Pump(() => !icon.Visible), "the values still differ");
                     }
-                    Take("btUseDeviceValue");
-                    Assert.True(Pump(() => Convert.ToInt32(rig.Item("VarSignalFilter").ValueObject) == 3));
-                    rig.Device[0x60] = new byte[] { 5 };                // changed in the device since it was read
-                    Take("btUseDTMValue");
-                    Assert.True(Pump(() => rig.Device[0x60][0] == 3), rig.Device[0x60][0].ToString());
+                    Take("ctrlVarFunctionTag", "btUseDTMValue");
+                    Assert.Equal("Pump 7", System.Text.Encoding.ASCII.GetString(rig.Device[0x19]).TrimEnd('\0', ' '));
+                    Take("ctrlVarAppTag", "btUseDeviceValue");
+                    Assert.Equal("", rig.Item("VarApplicationTag").ValueObject);
                 }
             });
         }

@@ -20,13 +20,13 @@ namespace SELBERO.BaseUI.GenericControl
         NotVisible,
         Hidden = NotVisible,
         Never = NotVisible,
-        NONE = NotVisible,
+        NONE = Visible,
         No = NotVisible,
         Left = Visible,
         OnlyIfAppropriate = Visible,
         DisplayOnly = NotVisible,
         WriteAndReadWaitVisible = 3,
-        DifferentWriteAndReadWaitVisible = 4,
+        DifferentWriteAndReadWaitVisible = Visible,
         Validation = Visible
     }
 }
