@@ -14,6 +14,7 @@ using SELBERO.PF.VIM3.Dtm;
 using SELBERO.PF.VIM3.UI.Display;
 using Stubs;
 using Xunit;
+using static PFVim3Dtm.Tests.Fdt;
 using static PFVim3Dtm.Tests.Ui;
 
 namespace PFVim3Dtm.Tests
@@ -31,7 +32,7 @@ namespace PFVim3Dtm.Tests
         {
             public readonly TestFrame Frame = new TestFrame();
             public readonly IoLinkMaster Master;
-            public readonly DtmMain Dtm = new DtmMain();
+            public readonly DtmMain Dtm;
             public readonly User User;
             public ConcurrentQueue<string> Boxes => User.Boxes;
             public ctrlBaseContainerWithTree Ui;
@@ -39,11 +40,7 @@ namespace PFVim3Dtm.Tests
             public Session(IFdtCommunication channel = null, IoLinkMaster master = null)
             {
                 Master = master ?? new IoLinkMaster();
-                Assert.True(((IDtm2)Dtm).Environment2("VIM3_1", Frame, ""));
-                var type = Doc(((IDtmInformation)Dtm).GetInformation("")).SelectSingleNode("//*[local-name()='DtmDeviceType']");
-                Assert.True(((IDtm)Dtm).InitNew("<FDT xmlns=\"x-schema:DTMDeviceTypeSchema.xml\" xmlns:fdt=\"x-schema:FDTDataTypesSchema.xml\">" + type.OuterXml + "</FDT>"));
-                Assert.True(((IDtm)Dtm).PrivateDialogEnabled(true));
-                Assert.True(((IDtm)Dtm).SetCommunication(channel ?? Master));
+                Dtm = Start(Frame, channel ?? Master);
                 if (IsUiThread)
                     DisposeAtEnd(User = new User(DialogResult.Yes));
             }
@@ -95,34 +92,11 @@ namespace PFVim3Dtm.Tests
                 response.Contains("<WriteResponse") && response.Contains(" index=\"2\"") ? response.Replace("errorCode=\"0\" additionalCode=\"0\"", "errorCode=\"128\" additionalCode=\"53\"") : response);
         }
 
-        static XmlDocument Doc(string xml)
-        {
-            var doc = new XmlDocument();
-            doc.LoadXml(xml);
-            return doc;
-        }
-
-        static byte[] Hex(string s) => Enumerable.Range(0, s.Length / 2).Select(i => Convert.ToByte(s.Substring(2 * i, 2), 16)).ToArray();
-
-        static string Hex(byte[] b) => b == null ? null : string.Concat(b.Select(x => x.ToString("X2")));
-
         /// <summary>What the display shows in a label, or in the value box of a variable control.</summary>
         static string Shown(Control display, string name)
         {
             var c = Find(display, name);
             return (All(c).FirstOrDefault(v => v.Name == "txtVar" || v.Name == "lblVar") ?? c).Text;
-        }
-
-        /// <summary>Sets MONO_HELP_VIEWER to a script that records what it is asked to open; returns the file it writes.</summary>
-        static string RecordHelp()
-        {
-            string dir = Path.Combine(Path.GetTempPath(), "vim3help" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            string script = Path.Combine(dir, "viewer.sh"), log = Path.Combine(dir, "opened");
-            File.WriteAllText(script, "#!/bin/sh\necho \"$@\" >> \"" + log + "\"\n");
-            System.Diagnostics.Process.Start("chmod", "+x " + script).WaitForExit();
-            Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", script);
-            return log;
         }
 
         static string[] Opened(string log, int count) =>

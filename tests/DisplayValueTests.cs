@@ -26,20 +26,14 @@ namespace PFVim3Dtm.Tests
         {
             public readonly TestFrame Frame = new TestFrame();
             public readonly IoLinkMaster Device = new IoLinkMaster();
-            public readonly DtmMain Dtm = new DtmMain();
+            public readonly DtmMain Dtm;
             public readonly ctrlConfiguration Ui = new ctrlConfiguration { Dock = DockStyle.Fill };
             readonly Form m_Form = new Form { Width = 1100, Height = 800 };
 
             public Rig(bool online, Action<IoLinkMaster> deviceSetup = null)
             {
-                ((IDtm2)Dtm).Environment2("VIM3_T", Frame, "");
-                string info = ((IDtmInformation)Dtm).GetInformation("");
-                var doc = new System.Xml.XmlDocument();
-                doc.LoadXml(info);
-                var type = doc.GetElementsByTagName("*").Cast<System.Xml.XmlElement>().First(e => e.LocalName == "DtmDeviceType");
-                Assert.True(((IDtm)Dtm).InitNew("<FDT xmlns=\"x-schema:DTMDeviceTypeSchema.xml\" xmlns:fdt=\"x-schema:FDTDataTypesSchema.xml\">" + type.OuterXml + "</FDT>"));
                 deviceSetup?.Invoke(Device);
-                Assert.True(((IDtm)Dtm).SetCommunication(Device));
+                Dtm = Fdt.Start(Frame, Device);
                 m_Form.Controls.Add(Ui);
                 m_Form.Show();
                 Assert.True(((IDtmActiveXControl)Ui).Init(Guid.NewGuid().ToString(),
@@ -88,16 +82,6 @@ namespace PFVim3Dtm.Tests
         }
 
         static uint U32(byte[] b, int offset) { return (uint)(b[offset] << 24 | b[offset + 1] << 16 | b[offset + 2] << 8 | b[offset + 3]); }
-
-        /// <summary>The lines of a file the DTM may be writing at the same time: a read refused while it writes is tried again.</summary>
-        static string[] Lines(string file)
-        {
-            for (int attempt = 1; ; attempt++)
-            {
-                try { return System.IO.File.ReadAllLines(file); }
-                catch (System.IO.IOException) when (attempt < 50) { System.Threading.Thread.Sleep(5); }
-            }
-        }
 
         // J11: the outputs display shows the measured values and switch states (readable in their boxes) of the device's
         // process data and draws them in the trend chart; the zoom sets the chart's value axis.
@@ -291,10 +275,10 @@ namespace PFVim3Dtm.Tests
                         Assert.Single(questions);
                         Assert.True(rig.Write("ButtonLogStop", 1));
                         Assert.Equal(0, Convert.ToInt32(rig.Item("VarLogActive").ValueObject));
-                        Assert.True(Lines(file).Count(l => l.StartsWith("\"VarTrendData\";")) >= 3);
-                        int lines = Lines(file).Length;
+                        Assert.True(System.IO.File.ReadAllLines(file).Count(l => l.StartsWith("\"VarTrendData\";")) >= 3);
+                        int lines = System.IO.File.ReadAllLines(file).Length;
                         Pump(() => false, 800);
-                        Assert.Equal(lines, Lines(file).Length);
+                        Assert.Equal(lines, System.IO.File.ReadAllLines(file).Length);
                     }
                     finally { timer.Dispose(); }
                 }

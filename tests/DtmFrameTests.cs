@@ -9,6 +9,7 @@ using Jigfdt.Fdt100;
 using Microsoft.Win32;
 using SELBERO.PF.VIM3.Dtm;
 using Xunit;
+using static PFVim3Dtm.Tests.Fdt;
 
 namespace PFVim3Dtm.Tests
 {
@@ -19,30 +20,9 @@ namespace PFVim3Dtm.Tests
         const string ItemNs = "xmlns=\"x-schema:DTMItemListSchema.xml\" xmlns:fdt=\"x-schema:FDTDataTypesSchema.xml\"";
         static readonly string DataPath = Path.Combine(Path.GetDirectoryName(typeof(DtmMain).Assembly.Location), "DtmData");
 
-        /// <summary>new DtmMain, Environment2 with the frame; InitNew with the device type GetInformation reports (or <paramref name="deviceType"/>).</summary>
-        static DtmMain Start(TestFrame frame, string deviceType = null, bool init = true)
-        {
-            var dtm = new DtmMain();
-            Assert.True(((IDtm)dtm).PrivateDialogEnabled(false));
-            Assert.True(((IDtm2)dtm).Environment2("VIM3_1", frame, ""));
-            if (init)
-                Assert.True(((IDtm)dtm).InitNew(deviceType ?? DeviceType(dtm)));
-            return dtm;
-        }
-
-        /// <summary>The fdt:DtmDeviceType that GetInformation reports, as an FDT document.</summary>
-        static string DeviceType(DtmMain dtm)
-        {
-            var type = Doc(((IDtmInformation)dtm).GetInformation("")).SelectSingleNode("//*[local-name()='DtmDeviceType']");
-            return "<FDT " + Ns + ">" + type.OuterXml + "</FDT>";
-        }
-
-        static XmlDocument Doc(string xml)
-        {
-            var doc = new XmlDocument();
-            doc.LoadXml(xml);
-            return doc;
-        }
+        /// <summary>The DTM started as a frame starts it, private dialogs off.</summary>
+        static DtmMain Start(TestFrame frame, string deviceType = null, bool init = true) =>
+            Fdt.Start(frame, privateDialogs: false, init: init, deviceType: deviceType);
 
         static string Attr(string xml, string xpath) => Doc(xml).SelectSingleNode(xpath)?.Value;
 
@@ -52,21 +32,9 @@ namespace PFVim3Dtm.Tests
         static string FunctionCall(int id) =>
             "<FDT xmlns=\"x-schema:DTMFunctionCallSchema.xml\" xmlns:func=\"x-schema:DTMFunctionsSchema.xml\"><FDTFunctionCall func:functionId=\"" + id + "\"/></FDT>";
 
-        /// <summary>Sets MONO_HELP_VIEWER to a script that records its argument; returns the file it writes.</summary>
-        static string RecordHelp()
-        {
-            string dir = Path.Combine(Path.GetTempPath(), "vim3help" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            string script = Path.Combine(dir, "viewer.sh"), log = Path.Combine(dir, "opened");
-            File.WriteAllText(script, "#!/bin/sh\necho \"$@\" > \"" + log + ".tmp\" && mv \"" + log + ".tmp\" \"" + log + "\"\n");
-            System.Diagnostics.Process.Start("chmod", "+x " + script).WaitForExit();
-            Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", script);
-            return log;
-        }
-
         static string WaitFile(string file)
         {
-            for (int i = 0; i < 250 && !File.Exists(file); i++) Thread.Sleep(20);
+            for (int i = 0; i < 250 && !(File.Exists(file) && File.ReadAllText(file).EndsWith("\n")); i++) Thread.Sleep(20);
             return File.Exists(file) ? File.ReadAllText(file).Trim() : null;
         }
 

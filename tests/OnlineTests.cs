@@ -12,6 +12,7 @@ using SELBERO.PF.VIM3.Dtm;
 using SELBERO.PF.VIM3.UI.Container;
 using Stubs;
 using Xunit;
+using static PFVim3Dtm.Tests.Fdt;
 
 namespace PFVim3Dtm.Tests
 {
@@ -21,20 +22,6 @@ namespace PFVim3Dtm.Tests
         const int Timeout = 5000;
 
         #region frame steps
-
-        /// <summary>new DtmMain, Environment2 with the frame, InitNew for the device type it reports, private dialogs on, SetCommunication.</summary>
-        static DtmMain Start(TestFrame frame, IoLinkMaster master)
-        {
-            var dtm = new DtmMain();
-            Assert.True(((IDtm2)dtm).Environment2("VIM3_1", frame, ""));
-            var info = new XmlDocument();
-            info.LoadXml(((IDtmInformation)dtm).GetInformation(""));
-            Assert.True(((IDtm)dtm).InitNew("<FDT xmlns=\"x-schema:DTMParameterSchema.xml\" xmlns:fdt=\"x-schema:FDTDataTypesSchema.xml\">"
-                + info.SelectSingleNode("//*[local-name()='DtmDeviceType']").OuterXml + "</FDT>"));
-            Assert.True(((IDtm)dtm).PrivateDialogEnabled(true));
-            Assert.True(((IDtm)dtm).SetCommunication(master));
-            return dtm;
-        }
 
         /// <summary>Start, GoOnline and wait until the initial upload has ended.</summary>
         static DtmMain Online(TestFrame frame, IoLinkMaster master)
@@ -75,9 +62,6 @@ namespace PFVim3Dtm.Tests
         static void Write(DtmMain dtm, string name, object value) =>
             Assert.True(dtm.BOModule.WriteGUIValue(DATASET.OFFLINE, Id(dtm, name), value));
 
-        static byte[] Hex(string s) => Enumerable.Range(0, s.Length / 2).Select(i => Convert.ToByte(s.Substring(2 * i, 2), 16)).ToArray();
-
-        static string Hex(byte[] b) => b == null ? null : string.Concat(b.Select(x => x.ToString("X2")));
 
         #endregion
 

@@ -1,12 +1,15 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
+using System.Xml;
 using Jigfdt.Fdt100;
+using SELBERO.PF.VIM3.Dtm;
 using Xunit;
 
 // WinForms under Mono (libgdiplus) is not safe with UIs built on several threads at once, and each UI test
@@ -51,6 +54,52 @@ namespace PFVim3Dtm.Tests
         public void OnItemListResponse(string invokeId, string itemList) => Add(nameof(OnItemListResponse), invokeId, itemList);
         public void OnReadResponse(string invokeId, string itemList) => Add(nameof(OnReadResponse), invokeId, itemList);
         public void OnWriteResponse(string invokeId, string itemList) => Add(nameof(OnWriteResponse), invokeId, itemList);
+    }
+
+    /// <summary>What the test classes share: the DTM started as a frame starts it, and small converters.</summary>
+    static class Fdt
+    {
+        /// <summary>new DtmMain; Environment2 with the frame; InitNew for the device type GetInformation reports (or
+        /// <paramref name="deviceType"/>) unless <paramref name="init"/> is false; private dialogs; the channel to the device if given.</summary>
+        public static DtmMain Start(TestFrame frame, IFdtCommunication channel = null, bool privateDialogs = true, bool init = true, string deviceType = null)
+        {
+            var dtm = new DtmMain();
+            Assert.True(((IDtm2)dtm).Environment2("VIM3_1", frame, ""));
+            if (init)
+                Assert.True(((IDtm)dtm).InitNew(deviceType ?? DeviceType(dtm)));
+            Assert.True(((IDtm)dtm).PrivateDialogEnabled(privateDialogs));
+            if (channel != null)
+                Assert.True(((IDtm)dtm).SetCommunication(channel));
+            return dtm;
+        }
+
+        /// <summary>The fdt:DtmDeviceType that GetInformation reports, as an FDT document.</summary>
+        public static string DeviceType(DtmMain dtm) =>
+            "<FDT xmlns=\"x-schema:DTMParameterSchema.xml\" xmlns:fdt=\"x-schema:FDTDataTypesSchema.xml\">"
+            + Doc(((IDtmInformation)dtm).GetInformation("")).SelectSingleNode("//*[local-name()='DtmDeviceType']").OuterXml + "</FDT>";
+
+        public static XmlDocument Doc(string xml)
+        {
+            var doc = new XmlDocument();
+            doc.LoadXml(xml);
+            return doc;
+        }
+
+        public static byte[] Hex(string s) => Enumerable.Range(0, s.Length / 2).Select(i => Convert.ToByte(s.Substring(2 * i, 2), 16)).ToArray();
+
+        public static string Hex(byte[] b) => b == null ? null : string.Concat(b.Select(x => x.ToString("X2")));
+
+        /// <summary>Sets MONO_HELP_VIEWER to a script that records a line for each file it is asked to open; returns its log.</summary>
+        public static string RecordHelp()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "vim3help" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string script = Path.Combine(dir, "viewer.sh"), log = Path.Combine(dir, "opened");
+            File.WriteAllText(script, "#!/bin/sh\necho \"$@\" >> \"" + log + "\"\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + script).WaitForExit();
+            Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", script);
+            return log;
+        }
     }
 
     /// <summary>

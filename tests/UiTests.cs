@@ -17,6 +17,7 @@ using SELBERO.PF.BaseUi.UI.Display;
 using SELBERO.PF.VIM3.Dtm;
 using Stubs;
 using Xunit;
+using static PFVim3Dtm.Tests.Fdt;
 using static PFVim3Dtm.Tests.Ui;
 
 namespace PFVim3Dtm.Tests
@@ -34,12 +35,7 @@ namespace PFVim3Dtm.Tests
 
             public Session(IFdtCommunication channel = null)
             {
-                Dtm = new DtmMain();
-                Assert.True(((IDtm2)Dtm).Environment2("VIM3_1", Frame, ""));
-                var type = Doc(((IDtmInformation)Dtm).GetInformation("")).SelectSingleNode("//*[local-name()='DtmDeviceType']");
-                Assert.True(((IDtm)Dtm).InitNew("<FDT xmlns=\"x-schema:DTMDeviceTypeSchema.xml\" xmlns:fdt=\"x-schema:FDTDataTypesSchema.xml\">" + type.OuterXml + "</FDT>"));
-                Assert.True(((IDtm)Dtm).PrivateDialogEnabled(true));
-                Assert.True(((IDtm)Dtm).SetCommunication(channel ?? Master));
+                Dtm = Start(Frame, channel ?? Master);
             }
 
             /// <summary>Opens the UI of a function as the frame does; returns the control (its Form is FindForm()).</summary>
@@ -92,13 +88,6 @@ namespace PFVim3Dtm.Tests
                     Interlocked.Increment(ref ProcessDataReads);
                 return Master.TransactionRequest(invokeId, fdtXml);
             }
-        }
-
-        static XmlDocument Doc(string xml)
-        {
-            var doc = new XmlDocument();
-            doc.LoadXml(xml);
-            return doc;
         }
 
         static string FunctionCall(int id) =>
