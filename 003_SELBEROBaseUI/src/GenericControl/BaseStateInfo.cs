@@ -64,6 +64,7 @@ namespace SELBERO.BaseUI.GenericControl
 		private void InitializeComponent()
 		{
             this.components = new System.ComponentModel.Container();
+            System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(BaseStateInfo));
             this.imglstStatusIcon = new System.Windows.Forms.ImageList(this.components);
             this.picState = new System.Windows.Forms.PictureBox();
             this.SuspendLayout();
@@ -71,8 +72,7 @@ namespace SELBERO.BaseUI.GenericControl
             // imglstStatusIcon
             // 
             this.imglstStatusIcon.ImageSize = new System.Drawing.Size(16, 16);
-            this.imglstStatusIcon.Images.Add(new System.Drawing.Bitmap(16, 16));
-            this.imglstStatusIcon.Images.Add(new System.Drawing.Bitmap(16, 16));
+            this.imglstStatusIcon.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imglstStatusIcon.ImageStream")));
             this.imglstStatusIcon.TransparentColor = System.Drawing.Color.Transparent;
             // 
             // picState
