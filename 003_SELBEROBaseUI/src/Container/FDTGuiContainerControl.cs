@@ -142,9 +142,15 @@ namespace SELBERO.BaseUI.Container
 				}
 				using(RegistryKey subkey = key.CreateSubKey("TypeLib"))
 				{
-					// the type library id, derived from the assembly's full name (Marshal.GetTypeLibGuidForAssembly is missing on Mono)
-					Guid guidLib = new Guid(System.Security.Cryptography.MD5.Create().ComputeHash(System.Text.Encoding.UTF8.GetBytes(t.Assembly.FullName)));
-					subkey.SetValue("", guidLib.ToString("B"));
+					try
+					{
+						Guid guidLib = Marshal.GetTypeLibGuidForAssembly(t.Assembly);
+						subkey.SetValue("", guidLib.ToString("B"));
+					}
+					catch(NotImplementedException)	// Mono lacks it: an id derived from the assembly's full name
+					{
+						subkey.SetValue("", new Guid(System.Security.Cryptography.MD5.Create().ComputeHash(System.Text.Encoding.UTF8.GetBytes(t.Assembly.FullName))).ToString("B"));
+					}
 				}
 				using(RegistryKey subkey = key.CreateSubKey("Version"))
 				{
