@@ -20,7 +20,6 @@ namespace SELBERO.BaseUI
         NONE = None,
         Undefined = None,
         UNKNOWN = None,
-        NotDefined = None,
         nodirectionusage = None,
         NO_WRITE = None,
         NoWriteMode = None
