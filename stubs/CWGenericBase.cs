@@ -71,7 +71,6 @@ namespace CWGenericBase
         private bool m_PrivateDialogEnabled = true;
         private int m_LanguageId = (int)LANGUAGE_ID.English;
         private string m_SystemTag = "";
-        private string m_SystemGuiLabel = "";
         private string m_DtmDeviceName = "";
         private XmlElement m_DeviceType;
         private IFdtContainer m_Container;
@@ -429,7 +428,6 @@ namespace CWGenericBase
 
         public bool SetSystemGuiLabel(string systemGuiLabel)
         {
-            m_SystemGuiLabel = systemGuiLabel ?? "";
             return true;
         }
 

@@ -13,16 +13,14 @@ namespace CodeWrights.JobManager
         public const int JOBPRIO_DEFAULT = 0;
     }
 
-    /// <summary>A job: its type id, description and the executor that runs it.</summary>
+    /// <summary>A job: its description and the executor that runs it.</summary>
     public class clsAsyncJob
     {
-        internal readonly int JobTypeID;
         internal readonly string JobTypeDescription;
         internal readonly delAsyncJobExecute Executor;
 
         public clsAsyncJob(int newJobTypeID, string newJobTypeDescription, delAsyncJobExecute Executor)
         {
-            JobTypeID = newJobTypeID;
             JobTypeDescription = newJobTypeDescription;
             this.Executor = Executor;
         }
@@ -32,19 +30,13 @@ namespace CodeWrights.JobManager
     public class clsJobManager
     {
         private readonly Queue<clsAsyncJob> m_Queue = new Queue<clsAsyncJob>();
-        private readonly bool m_Synchronous;
-        private readonly int m_MaxJobs;
         private readonly string m_Name;
         private Thread m_Worker;
 
-        /// <param name="bSynchronous">true: QueueJob runs the job at once on the caller's thread</param>
-        /// <param name="maxJobs">most jobs waiting at one time; 0 or less: no limit</param>
         /// <param name="ownerType">type of the owner (names the worker thread)</param>
         /// <param name="assemblyName">assembly of the owner (names the worker thread)</param>
         public clsJobManager(bool bSynchronous, int maxJobs, Type ownerType, string assemblyName)
         {
-            m_Synchronous = bSynchronous;
-            m_MaxJobs = maxJobs;
             m_Name = "JobManager " + (assemblyName ?? "") + " " + (ownerType != null ? ownerType.Name : "");
         }
 
@@ -55,17 +47,8 @@ namespace CodeWrights.JobManager
             {
                 return false;
             }
-            if (m_Synchronous)
-            {
-                Run(job, true);
-                return true;
-            }
             lock (m_Queue)
             {
-                if (m_MaxJobs > 0 && m_Queue.Count >= m_MaxJobs)
-                {
-                    return false;
-                }
                 m_Queue.Enqueue(job);
                 if (m_Worker == null)
                 {
@@ -90,20 +73,15 @@ namespace CodeWrights.JobManager
                     }
                     job = m_Queue.Dequeue();
                 }
-                Run(job, false);
-            }
-        }
-
-        private static void Run(clsAsyncJob job, bool bSynchronous)
-        {
-            try
-            {
-                job.Executor(job, bSynchronous);
-            }
-            catch (Exception ex)
-            {
-                // a failing job must not stop the jobs after it
-                System.Diagnostics.Trace.WriteLine("JobManager: job '" + job.JobTypeDescription + "' failed: " + ex);
+                try
+                {
+                    job.Executor(job, false);
+                }
+                catch (Exception ex)
+                {
+                    // a failing job must not stop the jobs after it
+                    System.Diagnostics.Trace.WriteLine("JobManager: job '" + job.JobTypeDescription + "' failed: " + ex);
+                }
             }
         }
     }
