@@ -1081,19 +1081,8 @@ namespace CWGenericBase
         /// </summary>
         protected virtual bool HandleIDtmOnlineParameter_UploadRequest(string invokeId, string parameterPath)
         {
-            if (CommunicationReference == "")
-            {
-                return false;
-            }
-            TransactionQueue queue = null;
-            ITransactionCallback callback = null;
-            GetUploadTransactions(ref queue, ref callback);
-            if (!StartTransfer(queue, callback, TRANSACTION_TYPE.UPLOAD_TRANSFER, invokeId, "Upload", DTMModule.NotifyUploadFinished))
-            {
-                HandleIDtmOnlineParameter_UploadRequestFailed(invokeId, parameterPath);
-                DTMModule.NotifyUploadFinished(false);
-            }
-            return true;
+            return Transfer(GetUploadTransactions, TRANSACTION_TYPE.UPLOAD_TRANSFER, invokeId, "Upload", DTMModule.NotifyUploadFinished,
+                            delegate { HandleIDtmOnlineParameter_UploadRequestFailed(invokeId, parameterPath); });
         }
 
         protected virtual void HandleIDtmOnlineParameter_UploadRequestFailed(string invokeId, string parameterPath)
@@ -1105,34 +1094,39 @@ namespace CWGenericBase
         /// </summary>
         protected virtual bool HandleIDtmOnlineParameter_DownloadRequest(string invokeId, string parameterPath)
         {
-            if (CommunicationReference == "")
-            {
-                return false;
-            }
-            TransactionQueue queue = null;
-            ITransactionCallback callback = null;
-            GetDownloadTransactions(ref queue, ref callback);
-            if (!StartTransfer(queue, callback, TRANSACTION_TYPE.DOWNLOAD_TRANSFER, invokeId, "Download", DTMModule.NotifyDownloadFinished))
-            {
-                HandleIDtmOnlineParameter_DownloadRequestFailed(invokeId, parameterPath);
-                DTMModule.NotifyDownloadFinished(false);
-            }
-            return true;
+            return Transfer(GetDownloadTransactions, TRANSACTION_TYPE.DOWNLOAD_TRANSFER, invokeId, "Download", DTMModule.NotifyDownloadFinished,
+                            delegate { HandleIDtmOnlineParameter_DownloadRequestFailed(invokeId, parameterPath); });
         }
 
         protected virtual void HandleIDtmOnlineParameter_DownloadRequestFailed(string invokeId, string parameterPath)
         {
         }
 
-        private bool StartTransfer(TransactionQueue queue, ITransactionCallback callback, TRANSACTION_TYPE type, string invokeId, string label, Action<bool> finished)
+        private delegate void TransactionsOf(ref TransactionQueue queue, ref ITransactionCallback callback);
+
+        /// <summary>Runs the transactions as one block, then finished(success); none run: failed(), finished(false).</summary>
+        private bool Transfer(TransactionsOf transactions, TRANSACTION_TYPE type, string invokeId, string label, Action<bool> finished, Action failed)
         {
-            if (queue == null || queue.Count == 0 || callback == null)
+            if (CommunicationReference == "")
             {
                 return false;
             }
-            TransactionBlock block = new TransactionBlock(queue, callback, type, TRANSACTION_PRIORITY.NORMAL, TBLOCK_ATTRIBUTES.NORMAL, invokeId, label);
-            block.Completed = delegate (TBLOCK_STATE state) { finished(state == TBLOCK_STATE.DONE); };
-            return TransactionRequest(block);
+            TransactionQueue queue = null;
+            ITransactionCallback callback = null;
+            transactions(ref queue, ref callback);
+            bool started = false;
+            if (queue != null && queue.Count > 0 && callback != null)
+            {
+                TransactionBlock block = new TransactionBlock(queue, callback, type, TRANSACTION_PRIORITY.NORMAL, TBLOCK_ATTRIBUTES.NORMAL, invokeId, label);
+                block.Completed = delegate (TBLOCK_STATE state) { finished(state == TBLOCK_STATE.DONE); };
+                started = TransactionRequest(block);
+            }
+            if (!started)
+            {
+                failed();
+                finished(false);
+            }
+            return true;
         }
 
         internal override bool QueryValidationTransactions(ref TransactionQueue queue, ref ITransactionCallback callback)
