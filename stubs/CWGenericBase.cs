@@ -348,15 +348,18 @@ namespace CWGenericBase
             {
                 return false;
             }
-            XmlElement type = null;
-            string name = "";
-            if (!string.IsNullOrEmpty(deviceType))
-            {
-                XmlDocument doc = LoadXml(deviceType);
-                type = doc.SelectSingleNode("//*[local-name()='DtmDeviceType']") as XmlElement;
-                XmlNode node = doc.SelectSingleNode("//*[local-name()='DtmDeviceType']/*[local-name()='VersionInformation']/@name");
-                name = node != null ? node.Value : "";
-            }
+            return InitializeInstance(string.IsNullOrEmpty(deviceType) ? null
+                : LoadXml(deviceType).SelectSingleNode("//*[local-name()='DtmDeviceType']") as XmlElement, null);
+        }
+
+        /// <summary>
+        /// Takes the device type of a new or loaded instance: the licence for its name, the business object's data set,
+        /// loadData (if any), then running; false when the licence is refused.
+        /// </summary>
+        private bool InitializeInstance(XmlElement type, Action loadData)
+        {
+            XmlNode node = type != null ? type.SelectSingleNode("*[local-name()='VersionInformation']/@name") : null;
+            string name = node != null ? node.Value : "";
             if (!CheckLicense(name))
             {
                 return false;
@@ -364,6 +367,7 @@ namespace CWGenericBase
             m_DtmDeviceName = name;
             m_DeviceType = type;
             m_Bo.InitializeDataSet(name);
+            loadData?.Invoke();
             m_DataSetInitialized = true;
             RefreshParameter();
             EnterRunning();
@@ -514,34 +518,22 @@ namespace CWGenericBase
                 return false;
             }
             XmlSeeker seeker = new XmlSeeker(xml);
-            XmlElement type = seeker.SelectSingleNode("//x:FDT/fdt:DtmDeviceType") as XmlElement;
-            XmlNode name = seeker.SelectSingleNode("//x:FDT/fdt:DtmDeviceType/fdt:VersionInformation/@name");
-            string deviceName = name != null ? name.Value : "";
-            if (!CheckLicense(deviceName))
+            return InitializeInstance(seeker.SelectSingleNode("//x:FDT/fdt:DtmDeviceType") as XmlElement, delegate
             {
-                return false;
-            }
-            m_DtmDeviceName = deviceName;
-            m_DeviceType = type;
-            m_Bo.InitializeDataSet(deviceName);
-
-            Hashtable dict = new Hashtable();
-            XmlNodeList variables = seeker.SelectNodes("//x:FDT/x:DtmDevice/x:DtmVariables/x:DtmVariable");
-            foreach (XmlElement variable in variables)
-            {
-                dict[variable.GetAttribute("name")] = variable.InnerText;
-            }
-            m_Bo.LoadPersistentData(dict);
-            m_Bo.ImportVariables(seeker, m_Configuration.ExportMode);
-            XmlNode tag = seeker.SelectSingleNode("//x:FDT/x:DtmDevice/@fdt:tag");
-            if (tag != null)
-            {
-                m_Parameter.Tag = tag.Value;
-            }
-            m_DataSetInitialized = true;
-            RefreshParameter();
-            EnterRunning();
-            return true;
+                Hashtable dict = new Hashtable();
+                XmlNodeList variables = seeker.SelectNodes("//x:FDT/x:DtmDevice/x:DtmVariables/x:DtmVariable");
+                foreach (XmlElement variable in variables)
+                {
+                    dict[variable.GetAttribute("name")] = variable.InnerText;
+                }
+                m_Bo.LoadPersistentData(dict);
+                m_Bo.ImportVariables(seeker, m_Configuration.ExportMode);
+                XmlNode tag = seeker.SelectSingleNode("//x:FDT/x:DtmDevice/@fdt:tag");
+                if (tag != null)
+                {
+                    m_Parameter.Tag = tag.Value;
+                }
+            });
         }
 
         #endregion
