@@ -220,6 +220,21 @@ namespace CWBaseDefinitions
             return doc.CreateElement("fdt", name, NsFdt);
         }
 
+        /// <summary>fdt:VersionInformation (name, vendor, version, date and, when given, descriptor).</summary>
+        internal static XmlElement VersionInformation(XmlDocument doc, string name, string vendor, string version, DateTime date, string descriptor)
+        {
+            XmlElement e = Fdt(doc, "VersionInformation");
+            e.SetAttribute("name", name);
+            e.SetAttribute("vendor", vendor);
+            e.SetAttribute("version", version);
+            e.SetAttribute("date", date.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
+            if (descriptor != null)
+            {
+                e.SetAttribute("descriptor", descriptor);
+            }
+            return e;
+        }
+
         /// <summary>fdt:BusCategories with one fdt:BusCategory (fdt:busCategory, name, communicationType) each.</summary>
         internal static XmlElement BusCategories(XmlDocument doc, IEnumerable<string[]> busCategories)
         {
@@ -310,13 +325,7 @@ namespace CWBaseDefinitions
             dt.SetAttribute("subDeviceTypeId", SubDeviceTypeId);
             dt.SetAttribute("access", FdtXml.Access(Access));
 
-            XmlElement vi = FdtXml.Fdt(doc, "VersionInformation");
-            vi.SetAttribute("name", DeviceName);
-            vi.SetAttribute("vendor", Vendor);
-            vi.SetAttribute("version", Version);
-            vi.SetAttribute("date", Date.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
-            vi.SetAttribute("descriptor", _strGSDInfo ?? "");
-            dt.AppendChild(vi);
+            dt.AppendChild(FdtXml.VersionInformation(doc, DeviceName, Vendor, Version, Date, _strGSDInfo ?? ""));
 
             dt.AppendChild(FdtXml.BusCategories(doc, BusCategories));
             dt.AppendChild(FdtXml.Languages(doc, Languages));

@@ -1124,12 +1124,7 @@ namespace CWGenericBase
             doc.AppendChild(fdt);
             XmlElement info = doc.CreateElement("DtmInfo", FdtXml.NsInformation);
             info.SetAttribute("access", FdtXml.Access(m_Access));
-            XmlElement version = FdtXml.Fdt(doc, "VersionInformation");
-            version.SetAttribute("name", m_Name);
-            version.SetAttribute("vendor", m_Vendor);
-            version.SetAttribute("version", m_Version);
-            version.SetAttribute("date", m_Date.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
-            info.AppendChild(version);
+            info.AppendChild(FdtXml.VersionInformation(doc, m_Name, m_Vendor, m_Version, m_Date, null));
             XmlElement types = doc.CreateElement("DtmDeviceTypes", FdtXml.NsInformation);
             foreach (DeviceTypeInfo type in m_DeviceTypes)
             {
@@ -1190,12 +1185,7 @@ namespace CWGenericBase
         internal void AppendTo(XmlElement device)
         {
             XmlDocument doc = device.OwnerDocument;
-            XmlElement version = FdtXml.Fdt(doc, "VersionInformation");
-            version.SetAttribute("name", m_Name);
-            version.SetAttribute("vendor", Vendor ?? "");
-            version.SetAttribute("version", Version ?? "");
-            version.SetAttribute("date", Date.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
-            version.SetAttribute("descriptor", Description ?? "");
+            XmlElement version = FdtXml.VersionInformation(doc, m_Name, Vendor ?? "", Version ?? "", Date, Description ?? "");
             version.SetAttribute("access", FdtXml.Access(m_Access));
             device.AppendChild(version);
 
