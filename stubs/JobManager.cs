@@ -30,29 +30,21 @@ namespace CodeWrights.JobManager
     public class clsJobManager
     {
         private readonly Queue<clsAsyncJob> m_Queue = new Queue<clsAsyncJob>();
-        private readonly string m_Name;
         private Thread m_Worker;
 
-        /// <param name="ownerType">type of the owner (names the worker thread)</param>
-        /// <param name="assemblyName">assembly of the owner (names the worker thread)</param>
         public clsJobManager(bool bSynchronous, int maxJobs, Type ownerType, string assemblyName)
         {
-            m_Name = "JobManager " + (assemblyName ?? "") + " " + (ownerType != null ? ownerType.Name : "");
         }
 
-        /// <summary>Accepts the job (true) and runs it later on the worker thread; false when it is not queued.</summary>
+        /// <summary>Accepts the job (true) and runs it later on the worker thread.</summary>
         public bool QueueJob(clsAsyncJob job)
         {
-            if (job == null || job.Executor == null)
-            {
-                return false;
-            }
             lock (m_Queue)
             {
                 m_Queue.Enqueue(job);
                 if (m_Worker == null)
                 {
-                    m_Worker = new Thread(WorkerLoop) { IsBackground = true, Name = m_Name };
+                    m_Worker = new Thread(WorkerLoop) { IsBackground = true };
                     m_Worker.Start();
                 }
                 Monitor.PulseAll(m_Queue);
