@@ -352,10 +352,7 @@ namespace CWGenericBase
                 : LoadXml(deviceType).SelectSingleNode("//*[local-name()='DtmDeviceType']") as XmlElement, null);
         }
 
-        /// <summary>
-        /// Takes the device type of a new or loaded instance: the licence for its name, the business object's data set,
-        /// loadData (if any), then running; false when the licence is refused.
-        /// </summary>
+        /// <summary>The instance's device type, its licence, data set and loadData; false when the licence is refused.</summary>
         private bool InitializeInstance(XmlElement type, Action loadData)
         {
             XmlNode node = type != null ? type.SelectSingleNode("*[local-name()='VersionInformation']/@name") : null;

@@ -147,7 +147,7 @@ namespace SELBERO.BaseUI.Container
 						Guid guidLib = Marshal.GetTypeLibGuidForAssembly(t.Assembly);
 						subkey.SetValue("", guidLib.ToString("B"));
 					}
-					catch(NotImplementedException)	// Mono lacks it: an id derived from the assembly's full name
+					catch(NotImplementedException)	// Mono lacks it: an id from the assembly's name
 					{
 						subkey.SetValue("", new Guid(System.Security.Cryptography.MD5.Create().ComputeHash(System.Text.Encoding.UTF8.GetBytes(t.Assembly.FullName))).ToString("B"));
 					}
