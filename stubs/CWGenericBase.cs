@@ -71,7 +71,6 @@ namespace CWGenericBase
         private bool m_PrivateDialogEnabled = true;
         private int m_LanguageId = (int)LANGUAGE_ID.English;
         private string m_SystemTag = "";
-        private string m_SystemGuiLabel = "";
         private string m_DtmDeviceName = "";
         private XmlElement m_DeviceType;
         private IFdtContainer m_Container;
@@ -349,15 +348,15 @@ namespace CWGenericBase
             {
                 return false;
             }
-            XmlElement type = null;
-            string name = "";
-            if (!string.IsNullOrEmpty(deviceType))
-            {
-                XmlDocument doc = LoadXml(deviceType);
-                type = doc.SelectSingleNode("//*[local-name()='DtmDeviceType']") as XmlElement;
-                XmlNode node = doc.SelectSingleNode("//*[local-name()='DtmDeviceType']/*[local-name()='VersionInformation']/@name");
-                name = node != null ? node.Value : "";
-            }
+            return InitializeInstance(string.IsNullOrEmpty(deviceType) ? null
+                : LoadXml(deviceType).SelectSingleNode("//*[local-name()='DtmDeviceType']") as XmlElement, null);
+        }
+
+        /// <summary>The instance's device type, its licence, data set and loadData; false when the licence is refused.</summary>
+        private bool InitializeInstance(XmlElement type, Action loadData)
+        {
+            XmlNode node = type != null ? type.SelectSingleNode("*[local-name()='VersionInformation']/@name") : null;
+            string name = node != null ? node.Value : "";
             if (!CheckLicense(name))
             {
                 return false;
@@ -365,6 +364,7 @@ namespace CWGenericBase
             m_DtmDeviceName = name;
             m_DeviceType = type;
             m_Bo.InitializeDataSet(name);
+            loadData?.Invoke();
             m_DataSetInitialized = true;
             RefreshParameter();
             EnterRunning();
@@ -429,7 +429,6 @@ namespace CWGenericBase
 
         public bool SetSystemGuiLabel(string systemGuiLabel)
         {
-            m_SystemGuiLabel = systemGuiLabel ?? "";
             return true;
         }
 
@@ -516,34 +515,22 @@ namespace CWGenericBase
                 return false;
             }
             XmlSeeker seeker = new XmlSeeker(xml);
-            XmlElement type = seeker.SelectSingleNode("//x:FDT/fdt:DtmDeviceType") as XmlElement;
-            XmlNode name = seeker.SelectSingleNode("//x:FDT/fdt:DtmDeviceType/fdt:VersionInformation/@name");
-            string deviceName = name != null ? name.Value : "";
-            if (!CheckLicense(deviceName))
+            return InitializeInstance(seeker.SelectSingleNode("//x:FDT/fdt:DtmDeviceType") as XmlElement, delegate
             {
-                return false;
-            }
-            m_DtmDeviceName = deviceName;
-            m_DeviceType = type;
-            m_Bo.InitializeDataSet(deviceName);
-
-            Hashtable dict = new Hashtable();
-            XmlNodeList variables = seeker.SelectNodes("//x:FDT/x:DtmDevice/x:DtmVariables/x:DtmVariable");
-            foreach (XmlElement variable in variables)
-            {
-                dict[variable.GetAttribute("name")] = variable.InnerText;
-            }
-            m_Bo.LoadPersistentData(dict);
-            m_Bo.ImportVariables(seeker, m_Configuration.ExportMode);
-            XmlNode tag = seeker.SelectSingleNode("//x:FDT/x:DtmDevice/@fdt:tag");
-            if (tag != null)
-            {
-                m_Parameter.Tag = tag.Value;
-            }
-            m_DataSetInitialized = true;
-            RefreshParameter();
-            EnterRunning();
-            return true;
+                Hashtable dict = new Hashtable();
+                XmlNodeList variables = seeker.SelectNodes("//x:FDT/x:DtmDevice/x:DtmVariables/x:DtmVariable");
+                foreach (XmlElement variable in variables)
+                {
+                    dict[variable.GetAttribute("name")] = variable.InnerText;
+                }
+                m_Bo.LoadPersistentData(dict);
+                m_Bo.ImportVariables(seeker, m_Configuration.ExportMode);
+                XmlNode tag = seeker.SelectSingleNode("//x:FDT/x:DtmDevice/@fdt:tag");
+                if (tag != null)
+                {
+                    m_Parameter.Tag = tag.Value;
+                }
+            });
         }
 
         #endregion
@@ -1134,12 +1121,7 @@ namespace CWGenericBase
             doc.AppendChild(fdt);
             XmlElement info = doc.CreateElement("DtmInfo", FdtXml.NsInformation);
             info.SetAttribute("access", FdtXml.Access(m_Access));
-            XmlElement version = FdtXml.Fdt(doc, "VersionInformation");
-            version.SetAttribute("name", m_Name);
-            version.SetAttribute("vendor", m_Vendor);
-            version.SetAttribute("version", m_Version);
-            version.SetAttribute("date", m_Date.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
-            info.AppendChild(version);
+            info.AppendChild(FdtXml.VersionInformation(doc, m_Name, m_Vendor, m_Version, m_Date, null));
             XmlElement types = doc.CreateElement("DtmDeviceTypes", FdtXml.NsInformation);
             foreach (DeviceTypeInfo type in m_DeviceTypes)
             {
@@ -1200,12 +1182,7 @@ namespace CWGenericBase
         internal void AppendTo(XmlElement device)
         {
             XmlDocument doc = device.OwnerDocument;
-            XmlElement version = FdtXml.Fdt(doc, "VersionInformation");
-            version.SetAttribute("name", m_Name);
-            version.SetAttribute("vendor", Vendor ?? "");
-            version.SetAttribute("version", Version ?? "");
-            version.SetAttribute("date", Date.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
-            version.SetAttribute("descriptor", Description ?? "");
+            XmlElement version = FdtXml.VersionInformation(doc, m_Name, Vendor ?? "", Version ?? "", Date, Description ?? "");
             version.SetAttribute("access", FdtXml.Access(m_Access));
             device.AppendChild(version);
 
