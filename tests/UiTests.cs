@@ -11,6 +11,7 @@ using CWBaseDefinitions;
 using Jigfdt.Fdt100;
 using Microsoft.Win32;
 using DevExpress.XtraTab;
+using SELBERO.PF.BaseUi.Classes;
 using SELBERO.PF.BaseUi.UI.Container;
 using SELBERO.PF.BaseUi.UI.Controls;
 using SELBERO.PF.BaseUi.UI.Display;
@@ -107,12 +108,16 @@ namespace PFVim3Dtm.Tests
                 Assert.Equal(new[] { "Sensor information", "Outputs", "Sensor configuration", "Diagnosis", "Service", "Information" }, buttons.Select(b => b.Text));
                 var opened = new List<string>();
                 void Shown() => opened.Add(All(ui).OfType<ctrlBaseDisplayControl>().Single(d => d.Visible).DisplayName);
-                Control[] Tiles() => All(ui).OfType<ctrlTileButton>().Where(t => t.Visible).ToArray();
+                ctrlTileButton[] Tiles() => All(ui).OfType<ctrlTileButton>().Where(t => t.Visible).ToArray();
                 foreach (Control button in buttons)
                 {
                     Click(button);
                     Pump(() => false, 200);
                     int tiles = Tiles().Length;
+                    if (button.Text == "Sensor configuration")   // the signal filter and I/Q, C/Q tiles show their choices' texts
+                        Assert.Equal(new[] { "Off", "Deactivated", "IO-Link" }, Tiles().SelectMany(t => (List<clsTileDescriptionItem>)typeof(clsDisplayItem)
+                            .GetField("TileDescriptionItemList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(t.DisplayItem))
+                            .Where(d => d.LabelValueType == enumTileItemValueType.tivtPictureValuemapping).Select(d => d.DisplayValue));
                     if (tiles == 0)
                         Shown();
                     for (int i = 0; i < tiles; i++)

@@ -14,7 +14,7 @@ namespace SELBERO.PF.BaseUi.Classes
         Label = 4,
         Unit = 8,
         tivtValue = Value,
-        tivtPictureValuemapping = 16,
+        tivtPictureValuemapping = ValueEnum,
     }
 
     public class clsTileDescriptionItem
