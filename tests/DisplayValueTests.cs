@@ -11,6 +11,7 @@ using SELBERO.PF.VIM3.Dtm;
 using SELBERO.PF.VIM3.UI.Container;
 using Stubs;
 using Xunit;
+using static PFVim3Dtm.Tests.Fdt;
 using static PFVim3Dtm.Tests.Ui;
 
 namespace PFVim3Dtm.Tests
@@ -69,16 +70,6 @@ namespace PFVim3Dtm.Tests
                 m_Form.Dispose();
                 ((IDtm)Dtm).PrepareToRelease();
             }
-        }
-
-        static object Field(object o, string name)
-        {
-            for (Type t = o.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (f != null) return f.GetValue(o);
-            }
-            return null;
         }
 
         static uint U32(byte[] b, int offset) { return (uint)(b[offset] << 24 | b[offset + 1] << 16 | b[offset + 2] << 8 | b[offset + 3]); }

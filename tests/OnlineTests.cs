@@ -62,7 +62,6 @@ namespace PFVim3Dtm.Tests
         static void Write(DtmMain dtm, string name, object value) =>
             Assert.True(dtm.BOModule.WriteGUIValue(DATASET.OFFLINE, Id(dtm, name), value));
 
-
         #endregion
 
         [Fact]

@@ -78,6 +78,17 @@ namespace PFVim3Dtm.Tests
             "<FDT xmlns=\"x-schema:DTMParameterSchema.xml\" xmlns:fdt=\"x-schema:FDTDataTypesSchema.xml\">"
             + Doc(((IDtmInformation)dtm).GetInformation("")).SelectSingleNode("//*[local-name()='DtmDeviceType']").OuterXml + "</FDT>";
 
+        /// <summary>A field of the object or of a base class, public or not.</summary>
+        public static object Field(object o, string name)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (f != null) return f.GetValue(o);
+            }
+            return null;
+        }
+
         public static XmlDocument Doc(string xml)
         {
             var doc = new XmlDocument();

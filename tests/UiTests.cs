@@ -115,8 +115,8 @@ namespace PFVim3Dtm.Tests
                     Pump(() => false, 200);
                     int tiles = Tiles().Length;
                     if (button.Text == "Sensor configuration")   // the signal filter and I/Q, C/Q tiles show their choices' texts
-                        Assert.Equal(new[] { "Off", "Deactivated", "IO-Link" }, Tiles().SelectMany(t => (List<clsTileDescriptionItem>)typeof(clsDisplayItem)
-                            .GetField("TileDescriptionItemList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(t.DisplayItem))
+                        Assert.Equal(new[] { "Off", "Deactivated", "IO-Link" }, Tiles()
+                            .SelectMany(t => (List<clsTileDescriptionItem>)Field(t.DisplayItem, "TileDescriptionItemList"))
                             .Where(d => d.LabelValueType == enumTileItemValueType.tivtPictureValuemapping).Select(d => d.DisplayValue));
                     if (tiles == 0)
                         Shown();
