@@ -176,6 +176,7 @@ namespace SELBERO.PROTOCOL.IOLINK.Cmds
                         cwGenericDataType.Value = ToolFunctions.GetBit(response[0], loop);
                     }
                 }
+                ret = true;
             }
 
             return ret;

@@ -245,7 +245,10 @@ namespace SELBERO.DTM.Cmds
                 {
                     foreach (int varid in m_VarList)
                     {
-                        m_Bo.GetDataItem(varid).HasToBeWritten = false;
+                        if (varid >= 0)
+                        {
+                            m_Bo.GetDataItem(varid).HasToBeWritten = false;
+                        }
                     }
                     foreach (int varid in m_DynamicVarList)
                     {
