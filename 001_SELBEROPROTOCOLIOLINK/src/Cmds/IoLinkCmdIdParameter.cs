@@ -95,6 +95,7 @@ namespace SELBERO.PROTOCOL.IOLINK.Cmds
 
             if (response != null && response.Length >= 16)
             {
+                ret = true;
                 value = ToolFunctions.MakeWord(response[CSUBINDEX_VENDOR_ID1], response[CSUBINDEX_VENDOR_ID2]);
                 cwGenericDataType = GetObject(CVARVENDORID);
 				if (cwGenericDataType != null)
@@ -201,8 +202,15 @@ namespace SELBERO.PROTOCOL.IOLINK.Cmds
                 cwGenericDataType = GetObject(CVARIOLINKDATAOUTPUT);
                 if (cwGenericDataType != null)
                 {
-                    bytevalue = (byte)(response[CSUBINDEX_IOLINKDATAOUTPUT] & 0x1F);
-                    cwGenericDataType.Value = bytevalue.ToString();
+                    if (ToolFunctions.GetBit(response[CSUBINDEX_IOLINKDATAOUTPUT], 7) == 0)
+                    {
+                        value = (byte)(response[CSUBINDEX_IOLINKDATAOUTPUT] & 0x1F);
+                    }
+                    else
+                    {
+                        value = ((response[CSUBINDEX_IOLINKDATAOUTPUT] & 0x1F) + 1) * 8;
+                    }
+                    cwGenericDataType.Value = value.ToString();
                 }
 
                 cwGenericDataType = GetObject(CVARIOLINKSIOSUPPORT);
