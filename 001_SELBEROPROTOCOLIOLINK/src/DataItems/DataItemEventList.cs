@@ -56,10 +56,10 @@ namespace SELBERO.PROTOCOL.IOLINK.DataItems
         void AddEventHistoryListItem(enumDtmEventListItemType type,IoLinkEventData eventdata)
         {
             DtmEventListItem item=new DtmEventListItem(type,eventdata);
-            Value = item.Serialize();
+            string entry = item.Serialize();
             lock (m_LockObject)
             {
-                m_EventListHistoryItem.Value += Value;
+                m_EventListHistoryItem.Value += entry;
             }
                
         }
