@@ -87,6 +87,9 @@ namespace SELBERO.PROTOCOL.IOLINK.DeviceDescription
         {
             base.SaveAttributes(wrt);
 
+            if (!string.IsNullOrEmpty(IODDName))
+                wrt.WriteAttributeString(CIODD, IODDName);
+
             if (m_IoLinkVendorId1 > 0)
                 wrt.WriteAttributeString(CIOLINKVENDORID1, m_IoLinkVendorId1.ToString());
             if (m_IoLinkVendorId2 > 0)
