@@ -82,7 +82,7 @@ namespace SELBERO.PROTOCOL.IOLINK.IODD
             {
                 if (variable.Index == index)
                 {
-                    IODDDatatypeRef dataitemref = null;
+                    IODDDatatypeRef dataitemref = variable.DatatypeRef;
                     if (variable.RecordItemInfoList != null && variable.RecordItemInfoList.Count > 0)
                     {
                         foreach (IODDRecordItemInfo recorditem in variable.RecordItemInfoList)
