@@ -318,7 +318,7 @@ namespace SELBERO.Language.General
             {
                 i = (int)(data);
                 j = (int)((data - i) * 100);
-                retVal = j.ToString().Trim();
+                retVal = j.ToString("00").Trim();
                 // at most 2 chars
                 if (retVal.Length > 1) retVal = retVal.Substring(0, 2);
                 if (ToInt(retVal) == 0) retVal = "";
@@ -338,10 +338,10 @@ namespace SELBERO.Language.General
             {
                 i = (int)(data);
                 j = (int)((data - i) * 100);
-                retVal = j.ToString().Trim();
+                retVal = Math.Abs(j).ToString("00").Trim();
                 retVal = retVal.Substring(0, 1);
                 retVal = "." + retVal;
-                retVal = i.ToString() + retVal;
+                retVal = ((data < 0 && i == 0) ? "-" : "") + i.ToString() + retVal;
             }
             catch { retVal = ""; }
             return retVal;
@@ -485,7 +485,7 @@ namespace SELBERO.Language.General
 
         public static void PutBit(ref byte data, byte bitpos, byte bitvalue)
         {
-            data = (byte)(data | (bitvalue << bitpos));
+            data = (byte)((data & ~(1 << bitpos)) | (bitvalue << bitpos));
         }
 
         public static void PutBitRange(ref byte data, byte bitstartpos, byte bitendpos, byte bitvalue)
@@ -493,7 +493,7 @@ namespace SELBERO.Language.General
             byte mask = 0;
             for (int i = 0; i <= (bitendpos - bitstartpos); i++) mask += (byte)(1 << i);
             bitvalue = (byte)(bitvalue & mask);
-            data = (byte)(data | (bitvalue << bitstartpos));
+            data = (byte)((data & ~(mask << bitstartpos)) | (bitvalue << bitstartpos));
         }
 
         [DllImport("Kernel32.dll")]
@@ -512,7 +512,9 @@ namespace SELBERO.Language.General
                 RegistryKey rkey = key.OpenSubKey(section, false);
                 if (rkey != null)
                 {
-                    rev = (int)rkey.GetValue(item, defvalue);
+                    object v = rkey.GetValue(item, defvalue);
+                    rkey.Close();
+                    rev = (int)v;
                 }
             }
             catch { }
@@ -527,7 +529,9 @@ namespace SELBERO.Language.General
                 RegistryKey rkey = key.OpenSubKey(section, false);
                 if (rkey != null)
                 {
-                    rev = rkey.GetValue(item, defvalue).ToString();
+                    object v = rkey.GetValue(item, defvalue);
+                    rkey.Close();
+                    rev = v.ToString();
                 }
             }
             catch { }
@@ -542,7 +546,14 @@ namespace SELBERO.Language.General
                 if (rkey == null) rkey = key.CreateSubKey(section);
                 if (rkey != null)
                 {
-                    rkey.SetValue(item, value);
+                    try
+                    {
+                        rkey.SetValue(item, value);
+                    }
+                    finally
+                    {
+                        rkey.Close();
+                    }
                 }
             }
             catch { }
