@@ -98,6 +98,7 @@ namespace SELBERO.BaseUI.Classes
                             m_LblList.Add(enumVarAttribute.EnumItemList);
                             break;
                         case enumVarAttribute.ValidEnumItemList:
+                            m_LblList.Add(enumVarAttribute.ValidEnumItemList);
                             attributs.Add(enumSDKStdAttributeObserver.attSDKValidValueObserver);
                             break;
                     }
@@ -212,8 +213,11 @@ namespace SELBERO.BaseUI.Classes
             bool retvalue = false;
             if (Value == null || !Value.Equals(value))
             {
+                object oldvalue = Value;
                 Value = value;
                 retvalue = ctrl.WriteVariable(Dataset, VariableName, value);
+                if (!retvalue)
+                    Value = oldvalue;
             }
             else
             {
@@ -351,7 +355,8 @@ namespace SELBERO.BaseUI.Classes
                     break;
                 case enumSDKStdAttributeObserver.attSDKValidValueObserver:
                     m_ValidEnumIds = (int[])value;
-                    TriggerLabelObserver(enumVarAttribute.ValidEnumItemList);
+                    if (m_UIData != null && m_UIData.DianavLoc != null)
+                        TriggerLabelObserver(enumVarAttribute.ValidEnumItemList);
                     break;
             }
             if (att != null && Callback != null)
