@@ -22,7 +22,7 @@ namespace SELBERO.BaseUI
 
         static Consts()
         {
-            NumberFormatInfo numberFormatInfo = System.Globalization.CultureInfo.CurrentUICulture.NumberFormat;
+            NumberFormatInfo numberFormatInfo = System.Globalization.CultureInfo.CurrentCulture.NumberFormat;
             CCHAR_FLOATNUMBER = CCHAR_NUMBER + numberFormatInfo.NumberDecimalSeparator + numberFormatInfo.NumberGroupSeparator;
         }
     }
