@@ -187,7 +187,7 @@ namespace SELBERO.BaseUI.Container
 				}
 				displayshown = displayshown || ShowDisplay(ctrl,displayname);
 			}
-			if(displayshown)
+			if(displayshown && ctrlcontainer == this)
 			{
 				OnShowDisplay(displayname);
 			}
@@ -465,11 +465,17 @@ namespace SELBERO.BaseUI.Container
 								SDKProcessing.StartMenu(menuid,null);
 								SDKProcessing.EnterMenuObject(menuid,variableid,null);
 							}
-							SDKProcessing.ExecuteMenuObject(menuid,variableid,newvalue,status);
-							if(menuid != null)
+							try
 							{
-								SDKProcessing.ExitMenuObject(menuid,variableid,null);
-								SDKProcessing.ExitMenu(menuid,null);
+								SDKProcessing.ExecuteMenuObject(menuid,variableid,newvalue,status);
+							}
+							finally
+							{
+								if(menuid != null)
+								{
+									SDKProcessing.ExitMenuObject(menuid,variableid,null);
+									SDKProcessing.ExitMenu(menuid,null);
+								}
 							}
 						}
 					}
