@@ -389,7 +389,7 @@ namespace SELBERO.BaseUI.Container
                     item = null;
                 }
             }
-            if (item != null)
+            if (item != null && m_UIData != null)
             {
                 m_UIData.RemoveItem(item);
             }
@@ -412,10 +412,22 @@ namespace SELBERO.BaseUI.Container
                 if (menu != null && variable != null && m_SDKProcessing != null)
                 {
                     m_SDKProcessing.StartMenu(menu, null);
-                    m_SDKProcessing.EnterMenuObject(menu, variable, null);
-                    m_SDKProcessing.ExecuteMenuObject(menu, variable, oValue, null);
-                    m_SDKProcessing.ExitMenuObject(menu, variable, null);
-                    m_SDKProcessing.ExitMenu(menu, null);
+                    try
+                    {
+                        m_SDKProcessing.EnterMenuObject(menu, variable, null);
+                        try
+                        {
+                            m_SDKProcessing.ExecuteMenuObject(menu, variable, oValue, null);
+                        }
+                        finally
+                        {
+                            m_SDKProcessing.ExitMenuObject(menu, variable, null);
+                        }
+                    }
+                    finally
+                    {
+                        m_SDKProcessing.ExitMenu(menu, null);
+                    }
                     result = true;
                 }
             }
