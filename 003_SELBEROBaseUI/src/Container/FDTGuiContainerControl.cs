@@ -302,6 +302,9 @@ namespace SELBERO.BaseUI.Container
 								case 4:
 									panel = m_Panel4;
 									break;
+								case 5:
+									panel = m_Panel5;
+									break;
 								case 6:
 									panel = m_Panel6;
 									break;
@@ -456,13 +459,20 @@ namespace SELBERO.BaseUI.Container
 			panel.Text = text;
 			if((m_ResourceAssembly != null) && (iconname != ""))
 			{
-				System.IO.Stream strm = m_ResourceAssembly.GetManifestResourceStream("SELBERO.BaseUI.Resources." + iconname);
-				if(strm != null)
+				using(System.IO.Stream strm = m_ResourceAssembly.GetManifestResourceStream("SELBERO.BaseUI.Resources." + iconname))
 				{
-					icon = new Icon(strm);
+					if(strm != null)
+					{
+						icon = new Icon(strm);
+					}
 				}
 			}
+			Icon oldIcon = panel.Icon;
 			panel.Icon = icon;
+			if(oldIcon != null)
+			{
+				oldIcon.Dispose();
+			}
 		}
 
 		/// <summary>
