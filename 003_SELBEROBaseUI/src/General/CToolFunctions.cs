@@ -136,7 +136,7 @@ namespace SELBERO.BaseUI.General
             {
                 p1 = ((int)data);
                 p2 = (int)((data - p1) * 100);
-                ret = p2.ToString().Trim();
+                ret = p2.ToString("00").Trim();
                 if (ret.Length > 1)
                     ret = ret.Substring(0, 2);
                 if (CToolFunctions.ToInt(ret) == 0)
@@ -167,7 +167,7 @@ namespace SELBERO.BaseUI.General
             {
                 p1 = ((int)data);
                 p2 = (int)((data - p1) * 100);
-                ret = p2.ToString().Trim();
+                ret = p2.ToString("00").Trim();
                 ret = ret.Substring(0, 1);
                 ret = "." + ret;
                 ret = p1.ToString() + ret;
