@@ -336,6 +336,10 @@ namespace SELBERO.BaseUI.GenericControl
                         this.BackColor = this.m_DefColor;
                     }
                 }
+                else if (this.BackColor == this.m_ReadonlyColor)
+                {
+                    this.BackColor = this.m_DefColor;
+                }
             }
             else
             {
