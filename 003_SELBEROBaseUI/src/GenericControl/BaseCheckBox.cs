@@ -37,6 +37,7 @@ namespace SELBERO.BaseUI.GenericControl
         private bool m_ShowToBeWrittenState = true;
         private bool m_UseValidity = true;
         private bool m_UseHandling = true;
+        private Font m_StyledFont;
 
         #endregion
         #region Constructor/Destructor
@@ -314,7 +315,7 @@ namespace SELBERO.BaseUI.GenericControl
             bool flag = false;
             if (this.m_Changed == true && m_VariableWriter != null)
             {
-                this.Font = new System.Drawing.Font(this.Font, System.Drawing.FontStyle.Regular);
+                SetFontStyle(System.Drawing.FontStyle.Regular);
                 flag = (m_VariableWriter.WriteVariable(m_Dataset, m_DisplayManager.WriteMenuName, m_VariableName, this.Checked?1:0));
                 m_Changed = false;
             }
@@ -338,7 +339,7 @@ namespace SELBERO.BaseUI.GenericControl
                 m_ChangeBlocked = true;
                 this.Checked = m_Value;
                 m_ChangeBlocked = false;
-                this.Font = new System.Drawing.Font(this.Font, System.Drawing.FontStyle.Regular);
+                SetFontStyle(System.Drawing.FontStyle.Regular);
                 m_Changed = false;
                 flag = true;
             }
@@ -369,6 +370,17 @@ namespace SELBERO.BaseUI.GenericControl
                 }
                 return retval;
             }
+        }
+
+        private void SetFontStyle(System.Drawing.FontStyle style)
+        {
+            if (this.Font.Style == style)
+                return;
+            Font old = m_StyledFont;
+            m_StyledFont = new System.Drawing.Font(this.Font, style);
+            this.Font = m_StyledFont;
+            if (old != null)
+                old.Dispose();
         }
 
         private void updateLockStatus()
@@ -414,7 +426,7 @@ namespace SELBERO.BaseUI.GenericControl
         {
             if (m_ChangeBlocked == false && m_VariableWriter != null)
             {
-                this.Font = new System.Drawing.Font(this.Font, System.Drawing.FontStyle.Bold);
+                SetFontStyle(System.Drawing.FontStyle.Bold);
                 m_Changed = true;
                 if (this.ControlWriteValueMode == enumWriteValueMode.AutoWrite)
                     this.WriteValue();
@@ -484,7 +496,7 @@ namespace SELBERO.BaseUI.GenericControl
                                     m_DisplayManager.SetTooltip(this, item.Unit);
                                 break;
                             case enumLabelUsage.TextAndTooltip:
-                                this.Text = item.Label; 
+                                this.Text = item.Unit; 
                                 if (m_DisplayManager != null)
                                     m_DisplayManager.SetTooltip(this, item.Unit);
                                 break;
