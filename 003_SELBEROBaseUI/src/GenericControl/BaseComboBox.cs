@@ -260,7 +260,9 @@ namespace SELBERO.BaseUI.GenericControl
         {
             m_Value = Convert.ToInt64(value);
 
+            m_ChangeBlocked = true;
             SetItem(m_Value, false);
+            m_ChangeBlocked = false;
             
             return true;
         }
