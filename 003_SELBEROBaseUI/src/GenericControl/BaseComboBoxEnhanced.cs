@@ -499,6 +499,7 @@ namespace SELBERO.BaseUI.GenericControl
                 Graphics graphics1 = Graphics.FromHwnd(this.Handle);
                 Rectangle r = new Rectangle(0, 0, this.Width, this.Height);
                 ControlPaint.DrawBorder(graphics1, r, this.m_DefForeColor, ButtonBorderStyle.Solid);
+                graphics1.Dispose();
             }
         }
 
