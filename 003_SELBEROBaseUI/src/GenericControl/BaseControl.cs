@@ -197,16 +197,15 @@ namespace SELBERO.BaseUI.GenericControl
                 case (int)Consts.WMCONST_NCCALCSIZE:
                     if (m.WParam == (IntPtr)0) // the easy way
                     {
-                        WinAPI_NCCALCSIZE_PARAMS ParamsStruct = new WinAPI_NCCALCSIZE_PARAMS();
-                        ParamsStruct = (WinAPI_NCCALCSIZE_PARAMS)Marshal.PtrToStructure(m.LParam, typeof(WinAPI_NCCALCSIZE_PARAMS));
+                        WinAPI_RECT RectStruct = (WinAPI_RECT)Marshal.PtrToStructure(m.LParam, typeof(WinAPI_RECT));
                         if (this.m_ShowBorder)
                         {
-                            ParamsStruct.rgrc0.Top += CBORDERWIDTH;
-                            ParamsStruct.rgrc0.Bottom -= CBORDERWIDTH;
-                            ParamsStruct.rgrc0.Left += CBORDERWIDTH;
-                            ParamsStruct.rgrc0.Right -= CBORDERWIDTH;
+                            RectStruct.Top += CBORDERWIDTH;
+                            RectStruct.Bottom -= CBORDERWIDTH;
+                            RectStruct.Left += CBORDERWIDTH;
+                            RectStruct.Right -= CBORDERWIDTH;
                         }
-                        Marshal.StructureToPtr(ParamsStruct, m.LParam, false);
+                        Marshal.StructureToPtr(RectStruct, m.LParam, false);
                     }
                     else if (m.WParam == (IntPtr)1) // the advanced way
                     {
@@ -226,8 +225,10 @@ namespace SELBERO.BaseUI.GenericControl
                     try
                     {
                         IntPtr ptrWindowDC = GetWindowDC(m.HWnd);
-                        Graphics graphic = Graphics.FromHdc(ptrWindowDC);
-                        this.PaintNonClientArea(graphic);
+                        using (Graphics graphic = Graphics.FromHdc(ptrWindowDC))
+                        {
+                            this.PaintNonClientArea(graphic);
+                        }
                         ReleaseDC(m.HWnd, ptrWindowDC);
                     }
                     catch{}
@@ -349,7 +350,7 @@ namespace SELBERO.BaseUI.GenericControl
             }
         }
 
-        [DefaultValue(true)]
+        [DefaultValue(false)]
         public bool ShowBorder
         {
             get
@@ -449,18 +450,27 @@ namespace SELBERO.BaseUI.GenericControl
             }
         }
 
+        private void LockControls(Control ctrlcontainer, bool locked)
+        {
+            foreach (Control ctrl in ctrlcontainer.Controls)
+            {
+                if (ctrl is IBaseVariableManager manager)
+                {
+                    if (locked) manager.Lock(); else manager.Unlock();
+                }
+                else
+                {
+                    LockControls(ctrl, locked);
+                }
+            }
+        }
+
         void IBaseVariableManager.Lock()
         {
             this.m_Locked = true;
             OnLockedChanged();
 
-            foreach (Control control in this.Controls)
-            {
-                if (control is IBaseVariableManager manager)
-                {
-                    manager.Lock();
-                }
-            }
+            LockControls(this, true);
         }
 
         void IBaseVariableManager.Unlock()
@@ -468,13 +478,7 @@ namespace SELBERO.BaseUI.GenericControl
             this.m_Locked = false;
             OnLockedChanged();
 
-            foreach (Control control in this.Controls)
-            {
-                if (control is IBaseVariableManager manager)
-                {
-                    manager.Unlock();
-                }
-            }
+            LockControls(this, false);
         }
 
         protected virtual void OnInitialised()
