@@ -549,9 +549,10 @@ namespace SELBERO.BaseUI.GenericControl
                             {
                                 if (item.HasToBeWritten)
                                 {
+                                    if (ForeColor != Consts.CCOLOR_TOBEWRITTEN) m_DefForeColor = ForeColor;
                                     ForeColor = Consts.CCOLOR_TOBEWRITTEN;
                                 }
-                                else
+                                else if (ForeColor == Consts.CCOLOR_TOBEWRITTEN)
                                 {
                                     ForeColor = m_DefForeColor;
                                 }
