@@ -31,7 +31,7 @@ namespace SELBERO.BaseUI.GenericControl
 			}
 			base.Dispose( disposing );
 		}
-        [DefaultValue(1)]
+        [DefaultValue(1F)]
         [Category("Appearance")]
         [Description("Line width in pixel")]
         public float LineWidth
