@@ -408,7 +408,8 @@ namespace SELBERO.BaseUI.GenericControl
             if (m_Value != (int)this.Value)
             {
                 m_Changed = true;
-                m_Value = (int)this.Value;
+                if (this.ControlWriteValueMode != enumWriteValueMode.EnterKeyTrigger)
+                    m_Value = (int)this.Value;
                 this.ValidateAndWriteValue(false);
                 OnDataChanged();
             }
@@ -559,7 +560,10 @@ namespace SELBERO.BaseUI.GenericControl
             if ((m_bReadOnly == true) || (m_bLocked == true))
             {
                 if (m_ReadonlyBackColor == System.Drawing.Color.Empty)
-                    this.BackColor = this.Parent.BackColor;
+                {
+                    if (this.Parent != null)
+                        this.BackColor = this.Parent.BackColor;
+                }
                 else
                     this.BackColor = m_ReadonlyBackColor;
                 this.TabStop = false;
@@ -673,7 +677,7 @@ namespace SELBERO.BaseUI.GenericControl
                     if (CToolFunctions.NextString(ref val, "=") == m_VariableName)
                     {
                         m_ChangeBlocked = true;
-                        m_Value = CToolFunctions.ToInt(val);
+                        m_Value = (int)Math.Max(this.Minimum, Math.Min(this.Maximum, (decimal)CToolFunctions.ToInt(val)));
                         this.Value = (decimal)m_Value;
                         m_ChangeBlocked = false;
                         if ((this.ControlWriteValueMode == enumWriteValueMode.AutoWrite) ||
