@@ -28,6 +28,7 @@ namespace SELBERO.BaseUI.GenericControl
 		private	string m_VariableName ="";
 		private bool m_UseValidity = true;
 		private string m_BitmapFilename = "";
+		private System.Drawing.Bitmap m_LoadedBitmap = null;
 		#endregion
 
 		#region Constructors
@@ -234,12 +235,15 @@ namespace SELBERO.BaseUI.GenericControl
 			bool success = false;
 			if (filename != m_BitmapFilename)
 			{
-				m_BitmapFilename = filename;
 				if (System.IO.File.Exists(filename))
 				{
 					try
 					{
-						this.Image = new System.Drawing.Bitmap(filename);
+						System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(filename);
+						this.Image = bitmap;
+						if (m_LoadedBitmap != null) m_LoadedBitmap.Dispose();
+						m_LoadedBitmap = bitmap;
+						m_BitmapFilename = filename;
 						success = true;
 					}
 					catch(Exception)
