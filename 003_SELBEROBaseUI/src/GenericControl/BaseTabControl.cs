@@ -261,7 +261,7 @@ namespace SELBERO.BaseUI.GenericControl
 		{
 			if (!m_ChangeBlocked)
 			{
-				m_Value = SelectedIndex;
+				m_Value = (m_ItemDataList != null && SelectedIndex >= 0 && SelectedIndex < m_ItemDataList.Length) ? m_ItemDataList[SelectedIndex] : SelectedIndex;
 			    WriteValue();
 			}
 			base.OnSelectedIndexChanged(e);
@@ -344,9 +344,10 @@ namespace SELBERO.BaseUI.GenericControl
                     int tabValue;
 					m_ChangeBlocked = true;
                     tabValue = Convert.ToInt32(item.Value);
-                    if (tabValue >= 0 && tabValue < TabCount)
+                    int tabIndex = (m_ItemDataList != null) ? Array.IndexOf(m_ItemDataList, tabValue) : tabValue;
+                    if (tabIndex >= 0 && tabIndex < TabCount)
                     {
-                        SelectedIndex = tabValue;
+                        SelectedIndex = tabIndex;
                         m_Value = tabValue;
                     }
 					m_ChangeBlocked = false;
