@@ -327,7 +327,9 @@ namespace SELBERO.BaseUI.GenericControl
         public bool SetValue(object value)
         {
             m_Value = value.ToString();
+            m_ChangeBlocked = true;
             Text=m_Value;            
+            m_ChangeBlocked = false;
             return true;
         }
         [System.ComponentModel.DefaultValue(enumReadonlyHandlingMode.Readonly)]
