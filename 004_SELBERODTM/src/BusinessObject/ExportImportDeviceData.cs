@@ -515,6 +515,7 @@ namespace SELBERO.DTM.BusinessObject
                                             sr.BaseStream.Position = 0;
                                             sr.DiscardBufferedData();
                                             csvr = new Csv(sr, m_CSVSeparator);
+                                            res = true;
                                             do
                                             {
                                                 string[] aline2 = csvr.Read();
@@ -617,6 +618,7 @@ namespace SELBERO.DTM.BusinessObject
                                         {
                                             sr.BaseStream.Position = 0;
                                             sr.DiscardBufferedData();
+                                            res = true;
                                             while ((aline = sr.ReadLine()) != null)
                                             {
                                                 string asubline = aline;
@@ -720,6 +722,7 @@ namespace SELBERO.DTM.BusinessObject
 
                                         if (reqeustwrongdevice)
                                         {
+                                            res = true;
                                             var nodes2 = doc.SelectNodes("//DtmData/Item");
                                             if (nodes2 != null)
                                             {
@@ -764,10 +767,10 @@ namespace SELBERO.DTM.BusinessObject
                             }
                         }
                     }
-                    res = true;
                 }
                 catch (Exception e)
                 {
+                    res = false;
                     m_Bo.ErrorMessage("MsgDataFileLoadError", filename + "|" + e.Message);
                 }
                 Tracer.TraceOut();
