@@ -193,6 +193,7 @@ namespace SELBERO.DTM.Communication
                                 if (m_ConnectValidator != null)
                                 {
                                     m_ConnectValidator.ValidateFinished -= new DelegateValidateFinished(ConnectValidator_ValidateFinished);
+                                    m_ConnectValidator.Dispose();
                                     m_ConnectValidator = null;
                                 }
 
@@ -499,7 +500,8 @@ namespace SELBERO.DTM.Communication
                 TransactionQueue transactionqueue = new TransactionQueue();
                 foreach (Cmds.BaseCmd cmd in bomodule.ConnectCmdList)
                 {
-                    transactionqueue.Enqueue(cmd.GetReadTransaction(base.CommunicationReference));
+                    if (cmd.IsCmdSupported(m_CurrentProtocolId))
+                        transactionqueue.Enqueue(cmd.GetReadTransaction(base.CommunicationReference));
                 }
                 m_InitalUploadBlockGuid = Guid.NewGuid().ToString();
                 base.TransactionRequest(new TransactionBlock(transactionqueue, bomodule, TRANSACTION_TYPE.TT_ACYLIC, TRANSACTION_PRIORITY.TP_ACYCLIC_NORMAL, TBLOCK_ATTRIBUTES.NONE, m_InitalUploadBlockGuid, ""));
