@@ -667,9 +667,9 @@ namespace SELBERO.DTM.DeviceDescription
                     devicesnode = (XmlElement)descriptor_list.DocumentElement.SelectSingleNode("//DEVICES");
                     if (devicesnode != null)
                     {
-                        foreach (XmlElement deviceelement in devicesnode.ChildNodes)
+                        foreach (XmlNode devicenode in devicesnode.ChildNodes)
                         {
-                            if (deviceelement.Name == "DEVICE")
+                            if (devicenode is XmlElement deviceelement && deviceelement.Name == "DEVICE")
                             {
                                 descriptor = NewDeviceDescriptor(deviceelement, devicelistdir, id);
                                 if (descriptor.DeviceName != "")
