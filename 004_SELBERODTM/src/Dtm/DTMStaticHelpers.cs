@@ -20,7 +20,7 @@ namespace SELBERO.DTM.Dtm
 
         private static void CreateFDTKey(RegistryKey mainKey, string strSubKey, string strValue)
         {
-            _ = mainKey.CreateSubKey(strSubKey);
+            mainKey.CreateSubKey(strSubKey).Close();
             RegistryKey key = mainKey.OpenSubKey(strSubKey, true);
             key.SetValue("", strValue);
             key.SetValue("409", strValue);
@@ -35,7 +35,7 @@ namespace SELBERO.DTM.Dtm
         public static void RegisterAll(string ClassId, string category)
         {
             RegistryKey p = Registry.ClassesRoot.OpenSubKey(@"CLSID\{" + ClassId + @"}\Implemented Categories", true);
-            _ = p.CreateSubKey(category);
+            p.CreateSubKey(category).Close();
             p.Close();
 
             RegistryKey categories = Registry.ClassesRoot.OpenSubKey(@"Component Categories", true);
@@ -50,6 +50,7 @@ namespace SELBERO.DTM.Dtm
             CreateFDTKey(categories, "{036D1498-387B-11D4-86E1-00E0987270B9}", "FDT FIELDBUS Hart");
             CreateFDTKey(categories, "{036D1497-387B-11D4-86E1-00E0987270B9}", "FDT FIELDBUS Profibus DPV0");
             CreateFDTKey(categories, "{036D1499-387B-11D4-86E1-00E0987270B9}", "FDT FIELDBUS Profibus DPV1");
+            categories.Close();
         }
 
         /// <summary>
