@@ -501,18 +501,24 @@ public abstract class DeviceDTM : CWGenericBase.CWDeviceDTM, IBaseDtmAccess, Jig
                                                 ok = true;
                                                 // Float items parse with the invariant culture, so
                                                 // "3.5" becomes 3.5f under any system locale. All
-                                                // other types go through Convert.ToInt32, where
-                                                // "3.5" throws a FormatException. That exception
-                                                // ends the whole parse in the catch below, and this
-                                                // item and all later items are left out of the
-                                                // response.
+                                                // other types are parsed as Int32, where "3.5"
+                                                // fails; that item is then reported with an item
+                                                // error and nothing is written for it.
                                                 if (aDevItem.DataType == DATATYPES.FLOAT)
 	                                            {
                                                     aValue = Convert.ToSingle(aDataNode.Attributes["number"].Value, System.Globalization.CultureInfo.InvariantCulture);
 	                                            }
                                                 else
 	                                            {
-                                                    aValue = Convert.ToInt32(aDataNode.Attributes["number"].Value);
+                                                    int aNumber;
+                                                    if (Int32.TryParse(aDataNode.Attributes["number"].Value, out aNumber))
+                                                    {
+                                                        aValue = aNumber;
+                                                    }
+                                                    else
+                                                    {
+                                                        errorType = new FDTDataTypeItemError(new FDTDataTypeItemErrorDescription(enumFDTItemErrorDescription.Type_dtmSpecific, "Invalid number"));
+                                                    }
 	                                            }
                                                 break;
                                             default:
@@ -1010,7 +1016,15 @@ public abstract class DeviceDTM : CWGenericBase.CWDeviceDTM, IBaseDtmAccess, Jig
                                                                 }
                                                                 else
                                                                 {
-                                                                    aWriteProp = Convert.ToInt32(aDataNode.Attributes["number"].Value);
+                                                                    int aNumber;
+                                                                    if (Int32.TryParse(aDataNode.Attributes["number"].Value, out aNumber))
+                                                                    {
+                                                                        aWriteProp = aNumber;
+                                                                    }
+                                                                    else
+                                                                    {
+                                                                        errorType = new FDTDataTypeItemError(new FDTDataTypeItemErrorDescription(enumFDTItemErrorDescription.Type_dtmSpecific, "Invalid number"));
+                                                                    }
                                                                 }
                                                                 break;
                                                             default:
@@ -1043,7 +1057,7 @@ public abstract class DeviceDTM : CWGenericBase.CWDeviceDTM, IBaseDtmAccess, Jig
                                         errorType = new FDTDataTypeItemError(new FDTDataTypeItemErrorDescription(enumFDTItemErrorDescription.Type_dtmSpecific, "Variable id not found"));
                                     }
                                     // One entry per DtmItem with an fdt:id, in request order. A
-                                    // conversion exception ends the loop in the catch below and
+                                    // float conversion exception ends the loop in the catch below and
                                     // leaves all later items out.
                                     itemWriteList.Add(new System.Tuple<string, FDTDataTypeBase>(aId, errorType));
                                 }
