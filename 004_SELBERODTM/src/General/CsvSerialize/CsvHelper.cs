@@ -181,6 +181,12 @@ namespace SELBERO.DTM.General.CsvSerialize
                 string line = null;
                 while ((line = sr.ReadLine()) != null)
                 {
+                    while (line.Count(ch => ch == '"') % 2 != 0)
+                    {
+                        string next = sr.ReadLine();
+                        if (next == null) break;
+                        line += Environment.NewLine + next;
+                    }
                     data.Add(line);
                 }
             }
@@ -220,6 +226,7 @@ namespace SELBERO.DTM.General.CsvSerialize
                     if (errorlist != null)
                     {
                         errorlist.Add(new CsvDeserializeError(i + 1, "", "", new ExceptionInvalidCsvFormat(string.Format("Error: Empty line at line number: {0}", i))));
+                        continue;
                     }
                     else
                     {
@@ -351,7 +358,7 @@ namespace SELBERO.DTM.General.CsvSerialize
                         }
                         else
                         {
-                            throw ex;
+                            throw;
                         }
                     }
                 }
@@ -449,14 +456,14 @@ namespace SELBERO.DTM.General.CsvSerialize
                             }
                             if (s == null)
                             {
-                                s = value.ToString();
+                                s = value is decimal ? ((decimal)value).ToString(DefaultCultureInfo) : value.ToString();
                             }
                         }
                         else
                         {
                             s = "";
                         }
-                        if (UseTextQualifier || s.IndexOfAny(CsvSerializer<T>.CHARACTERS_THAT_MUST_BE_QUOTED) > -1)
+                        if (UseTextQualifier || s.IndexOfAny(CsvSerializer<T>.CHARACTERS_THAT_MUST_BE_QUOTED) > -1 || s.Contains(Separator))
                             s = "\"" + s.Replace("\"", "\"\"") + "\"";
 
                         temp.Add(s);
