@@ -10,7 +10,8 @@ namespace SELBERO.DTM.General.ExtensionMethods
             string retval = "";
             DescriptionAttribute descAttr;
 
-            descAttr = Attribute.GetCustomAttribute(value.GetType().GetField(value.ToString()), typeof(DescriptionAttribute)) as DescriptionAttribute;
+            var field = value.GetType().GetField(value.ToString());
+            descAttr = field == null ? null : Attribute.GetCustomAttribute(field, typeof(DescriptionAttribute)) as DescriptionAttribute;
             if (descAttr == null)
             {
                 retval = value.ToString();
