@@ -50,6 +50,11 @@ namespace SELBERO.DTM.General
       {
         rcode = false;
       }
+      finally
+      {
+        if (regSection != null)
+          regSection.Close();
+      }
       return rcode;
     }
 
@@ -69,6 +74,11 @@ namespace SELBERO.DTM.General
       }
       catch (Exception)
       {
+      }
+      finally
+      {
+        if (regSection != null)
+          regSection.Close();
       }
       return valueObject;
     }
@@ -95,6 +105,11 @@ namespace SELBERO.DTM.General
       {
         rcode = false;
       }
+      finally
+      {
+        if (regSection != null)
+          regSection.Close();
+      }
       return rcode;
     }
 
@@ -120,6 +135,11 @@ namespace SELBERO.DTM.General
       {
         rcode = false;
       }
+      finally
+      {
+        if (regSection != null)
+          regSection.Close();
+      }
       return rcode;
     }
 
@@ -132,7 +152,7 @@ namespace SELBERO.DTM.General
       List<String> baseSection = null;
       try
       {
-        RegistryKey key = hKey.OpenSubKey(Section, false);
+        using (RegistryKey key = hKey.OpenSubKey(Section, false))
         if (key != null)
         {
           baseSection = new List<string>();
