@@ -381,15 +381,15 @@ namespace SELBERO.DTM.General
             try
             {
                 i = (int)data;
-                f = (int)((data - i) * 100);
-                str = f.ToString().Trim();
+                f = Math.Abs((int)((data - i) * 100));
+                str = f.ToString("00").Trim();
                 if (str.Length > 1)
                     str = str.Substring(0, 2);
                 if (ToInt(str) == 0)
                     str = "";
                 else
                     str = "." + str;
-                str = i.ToString() + str;
+                str = ((data < 0 && i == 0 && str != "") ? "-" : "") + i.ToString() + str;
             }
             catch
             {
@@ -407,7 +407,7 @@ namespace SELBERO.DTM.General
             {
                 i = (int)data;
                 f = (int)((data - i) * 100);
-                str = f.ToString().Trim();
+                str = f.ToString("00").Trim();
                 str = str.Substring(0, 1);
                 str = "." + str;
                 str = i.ToString() + str;
@@ -698,7 +698,7 @@ namespace SELBERO.DTM.General
 
             bitvalue = (byte)(bitvalue & bitrange);
 
-            data = (byte)(data | (bitvalue << bitstartpos));
+            data = (byte)((data & ~(bitrange << bitstartpos)) | (bitvalue << bitstartpos));
         }
 
         internal static void DoBeep()
@@ -744,7 +744,8 @@ namespace SELBERO.DTM.General
 
                 if (subkey != null)
                 {
-                    retval = (int)subkey.GetValue(item, defvalue);
+                    using (subkey)
+                        retval = (int)subkey.GetValue(item, defvalue);
                 }
             }
             catch
@@ -764,7 +765,8 @@ namespace SELBERO.DTM.General
 
                 if (subkey != null)
                 {
-                    retval = subkey.GetValue(item, defvalue).ToString();
+                    using (subkey)
+                        retval = subkey.GetValue(item, defvalue).ToString();
                 }
             }
             catch
@@ -788,7 +790,8 @@ namespace SELBERO.DTM.General
 
                 if (subkey != null)
                 {
-                    subkey.SetValue(item, value);
+                    using (subkey)
+                        subkey.SetValue(item, value);
                 }
             }
             catch
@@ -799,9 +802,9 @@ namespace SELBERO.DTM.General
         {
             float r, g, b;
 
-            r = color.R - (255 - color.R) * factor;
-            g = color.G - (255 - color.G) * factor;
-            b = color.B - (255 - color.B) * factor;
+            r = Math.Max(0, Math.Min(255, color.R - color.R * factor));
+            g = Math.Max(0, Math.Min(255, color.G - color.G * factor));
+            b = Math.Max(0, Math.Min(255, color.B - color.B * factor));
 
             return Color.FromArgb((int)color.A, (int)r, (int)g, (int)b);
         }
