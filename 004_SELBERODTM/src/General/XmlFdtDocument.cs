@@ -72,7 +72,7 @@ namespace SELBERO.DTM.General
                         }
                         if (nsp != "")
                         {
-                            if (m_NamespaceList.ContainsKey(attr.Value))
+                            if (m_NamespaceList.ContainsKey(nsp))
                                 nsp = "";
                             else
                             {
