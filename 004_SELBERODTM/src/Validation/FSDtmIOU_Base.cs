@@ -394,12 +394,6 @@ namespace SELBERO.DTM.SingleDataAccess
 				{
 					AddXmlError(xw, m_Id, Data.enumFDTItemErrorDescription.Type_dtmSpecific, "No read access");
 				}
-				xw.WriteStartElement("DtmItem");
-				xw.WriteAttributeString("id", "x-schema:FDTDataTypesSchema.xml", m_Id);
-				xw.WriteStartElement("Quality");
-				xw.WriteAttributeString("qualityBits", "good");
-				xw.WriteEndElement();
-				xw.WriteEndElement();
 			}
 		}
 }
