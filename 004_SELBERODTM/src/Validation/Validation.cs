@@ -37,7 +37,7 @@ namespace SELBERO.DTM.Validation
 			m_Name = name;
             m_Bo = dtm.BOModule as SELBERO.DTM.BusinessObject.BaseBo;
 			m_NamePrefix = ToolFunctions.GetXmlAttribute(baseelement, "VariableNamePrefix", "");
-			foreach (XmlElement e in baseelement.ChildNodes)
+			foreach (XmlElement e in baseelement.SelectNodes("*"))
 			{
                 ValidationRule r = null;
                 if (m_Bo != null)
@@ -273,7 +273,7 @@ namespace SELBERO.DTM.Validation
 				#region analyse sections
 				if (baseelement != null)
 				{
-					foreach (XmlElement e in baseelement.ChildNodes)
+					foreach (XmlElement e in baseelement.SelectNodes("*"))
 					{
 						if ((e.Name == "VARIABLE") && e.HasAttribute("Name"))
 						{
