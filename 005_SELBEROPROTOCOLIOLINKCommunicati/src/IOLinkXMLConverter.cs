@@ -288,7 +288,11 @@ namespace SELBERO.PROTOCOL.IOLINK.Communication
 						node = theSeeker.SelectSingleNode("//x:FDT/x:AppearedEventsRequest/@communicationReference");
 						if(node==null)
 						{
-							node = theSeeker.SelectSingleNode("//x:FDT/x:AppearedEventsRequest/@communicationReference");
+							node = theSeeker.SelectSingleNode("//x:FDT/x:WriteOutputProcessDataRequest/@communicationReference");
+							if(node==null)
+								node = theSeeker.SelectSingleNode("//x:FDT/x:SubscribeRequest/@communicationReference");
+							if(node==null)
+								node = theSeeker.SelectSingleNode("//x:FDT/x:UnsubscribeRequest/@communicationReference");
 						}
 					}
 				}
