@@ -37,7 +37,7 @@ namespace SELBERO.PF.VIM3.Dtm.Cmds
                 data = this.GetObject(CVARVALUE);
                 if (data != null)
                 {
-                    long valinv = (int)(data.Float * m_ResFactor);
+                    long valinv = (int)System.Math.Round(data.Float * m_ResFactor, System.MidpointRounding.AwayFromZero);
                     // DWORD
                     int hiword = ToolFunctions.HighWord(valinv);
                     cmdata[index++] = ToolFunctions.HighByte(hiword);
