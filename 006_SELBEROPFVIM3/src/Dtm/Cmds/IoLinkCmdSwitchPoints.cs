@@ -56,7 +56,7 @@ namespace SELBERO.PF.VIM3.Dtm.Cmds
                 obj = GetObject(CVARSWITCHPOINT1);
                 if (obj != null)
                 {
-                    long resvalue = (int)(obj.Float * m_ResFactor);
+                    long resvalue = (int)Math.Round(obj.Float * m_ResFactor, MidpointRounding.AwayFromZero);
                     int wordValue = ToolFunctions.HighWord(resvalue);
                     placeholder[i++] = ToolFunctions.HighByte(wordValue);
                     placeholder[i++] = ToolFunctions.LowByte(wordValue);
@@ -71,7 +71,7 @@ namespace SELBERO.PF.VIM3.Dtm.Cmds
                 obj = GetObject(CVARSWITCHPOINT2);
                 if (obj != null)
                 {
-                    long resvalue = (int)(obj.Float * m_ResFactor);
+                    long resvalue = (int)Math.Round(obj.Float * m_ResFactor, MidpointRounding.AwayFromZero);
                     int wordValue = ToolFunctions.HighWord(resvalue);
                     placeholder[i++] = ToolFunctions.HighByte(wordValue);
                     placeholder[i++] = ToolFunctions.LowByte(wordValue);
