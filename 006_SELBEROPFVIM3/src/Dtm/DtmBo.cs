@@ -1144,7 +1144,7 @@ namespace SELBERO.PF.VIM3.Dtm
                 DefaultScaleFactor = 0.01f,
                 IsVisible = false,
                 IsDeviceVariable = true,
-                Unit = "mm/s"
+                Unit = "g"
             });
 
 
