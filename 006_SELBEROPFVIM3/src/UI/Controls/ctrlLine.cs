@@ -65,6 +65,7 @@ namespace SELBERO.PF.VIM3.UI.Controls
         /// </summary>
         protected override void OnResize(EventArgs e)
         {
+            base.OnResize(e);
             this.Refresh();
         }
 
