@@ -564,7 +564,7 @@ namespace SELBERO.PF.VIM3.UI.Controls
                                     a.Range.MaxValue = endDate;
                                     a.Range.ScrollingRange.MaxValue = endDate;
                                     a.Range.MinValue = (DateTime)a.Range.MinValue + ts1;
-                                    a.Range.ScrollingRange.MinValue = (DateTime)a.Range.MinValue + ts1;
+                                    a.Range.ScrollingRange.MinValue = (DateTime)a.Range.MinValue;
                                 }
                                 catch { }
                                 this.m_EndDate = endDate;
@@ -650,6 +650,7 @@ namespace SELBERO.PF.VIM3.UI.Controls
                     if (item.Id == this.m_ZoomValue)
                         menuItem.Checked = true;
                 }
+                cm.Closed += (s, ev) => this.BeginInvoke(new MethodInvoker(cm.Dispose));
                 cm.Show(Cursor.Position);
             }
         }
