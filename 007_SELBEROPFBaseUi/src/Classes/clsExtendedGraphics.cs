@@ -45,8 +45,10 @@ namespace SELBERO.PF.BaseUi.Classes
         /// <param name="radius">Border radius</param>
         public static void FillRoundRectangle(Graphics graphics, Brush brush, float x, float y, float width, float height, float radius)
         {
-            GraphicsPath gp = GetRoundedRect(new RectangleF(x, y, width, height), radius);
-            graphics.FillPath(brush, gp);
+            using (GraphicsPath gp = GetRoundedRect(new RectangleF(x, y, width, height), radius))
+            {
+                graphics.FillPath(brush, gp);
+            }
         }
 
         /// <summary>
@@ -82,8 +84,10 @@ namespace SELBERO.PF.BaseUi.Classes
         /// <param name="radius">Border radius</param>
         public static void DrawRoundRectangle(Graphics graphics, Pen pen, float x, float y, float width, float height, float radius)
         {
-            GraphicsPath gp = GetRoundedRect(new RectangleF(x, y, width, height), radius);
-            graphics.DrawPath(pen, gp);
+            using (GraphicsPath gp = GetRoundedRect(new RectangleF(x, y, width, height), radius))
+            {
+                graphics.DrawPath(pen, gp);
+            }
         }
 
         /// <summary>
