@@ -26,7 +26,7 @@ namespace SELBERO.PF.BaseUi.UI.Controls
         /// </summary>
         private int m_Value = 0;
         private string m_VariableName = "";
-        private enumDataset m_Dataset;
+        private enumDataset m_Dataset = enumDataset.Currentvalue;
 
         /// <summary>
         /// These are the edge and centre colours DrawBar paints; they start gray and are replaced
@@ -233,7 +233,7 @@ namespace SELBERO.PF.BaseUi.UI.Controls
                 m_DisplayManager = displaymanager;
 
                 if (m_VariableName != "")
-                    m_DisplayManager.AddUIDataItem(enumDataset.Currentvalue, m_VariableName, UIDatatItem_Update, enumVarAttribute.Value, enumVarAttribute.Valid);
+                    m_DisplayManager.AddUIDataItem(m_Dataset, m_VariableName, UIDatatItem_Update, enumVarAttribute.Value, enumVarAttribute.Valid);
             }
         }
 
