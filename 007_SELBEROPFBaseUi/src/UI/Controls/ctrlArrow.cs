@@ -58,6 +58,7 @@ namespace SELBERO.PF.BaseUi.UI.Controls
         {
             RefreshArrow();
             Refresh();
+            base.OnResize(e);
         }
 
         protected override CreateParams CreateParams
@@ -162,6 +163,10 @@ namespace SELBERO.PF.BaseUi.UI.Controls
             if (disposing && components != null)
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                m_GraphicsPath.Dispose();
             }
             base.Dispose(disposing);
         }
