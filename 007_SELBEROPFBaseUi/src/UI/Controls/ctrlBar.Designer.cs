@@ -469,6 +469,7 @@ namespace SELBERO.PF.BaseUi.UI.Controls {
 					break;
 				case SELBERO.BaseUI.Classes.enumVarAttribute.VISIBLE:
 					m_Valid = item.IsVisible;
+					iValue = ((m_FixColor != 0) && (m_Value != 0)) ? m_FixColor : m_Value;
 					change = true;
 					break;
 			}
