@@ -109,6 +109,7 @@ namespace SELBERO.PF.BaseUi.UI.Controls
 
         protected override void OnResize(EventArgs e)
         {
+            base.OnResize(e);
             RefreshArrow();
             Refresh();
         }
