@@ -40,6 +40,11 @@ namespace SELBERO.PF.BaseUi.UI.Controls
 				components.Dispose();
 			}
 			base.Dispose(disposing);
+			if (disposing && (m_Logo != null))
+			{
+				m_Logo.Dispose();
+				m_Logo = null;
+			}
 		}
 
 		#region Component Designer generated code
@@ -205,13 +210,19 @@ namespace SELBERO.PF.BaseUi.UI.Controls
 
 		private void lblDeviceName_TextChanged(object sender, System.EventArgs e)
 		{
-			lblDeviceName.Width = (int)lblDeviceName.CreateGraphics().MeasureString(lblDeviceName.Text + "#", lblDeviceName.Font).Width;
+			using (System.Drawing.Graphics g = lblDeviceName.CreateGraphics())
+			{
+				lblDeviceName.Width = (int)g.MeasureString(lblDeviceName.Text + "#", lblDeviceName.Font).Width;
+			}
             UpdateDeviceFamilyVisibleState();
 		}	
 
 		private void lblDeviceFamily_TextChanged(object sender, System.EventArgs e)
 		{
-			lblDeviceFamily.Width = (int)lblDeviceFamily.CreateGraphics().MeasureString(lblDeviceFamily.Text + "#", lblDeviceFamily.Font).Width;
+			using (System.Drawing.Graphics g = lblDeviceFamily.CreateGraphics())
+			{
+				lblDeviceFamily.Width = (int)g.MeasureString(lblDeviceFamily.Text + "#", lblDeviceFamily.Font).Width;
+			}
 			lblDeviceFamily.Left = this.Width - lblDeviceFamily.Width;
             UpdateDeviceFamilyVisibleState();
 		}					
