@@ -438,7 +438,7 @@ namespace SELBERO.PF.BaseUi.UI.Controls
 
         public void SetColorValue(int colorvalue, Color color, Color centercolor)
         {
-            if (colorvalue >= 0 && colorvalue < 5)
+            if (colorvalue >= 0 && colorvalue < m_ColorValue.Length)
             {
                 m_ColorValue[colorvalue] = color;
                 m_CenterColorValue[colorvalue] = centercolor;
