@@ -121,7 +121,7 @@ namespace SELBERO.PF.BaseUi.UI.Controls
             m_Container = container;
 
             // The control is hidden and its pages removed while the new pages are built, and it is
-            // shown again only after a page has been selected.
+            // shown again after the first page, if there is one, has been selected.
             tabData.Visible = false;
             tabData.TabPages.Clear();
             tabData.Tag = parentitem;
@@ -147,7 +147,10 @@ namespace SELBERO.PF.BaseUi.UI.Controls
             // SelectedPageChanged therefore runs and fills that page even if it was already
             // selected after the pages were added.
             tabData.SelectedTabPage = null;
-            tabData.SelectedTabPage = tabData.TabPages[0];
+            if (tabData.TabPages.Count > 0)
+            {
+                tabData.SelectedTabPage = tabData.TabPages[0];
+            }
             tabData.Visible = true;
         }
 
