@@ -79,6 +79,10 @@ namespace SELBERO.PF.BaseUi.UI.Controls
             {
                 components.Dispose();
             }
+            if (disposing && (m_DisplayItem != null))
+            {
+                m_DisplayItem.ItemUpdated -= m_DlgtTileButtonItemUpdated;
+            }
             base.Dispose(disposing);
         }
 
@@ -90,6 +94,10 @@ namespace SELBERO.PF.BaseUi.UI.Controls
         public void Initialize(clsDisplayItem item)
         {
             // Until an item is assigned, only the border is drawn.
+            if (m_DisplayItem != null)
+            {
+                m_DisplayItem.ItemUpdated -= m_DlgtTileButtonItemUpdated;
+            }
             m_DisplayItem = item;
             item.ItemUpdated += m_DlgtTileButtonItemUpdated;
         }
@@ -252,6 +260,7 @@ namespace SELBERO.PF.BaseUi.UI.Controls
                         }
                     }
                 }
+                tmpFormat.Dispose();
             }
         }
 
