@@ -386,6 +386,8 @@ namespace SELBERO.PF.BaseUi.UI.Controls
             using (var brush = new SolidBrush(ForeColor))
             using (var font = new Font(Font, FontStyle.Bold))
                graph.DrawString(Text, font, brush, displayRectangle, strFormat);
+
+            strFormat.Dispose();
         }
 
         #endregion
