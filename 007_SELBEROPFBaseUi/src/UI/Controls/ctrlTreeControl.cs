@@ -167,14 +167,14 @@ namespace SELBERO.PF.BaseUi.UI.Controls
 
         protected override void OnConnectionStatusChange(bool connected)
         {
-            base.OnConnectionStatusChange(connected);
-
             if (InvokeRequired)
             {
                 BeginInvoke(new System.Action<bool>(OnConnectionStatusChange),
                     new object[] { connected });
                 return;
             }
+
+            base.OnConnectionStatusChange(connected);
 
             foreach (clsDeviceValueStateList valuestatus in m_DeviceValueStateList)
             {
@@ -306,6 +306,7 @@ namespace SELBERO.PF.BaseUi.UI.Controls
                 if (Controls.Count == 0)
                 {
                     TreeButton.Checked = true;
+                    m_ActiveButton = TreeButton;
                 }
 
                 TreeButton.Dock = DockStyle.Top;
