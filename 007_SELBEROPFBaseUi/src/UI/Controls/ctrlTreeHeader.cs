@@ -114,6 +114,7 @@ namespace SELBERO.PF.BaseUi.UI.Controls
                 tmpFormat.LineAlignment = StringAlignment.Near;
                 tmpRect.Offset(0, this.ClientRectangle.Height / 2);
                 g.DrawString(this.m_DeviceName, this.Font, solidBrush, tmpRect, tmpFormat);
+                tmpFormat.Dispose();
             }
         }
 
