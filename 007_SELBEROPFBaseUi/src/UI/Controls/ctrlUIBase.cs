@@ -99,10 +99,15 @@ namespace SELBERO.PF.BaseUi.UI.Controls
 
         protected override void OnResize(System.EventArgs e)
         {
+            if (!this.Visible)
+            {
+                base.OnResize(e);
+                return;
+            }
             //reducing flickering
             this.Visible = false;
             base.OnResize(e);
-            // Visible is always true after a resize, even if the control was hidden before it.
+            // Visible is restored only for a control that was visible before the resize.
             this.Visible = true;
         }
 
@@ -114,9 +119,8 @@ namespace SELBERO.PF.BaseUi.UI.Controls
         public bool RightBorder
         {
             get { return m_RightBorder; }
-            // Setting the flag does not invalidate, so the border appears or vanishes only at the
-            // next repaint.
-            set { m_RightBorder = value; }
+            // Setting the flag invalidates, so the border appears or vanishes at once.
+            set { m_RightBorder = value; this.Invalidate(); }
         }
 
         #endregion Properties 
