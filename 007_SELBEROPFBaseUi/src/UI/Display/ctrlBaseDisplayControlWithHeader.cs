@@ -145,6 +145,7 @@ namespace SELBERO.PF.BaseUi.UI.Display
             {
                 m_ShowLogo = value;
                 UpdateLogoVisibleState();
+                Invalidate();
             }
         }
 
