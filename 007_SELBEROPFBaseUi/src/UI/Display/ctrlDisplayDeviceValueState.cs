@@ -63,6 +63,7 @@ namespace SELBERO.PF.BaseUi.UI.Display
             // leaves it as it is. Example: 200 gives add = 42, so both value labels become 200
             // wide, the units and buttons move right by 42, and the panel grows by 42 plus
             // lblCDTMValue.Left (3), so 45 in all.
+            int buttonLeft = btUseDeviceValue.Left;
             if (valuewidth > lblDTMValue.Width)
             {
                 int add = valuewidth - lblDTMValue.Width;
@@ -77,10 +78,11 @@ namespace SELBERO.PF.BaseUi.UI.Display
 
             // This runs after the widening, so the buttons shift from their already-moved
             // positions. Hiding the units takes the unit label width (70 from the designer) off
-            // the panel and moves both buttons left by the same amount.
+            // the panel and moves both buttons left by the same amount, but never more than the
+            // widening moved the buttons right.
             if (useunit == false)
             {
-                int width = lblDeviceValueUnit.Width;
+                int width = Math.Min(lblDeviceValueUnit.Width, btUseDeviceValue.Left - buttonLeft);
                 lblDeviceValueUnit.Visible = false;
                 lblDTMValueUnit.Visible = false;
                 this.Width -= width;
