@@ -88,7 +88,7 @@ namespace SELBERO.PROTOCOL.IOLINK.Cmds
                     }
 
                 }
-
+                res = true;
             }
 
             return res;
