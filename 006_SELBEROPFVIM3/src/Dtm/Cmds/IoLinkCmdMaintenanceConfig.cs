@@ -61,7 +61,7 @@ namespace SELBERO.PF.VIM3.Dtm.Cmds
                 obj = GetObject(CVARTHRESHOLD);
                 if (obj != null)
                 {
-                    long resvalue = (int)(obj.Float * m_ResFactor);
+                    long resvalue = (int)Math.Round(obj.Float * m_ResFactor, MidpointRounding.AwayFromZero);
                     int wordValue = ToolFunctions.HighWord(resvalue);
                     placeholder[i++] = ToolFunctions.HighByte(wordValue);
                     placeholder[i++] = ToolFunctions.LowByte(wordValue);
