@@ -49,7 +49,7 @@ namespace SELBERO.DTM.Validation
                      m_RangeValidVariableValue = baseelement.GetAttribute("RangeValidVariableValue");
                   }
                m_RangeValueList = new List<ValidationRuleRangeValue>();
-               foreach (XmlElement entry in baseelement.ChildNodes)
+               foreach (XmlElement entry in baseelement.SelectNodes("*"))
                   {
                      if ((entry.Name == "RANGEENTRY"))
                         {
@@ -215,7 +215,7 @@ namespace SELBERO.DTM.Validation
                             base(baseelement)
 	        {
 			string item = "";
-			foreach (XmlElement entry in baseelement.ChildNodes)
+			foreach (XmlElement entry in baseelement.SelectNodes("*"))
 			{
 				if ((entry.Name == "ITEMENTRY"))
 				{					
