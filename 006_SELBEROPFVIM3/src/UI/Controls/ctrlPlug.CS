@@ -82,6 +82,7 @@ namespace SELBERO.PF.VIM3.UI.Controls
                         sf.Alignment = StringAlignment.Center;
                         sf.LineAlignment = StringAlignment.Center;
                         gr.DrawString(this.m_Caption, font, brushWhite, 0.5f * this.Width, 0.1f * nDiameter, sf);
+                        sf.Dispose();
                     }
                 }
 
@@ -243,6 +244,7 @@ namespace SELBERO.PF.VIM3.UI.Controls
                         sf.Alignment = StringAlignment.Center;
                         sf.LineAlignment = StringAlignment.Center;
                         gr.DrawString((int)(index + 1 )+ "", font, brush, labelCenter, sf);
+                        sf.Dispose();
                     }
                 }
             }
