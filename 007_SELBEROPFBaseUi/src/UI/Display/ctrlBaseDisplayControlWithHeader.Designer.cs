@@ -18,6 +18,11 @@ namespace SELBERO.PF.BaseUi.UI.Display
                 components.Dispose();
             }
             base.Dispose(disposing);
+            if (disposing && (m_Logo != null))
+            {
+                m_Logo.Dispose();
+                m_Logo = null;
+            }
         }
 
         #region Component Designer generated code
