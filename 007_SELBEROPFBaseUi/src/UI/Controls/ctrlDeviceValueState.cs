@@ -143,8 +143,6 @@ namespace SELBERO.PF.BaseUi.UI.Controls
 
         protected override void OnConnectionStatusChange(bool connected)
         {
-            base.OnConnectionStatusChange(connected);
-
             //switch thread if necessary
             if (InvokeRequired)
             {
@@ -153,6 +151,8 @@ namespace SELBERO.PF.BaseUi.UI.Controls
                 BeginInvoke(new Action<bool>(OnConnectionStatusChange), connected);
                 return;
             }
+
+            base.OnConnectionStatusChange(connected);
 
             m_Online = connected;
             UpdateVisibleState();
