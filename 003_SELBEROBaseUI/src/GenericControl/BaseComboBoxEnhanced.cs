@@ -378,7 +378,9 @@ namespace SELBERO.BaseUI.GenericControl
             if (value != null)
             {
                 this.m_Value = value.ToString();
+                this.m_ChangeBlocked = true;
                 this.SetItem(this.m_Value, false);
+                this.m_ChangeBlocked = false;
                 bSuccess = true;
             }
 

@@ -328,7 +328,9 @@ namespace SELBERO.BaseUI.GenericControl
         public bool SetValue(object value)
         {
             m_Value = Convert.ToInt32(value);
+            m_ChangeBlocked = true;
             this.Value = (decimal)m_Value;
+            m_ChangeBlocked = false;
             return true;
         }
 
