@@ -318,12 +318,12 @@ namespace SELBERO.Language.General
             {
                 i = (int)(data);
                 j = (int)((data - i) * 100);
-                retVal = j.ToString("00").Trim();
+                retVal = Math.Abs(j).ToString("00").Trim();
                 // at most 2 chars
                 if (retVal.Length > 1) retVal = retVal.Substring(0, 2);
                 if (ToInt(retVal) == 0) retVal = "";
                 else retVal = "." + retVal;
-                retVal = i.ToString() + retVal;
+                retVal = ((data < 0 && i == 0 && retVal != "") ? "-" : "") + i.ToString() + retVal;
             }
             catch { retVal = ""; }
             return retVal;

@@ -136,14 +136,14 @@ namespace SELBERO.BaseUI.General
             {
                 p1 = ((int)data);
                 p2 = (int)((data - p1) * 100);
-                ret = p2.ToString("00").Trim();
+                ret = Math.Abs(p2).ToString("00").Trim();
                 if (ret.Length > 1)
                     ret = ret.Substring(0, 2);
                 if (CToolFunctions.ToInt(ret) == 0)
                     ret = "";
                 else
                     ret = "." + ret;
-                ret = p1.ToString() + ret;
+                ret = ((data < 0 && p1 == 0 && ret != "") ? "-" : "") + p1.ToString() + ret;
             }
             catch
             {
@@ -167,10 +167,10 @@ namespace SELBERO.BaseUI.General
             {
                 p1 = ((int)data);
                 p2 = (int)((data - p1) * 100);
-                ret = p2.ToString("00").Trim();
+                ret = Math.Abs(p2).ToString("00").Trim();
                 ret = ret.Substring(0, 1);
                 ret = "." + ret;
-                ret = p1.ToString() + ret;
+                ret = ((data < 0 && p1 == 0) ? "-" : "") + p1.ToString() + ret;
             }
             catch
             {

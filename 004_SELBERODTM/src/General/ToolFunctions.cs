@@ -407,10 +407,10 @@ namespace SELBERO.DTM.General
             {
                 i = (int)data;
                 f = (int)((data - i) * 100);
-                str = f.ToString("00").Trim();
+                str = Math.Abs(f).ToString("00").Trim();
                 str = str.Substring(0, 1);
                 str = "." + str;
-                str = i.ToString() + str;
+                str = ((data < 0 && i == 0) ? "-" : "") + i.ToString() + str;
             }
             catch
             {
