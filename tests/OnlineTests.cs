@@ -211,6 +211,9 @@ namespace PFVim3Dtm.Tests
         [InlineData("VarIQFunctionVRMS", 20.07, 0x72, "000007D7")]              // u32 ×100, the whole record
         [InlineData("VarIQFunctionTemperatureSP1", -45, 0x75, "FFFFFFD3")]     // signed i32 ×1
         [InlineData("VarMDC1OverrunThreshold", 12.34, 0xD0, "000004D2")]       // u32 ×100 of a three-field record
+        [InlineData("VarSwitchPoint11SP1", 0.53, 0x40, "00000035")]              // 0.53f × 100 is 52.99999: rounded, not cut
+        [InlineData("VarIQFunctionVRMS", 1.05, 0x72, "00000069")]
+        [InlineData("VarMDC1OverrunThreshold", 2.35, 0xD0, "000000EB")]
         public void AValueIsScaledOnTheWayToTheDeviceAndBack(string name, double value, int index, string bytes)
         {
             var frame = new TestFrame();
