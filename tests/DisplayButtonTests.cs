@@ -295,7 +295,7 @@ namespace PFVim3Dtm.Tests
             var s = new Session();
             string file = Path.Combine(Path.GetTempPath(), "vim3other" + Guid.NewGuid().ToString("N") + ".csv");
             File.WriteAllLines(file, new[] { "\"#DEVICE#\";\"VIM2\"", "\"#TIME#\";\"2026-12-18\"", "\"VarSignalFilter\";\"5\"" });
-            Load(s, file, 1);
+            Assert.False(Load(s, file, 1));
             Assert.Equal(new[] { "VIM3_1", "The file " + file + " could not be loaded: Devicename VIM2 invalid" }, s.Frame.Of("OnErrorMessage").Single());
             Assert.Equal(0, Convert.ToInt32(s.Offline("VarSignalFilter")));
         }
