@@ -203,16 +203,21 @@ namespace PFVim3Dtm.Tests
             OnUiThread(() =>
             {
                 var s = new Session();
+                var request = ((BaseBo)s.Dtm.BOModule).GetDataItem("VarEventWarningMaintenanceRequest");
+                Assert.True(s.Dtm.BOModule.WriteGUIValue(DATASET.OFFLINE, request.Id, 1));   // edited offline: to be written
                 s.Connect();
                 var display = s.Show("DisplaySensorConfigurationOutput");   // SSC1.1 deactivated: no SP1 box shown
                 s.Master[0x40] = Hex("0000009600000000");              // SP1 1.50
                 s.Master[0x41] = Hex("000100000000");                  // single point
+                s.Master[0x78] = Hex("0001");                          // maintenance request on (bit 0 of index 120)
                 var upload = All(s.Ui).OfType<SELBERO.PF.BaseUi.UI.Controls.ctrlTreeButton>().Single(b => b.VariableName == "ButtonUpload");
                 Click(upload);
                 Assert.True(Pump(() => s.Ended("Upload")), "upload");
                 var sp1 = Find(Find(Find(display, "ctrlOutput1"), "ctrlOutputConfiguration1"), "ctrlSP1");
                 Assert.True(Pump(() => sp1.Visible && Shown(sp1, "ctrlSP1") == "1.5"), Shown(sp1, "ctrlSP1"));
                 Assert.False(Find(sp1, "txtVar").InvokeRequired);       // its window belongs to the UI's thread, which paints it
+                Assert.False(request.HasToBeWritten);                   // the device's value stands in both datasets
+                Assert.Equal(1, Convert.ToInt32(s.Dtm.BOModule.GetObject(DATASET.ONLINE, request.Id).Value));
             });
         }
 
