@@ -378,7 +378,9 @@ namespace SELBERO.BaseUI.GenericControl
             if (value != null)
             {
                 this.m_Value = value.ToString();
+                this.m_ChangeBlocked = true;
                 this.SetItem(this.m_Value, false);
+                this.m_ChangeBlocked = false;
                 bSuccess = true;
             }
 
@@ -499,6 +501,7 @@ namespace SELBERO.BaseUI.GenericControl
                 Graphics graphics1 = Graphics.FromHwnd(this.Handle);
                 Rectangle r = new Rectangle(0, 0, this.Width, this.Height);
                 ControlPaint.DrawBorder(graphics1, r, this.m_DefForeColor, ButtonBorderStyle.Solid);
+                graphics1.Dispose();
             }
         }
 

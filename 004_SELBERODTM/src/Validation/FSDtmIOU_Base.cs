@@ -49,7 +49,7 @@ namespace SELBERO.DTM.Validation
                      m_RangeValidVariableValue = baseelement.GetAttribute("RangeValidVariableValue");
                   }
                m_RangeValueList = new List<ValidationRuleRangeValue>();
-               foreach (XmlElement entry in baseelement.ChildNodes)
+               foreach (XmlElement entry in baseelement.SelectNodes("*"))
                   {
                      if ((entry.Name == "RANGEENTRY"))
                         {
@@ -215,7 +215,7 @@ namespace SELBERO.DTM.Validation
                             base(baseelement)
 	        {
 			string item = "";
-			foreach (XmlElement entry in baseelement.ChildNodes)
+			foreach (XmlElement entry in baseelement.SelectNodes("*"))
 			{
 				if ((entry.Name == "ITEMENTRY"))
 				{					
@@ -394,12 +394,6 @@ namespace SELBERO.DTM.SingleDataAccess
 				{
 					AddXmlError(xw, m_Id, Data.enumFDTItemErrorDescription.Type_dtmSpecific, "No read access");
 				}
-				xw.WriteStartElement("DtmItem");
-				xw.WriteAttributeString("id", "x-schema:FDTDataTypesSchema.xml", m_Id);
-				xw.WriteStartElement("Quality");
-				xw.WriteAttributeString("qualityBits", "good");
-				xw.WriteEndElement();
-				xw.WriteEndElement();
 			}
 		}
 }
