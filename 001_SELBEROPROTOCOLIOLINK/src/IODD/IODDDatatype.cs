@@ -1,45 +1,20 @@
-using System.Collections.Generic;
 using System.Xml.Serialization;
+using System.Xml;
 
 namespace SELBERO.PROTOCOL.IOLINK.IODD
 {
-    [XmlRoot("BooleanT", Namespace = "http://www.io-link.com/IODD/2010/10")]
-    [XmlType("BooleanT", Namespace = "http://www.io-link.com/IODD/2010/10")]
-    public class IODDDatatypeBooleanT : IODDDatatype
-    { }
-
-    [XmlRoot("StringT", Namespace = "http://www.io-link.com/IODD/2010/10")]
-    [XmlType("StringT", Namespace = "http://www.io-link.com/IODD/2010/10")]
-    public class IODDDatatypeStringT : IODDDatatype
-    { }
-
-    [XmlRoot("IntegerT", Namespace = "http://www.io-link.com/IODD/2010/10")]
-    [XmlType("IntegerT", Namespace = "http://www.io-link.com/IODD/2010/10")]
-    public class IODDDatatypeIntegerT : IODDDatatype
+    [XmlInclude(typeof(IODDDatatypeRecordT))]
+    [XmlInclude(typeof(IODDDatatypeUIntegerT))]
+    [XmlInclude(typeof(IODDDatatypeIntegerT))]
+    [XmlInclude(typeof(IODDDatatypeBooleanT))]
+    [XmlInclude(typeof(IODDDatatypeStringT))]
+    [XmlRoot("Datatype", Namespace = "http://www.io-link.com/IODD/2010/10")]
+    public abstract class IODDDatatype
     {
-        [XmlElement("ValueRange")]
-        public IODDValueRangeInteger ValueRange { get; set; }
+        [XmlAttribute("id")]
+        public string Id { get; set; }
 
-        [XmlElement("SingleValue")]
-        public List<IODDSingleValueInt> SingleValueList { get; set; }
-    }
-
-    [XmlRoot("UIntegerT", Namespace = "http://www.io-link.com/IODD/2010/10")]
-    [XmlType("UIntegerT", Namespace = "http://www.io-link.com/IODD/2010/10")]
-    public class IODDDatatypeUIntegerT : IODDDatatype
-    {
-        [XmlElement("ValueRange")]
-        public IODDValueRangeUInteger ValueRange { get; set; }
-
-        [XmlElement("SingleValue")]
-        public List<IODDSingleValueUInt> SingleValueList { get; set; }
-    }
-
-    [XmlRoot("RecordT", Namespace = "http://www.io-link.com/IODD/2010/10")]
-    [XmlType("RecordT", Namespace = "http://www.io-link.com/IODD/2010/10")]
-    public class IODDDatatypeRecordT : IODDDatatype
-    {
-        [XmlElement("RecordItem")]
-        public List<IODDRecordItem> RecordItemList { get; set; }
+        [XmlAttribute("bitLength")]
+        public int BitLength { get; set; }
     }
 }
