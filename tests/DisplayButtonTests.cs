@@ -20,7 +20,7 @@ using static PFVim3Dtm.Tests.Ui;
 namespace PFVim3Dtm.Tests
 {
     /// <summary>
-    /// The buttons of the configuration UI's displays (issue 6: J15-J19, J21, J22, J30-J33), pressed in the UI the frame
+    /// The buttons of the configuration UI's displays, pressed in the UI the frame
     /// opened, with the IO-Link master stand-in and its VIM3; and the rules these jobs rest on.
     /// </summary>
     public class DisplayButtonTests
@@ -102,7 +102,7 @@ namespace PFVim3Dtm.Tests
         static string[] Opened(string log, int count) =>
             Pump(() => File.Exists(log) && File.ReadAllLines(log).Length >= count) ? File.ReadAllLines(log) : new string[0];
 
-        [Fact] // J15
+        [Fact]
         public void MaintenanceDisplayShowsTheDeviceReadingsAndItsRefreshButtonReadsThemAgain()
         {
             OnUiThread(() =>
@@ -125,7 +125,7 @@ namespace PFVim3Dtm.Tests
             });
         }
 
-        [Fact] // J16
+        [Fact]
         public void MaintenanceResetButtonAsksAndTheDisplayShowsTheClearedCounters()
         {
             OnUiThread(() =>
@@ -144,7 +144,7 @@ namespace PFVim3Dtm.Tests
             });
         }
 
-        [Fact] // J17
+        [Fact]
         public void DiagnosisDisplayReadsTheMonitorsWhenItOpensAndShowsThem()
         {
             OnUiThread(() =>
@@ -162,7 +162,7 @@ namespace PFVim3Dtm.Tests
             });
         }
 
-        [Fact] // J18
+        [Fact]
         public void RestoreFactorySettingsButtonAsksAndReportsTheDevicesSuccess()
         {
             OnUiThread(() =>
@@ -179,7 +179,7 @@ namespace PFVim3Dtm.Tests
             });
         }
 
-        [Fact] // J19
+        [Fact]
         public void ApplicationResetButtonAsksAndUploadsTheDevicesValues()
         {
             OnUiThread(() =>
@@ -197,7 +197,7 @@ namespace PFVim3Dtm.Tests
             });
         }
 
-        [Fact] // J21
+        [Fact]
         public void UploadTreeButtonTakesTheDeviceValuesIntoTheDisplays()
         {
             OnUiThread(() =>
@@ -221,7 +221,7 @@ namespace PFVim3Dtm.Tests
             });
         }
 
-        [Fact] // J22
+        [Fact]
         public void DownloadTreeButtonLeavesTheDtmValuesInTheDevice()
         {
             OnUiThread(() =>
@@ -238,7 +238,7 @@ namespace PFVim3Dtm.Tests
             });
         }
 
-        [Fact] // J30
+        [Fact]
         public void SaveDataWritesTheDtmsDeviceVariablesToACsvFile()
         {
             var s = new Session();
@@ -260,7 +260,7 @@ namespace PFVim3Dtm.Tests
                 .Invoke(data, new object[] { file, filterIndex, "", "", "", new string[0] });
         }
 
-        [Theory] // J31
+        [Theory]
         [InlineData(enumExportType.Csv, 1)]
         [InlineData(enumExportType.Txt, 2)]
         [InlineData(enumExportType.Xml, 3)]
@@ -283,7 +283,7 @@ namespace PFVim3Dtm.Tests
             Assert.Empty(s.Frame.Of("OnErrorMessage"));
         }
 
-        [Fact] // J31
+        [Fact]
         public void ACsvFileOfTwoLinesLoads()
         {
             var s = new Session();
@@ -305,7 +305,7 @@ namespace PFVim3Dtm.Tests
             Assert.Equal(0, Convert.ToInt32(s.Offline("VarSignalFilter")));
         }
 
-        [Fact] // J32
+        [Fact]
         public void PrintButtonAsksTheFrameToPrintAndTheDocumentationHoldsTheSensorInformation()
         {
             OnUiThread(() =>
@@ -328,7 +328,7 @@ namespace PFVim3Dtm.Tests
         static void F1(Control display) => typeof(Control).GetMethod("ProcessKeyPreview", BindingFlags.NonPublic | BindingFlags.Instance)
             .Invoke(display, new object[] { Message.Create(display.Handle, 0x100, (IntPtr)112, IntPtr.Zero) });
 
-        [Fact] // J33
+        [Fact]
         public void HelpButtonOpensTheHelpFileAndF1TheTopicOfTheDisplay()
         {
             string log = RecordHelp(), help = Path.Combine(DataPath, "help/409");

@@ -74,7 +74,7 @@ namespace PFVim3Dtm.Tests
 
         static uint U32(byte[] b, int offset) { return (uint)(b[offset] << 24 | b[offset + 1] << 16 | b[offset + 2] << 8 | b[offset + 3]); }
 
-        // J11: the outputs display shows the measured values and switch states (readable in their boxes) of the device's
+        // The outputs display shows the measured values and switch states (readable in their boxes) of the device's
         // process data and draws them in the trend chart; the zoom sets the chart's value axis.
         [Fact]
         public void Outputs_FollowProcessData_AndZoom()
@@ -101,7 +101,7 @@ namespace PFVim3Dtm.Tests
             });
         }
 
-        // J12 (+J23): a switch point edited offline is kept in the DTM only; edited online in its channel's display it is written to the device.
+        // A switch point edited offline is kept in the DTM only; edited online in its channel's display it is written to the device.
         [Fact]
         public void SwitchPoint_OfflineKept_OnlineWrittenToDevice()
         {
@@ -132,7 +132,7 @@ namespace PFVim3Dtm.Tests
             });
         }
 
-        // J13: the signal filter written online reaches the device, and its description follows the choice.
+        // The signal filter written online reaches the device, and its description follows the choice.
         [Fact]
         public void SignalFilter_WrittenOnline_DescriptionFollows()
         {
@@ -150,7 +150,7 @@ namespace PFVim3Dtm.Tests
             });
         }
 
-        // J14: the IQ function chooses which limit value is shown; the limit is written to the device scaled by 100.
+        // The IQ function chooses which limit value is shown; the limit is written to the device scaled by 100.
         [Fact]
         public void IQFunction_ShowsItsLimit_WritesScaledValue()
         {
@@ -170,7 +170,7 @@ namespace PFVim3Dtm.Tests
             });
         }
 
-        // J24: the DTM and the device hold different tags. The value-state icon beside a tag opens the comparison popup:
+        // The DTM and the device hold different tags. The value-state icon beside a tag opens the comparison popup:
         // "use DTM value" writes the DTM's value to the device (VarWriteValue = the variable's name, IoLinkBaseBo.DownloadValue
         // while online); "use device value" takes the device's value into the DTM.
         [Fact]
@@ -207,7 +207,7 @@ namespace PFVim3Dtm.Tests
             });
         }
 
-        // J25: an entry outside the range file's rule is refused (validation variable "name:-") and its message goes
+        // An entry outside the range file's rule is refused (validation variable "name:-") and its message goes
         // to the frame; the limit itself (u16 off-delay: 65535) passes.
         [Fact]
         public void Validation_RefusesValueOutsideRange()
@@ -225,7 +225,7 @@ namespace PFVim3Dtm.Tests
             });
         }
 
-        // J20: start logging (file chosen in the save dialog), one line per process-data cycle; a disconnect while it
+        // Start logging (file chosen in the save dialog), one line per process-data cycle; a disconnect while it
         // runs is refused (default answer of the question), stop ends it.
         [Fact]
         public void Logging_WritesCsv_BlocksDisconnect_Stops()

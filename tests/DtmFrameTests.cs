@@ -13,7 +13,7 @@ using static PFVim3Dtm.Tests.Fdt;
 
 namespace PFVim3Dtm.Tests
 {
-    /// <summary>The DTM driven through its FDT interfaces the way a frame does (issue 3 jobs).</summary>
+    /// <summary>The DTM driven through its FDT interfaces the way a frame does.</summary>
     public class DtmFrameTests
     {
         const string Ns = "xmlns=\"x-schema:DTMParameterSchema.xml\" xmlns:fdt=\"x-schema:FDTDataTypesSchema.xml\"";
@@ -38,7 +38,7 @@ namespace PFVim3Dtm.Tests
             return File.Exists(file) ? File.ReadAllText(file).Trim() : null;
         }
 
-        [Fact] // J02
+        [Fact]
         public void CreateAndInitNewFillsTheDatasetWithTheDeviceDefaults()
         {
             var dtm = Start(new TestFrame());
@@ -49,7 +49,7 @@ namespace PFVim3Dtm.Tests
             Assert.Equal("-40", Variable(p, "VarIQFunctionTemperatureSP1"));
         }
 
-        [Fact] // J03
+        [Fact]
         public void GetInformationReportsTheDtmAndTheVim3DeviceType()
         {
             string info = ((IDtmInformation)Start(new TestFrame(), init: false)).GetInformation("");
@@ -62,7 +62,7 @@ namespace PFVim3Dtm.Tests
             Assert.Equal(new[] { "1033", "1031" }, type.SelectNodes(".//*[local-name()='Language']/@*").Cast<XmlNode>().Select(n => n.Value));
         }
 
-        [Fact] // J04
+        [Fact]
         public void DeviceIdentificationGivesTheIoLinkIds()
         {
             var dtm = Start(new TestFrame(), init: false);
@@ -72,7 +72,7 @@ namespace PFVim3Dtm.Tests
             Assert.Equal("1050373", Attr(ident, "//*[local-name()='IdTypeID']/@*[local-name()='deviceTypeId']"));
         }
 
-        [Fact] // J05
+        [Fact]
         public void SetParametersTagReachesTheTagVariablesAndTheFrame()
         {
             var frame = new TestFrame();
@@ -86,7 +86,7 @@ namespace PFVim3Dtm.Tests
             Assert.Contains(frame.Of("OnParameterChanged"), c => c[0] == "VIM3_1" && c[1].Contains("fdt:tag=\"PUMP_7\""));
         }
 
-        [Fact] // J06
+        [Fact]
         public void GetFunctionsListsConfigurationHelpAndTheHiddenCompareDialog()
         {
             string f = ((IDtm)Start(new TestFrame())).GetFunctions("");
@@ -100,7 +100,7 @@ namespace PFVim3Dtm.Tests
             Assert.Equal("0", Fn(500).GetAttribute("visible"));
         }
 
-        [Fact] // J33
+        [Fact]
         public void Function190OpensTheHelpFileOfTheLanguage()
         {
             string log = RecordHelp();
@@ -111,7 +111,7 @@ namespace PFVim3Dtm.Tests
             Assert.Equal(new[] { "VIM3_1", "inv190", "True" }, frame.Of("OnInvokedFunctionFinished").Single());
         }
 
-        [Fact] // J34
+        [Fact]
         public void SetLanguageGermanRelabelsAndSwitchesTheHelpFile()
         {
             string log = RecordHelp();
@@ -124,7 +124,7 @@ namespace PFVim3Dtm.Tests
             Assert.Equal(Path.Combine(DataPath, "help/407/index.html"), WaitFile(log));
         }
 
-        [Fact] // J35
+        [Fact]
         public void SingleInstanceDataAccessAnswersFromTheInstanceItemList()
         {
             var sida = (IDtmSingleInstanceDataAccess)Start(new TestFrame());
@@ -133,7 +133,7 @@ namespace PFVim3Dtm.Tests
             Assert.Empty(list.SelectNodes("//*[local-name()='DtmItemInfoList']/*"));
         }
 
-        [Fact] // J36
+        [Fact]
         public void SingleDeviceDataAccessAnswersThroughTheContainer()
         {
             var frame = new TestFrame();
@@ -144,7 +144,7 @@ namespace PFVim3Dtm.Tests
             Assert.Empty(Doc(answer[1]).SelectNodes("//*[local-name()='DtmItemInfoList']/*"));
         }
 
-        [Fact] // J37
+        [Fact]
         public void SaveAndLoadKeepTheValuesAndTheTag()
         {
             var first = Start(new TestFrame());
@@ -162,7 +162,7 @@ namespace PFVim3Dtm.Tests
             Assert.Contains("fdt:tag=\"FAN_2\"", again);
         }
 
-        [Fact] // J29
+        [Fact]
         public void PrepareToReleaseTellsTheFrame()
         {
             var frame = new TestFrame();
@@ -170,7 +170,7 @@ namespace PFVim3Dtm.Tests
             Assert.Equal(new[] { "VIM3_1" }, frame.WaitFor("OnPreparedToRelease").Single());
         }
 
-        [Fact] // J01
+        [Fact]
         public void RegistrationWritesAndDeletesTheDtmCategories()
         {
             string key = @"HKEY_CURRENT_USER\Software\Vim3DtmTests\CLSID\{" + Guid.NewGuid() + "}";

@@ -16,7 +16,7 @@ using static PFVim3Dtm.Tests.Fdt;
 
 namespace PFVim3Dtm.Tests
 {
-    /// <summary>The DTM online with the IO-Link master stand-in and its VIM3, driven the way a frame does (issue 4 jobs).</summary>
+    /// <summary>The DTM online with the IO-Link master stand-in and its VIM3, driven the way a frame does.</summary>
     public class OnlineTests
     {
         const int Timeout = 5000;
@@ -65,7 +65,7 @@ namespace PFVim3Dtm.Tests
         #endregion
 
         [Fact]
-        public void J26_ConnectChecksTheIdentityAndFillsTheOnlineValuesFromTheDevice()
+        public void ConnectChecksTheIdentityAndFillsTheOnlineValuesFromTheDevice()
         {
             var frame = new TestFrame();
             var master = new IoLinkMaster();
@@ -84,7 +84,7 @@ namespace PFVim3Dtm.Tests
         }
 
         [Fact]
-        public void J23_AnEditWhileOnlineIsWrittenToTheDevice()
+        public void AnEditWhileOnlineIsWrittenToTheDevice()
         {
             var frame = new TestFrame();
             var master = new IoLinkMaster();
@@ -95,7 +95,7 @@ namespace PFVim3Dtm.Tests
         }
 
         [Fact]
-        public void J11_ProcessDataIsReadCyclicallyWhileAUiIsOpen()
+        public void ProcessDataIsReadCyclicallyWhileAUiIsOpen()
         {
             var frame = new TestFrame();
             var master = new IoLinkMaster();
@@ -133,7 +133,7 @@ namespace PFVim3Dtm.Tests
         }
 
         [Fact]
-        public void J27_DifferingValuesAfterConnectAskTheFrameToOpenFunction500()
+        public void DifferingValuesAfterConnectAskTheFrameToOpenFunction500()
         {
             var frame = new TestFrame();
             var master = new IoLinkMaster();
@@ -147,7 +147,7 @@ namespace PFVim3Dtm.Tests
         }
 
         [Fact]
-        public void J28_DisconnectGoesOfflineAndClearsTheOnlineValues()
+        public void DisconnectGoesOfflineAndClearsTheOnlineValues()
         {
             var frame = new TestFrame();
             var master = new IoLinkMaster();

@@ -23,7 +23,7 @@ using static PFVim3Dtm.Tests.Ui;
 
 namespace PFVim3Dtm.Tests
 {
-    /// <summary>The DTM's UIs (issue 5 jobs), opened the way a frame does: the control class of the function's
+    /// <summary>The DTM's UIs, opened the way a frame does: the control class of the function's
     /// ProgId hosted in a Form, IDtmActiveXControl.Init after the handle exists, PrepareToRelease on close.</summary>
     public class UiTests
     {
@@ -98,7 +98,7 @@ namespace PFVim3Dtm.Tests
         static Control ValueOf(Control display, string variableControl) =>
             All(Find(display, variableControl)).First(c => c.Name == "txtVar" || c.Name == "lblVar");
 
-        [Fact] // J07
+        [Fact]
         public void ConfigurationUiOpensEveryDisplayOfItsTreeThroughTreeTilesAndTabs()
         {
             OnUiThread(() =>
@@ -143,7 +143,7 @@ namespace PFVim3Dtm.Tests
             });
         }
 
-        [Fact] // J08
+        [Fact]
         public void SensorInformationShowsTheDeviceIdentityOnlineAndWritesAnEditedTag()
         {
             OnUiThread(() =>
@@ -165,7 +165,7 @@ namespace PFVim3Dtm.Tests
             });
         }
 
-        [Fact] // J09
+        [Fact]
         public void IoLinkInformationShowsTheIdentityAndCommunicationParametersReadAtConnect()
         {
             OnUiThread(() =>
@@ -184,7 +184,7 @@ namespace PFVim3Dtm.Tests
             });
         }
 
-        [Fact] // J10
+        [Fact]
         public void DtmInformationShowsVersionAndBuildDate()
         {
             OnUiThread(() =>
@@ -197,7 +197,7 @@ namespace PFVim3Dtm.Tests
             });
         }
 
-        [Theory] // J27
+        [Theory]
         [InlineData("btUpload")]
         [InlineData("btDownload")]
         [InlineData("btCancel")]
@@ -235,7 +235,7 @@ namespace PFVim3Dtm.Tests
             });
         }
 
-        [Fact] // J29
+        [Fact]
         public void ClosingTheUiStopsTheProcessDataItKeptReading()
         {
             OnUiThread(() =>
@@ -255,7 +255,7 @@ namespace PFVim3Dtm.Tests
             });
         }
 
-        [Fact] // J34
+        [Fact]
         public void LanguageSwitchRelabelsTheOpenUi()
         {
             OnUiThread(() =>
@@ -278,7 +278,7 @@ namespace PFVim3Dtm.Tests
             });
         }
 
-        [Fact] // J01
+        [Fact]
         public void RegistrationOfBothUiControlsWritesAndDeletesTheirControlKeys()
         {
             foreach (Type type in new[] { typeof(SELBERO.PF.VIM3.UI.Container.ctrlConfiguration), typeof(SELBERO.PF.VIM3.UI.Container.ctrlConnectUpDownload) })
