@@ -2179,7 +2179,7 @@ namespace SELBERO.DTM.BusinessObject
             {
                 if (block.InvokeId == commodule.InitalUploadBlockGuid)
                 {
-                    var state = (float)(float)block.FinishedTransactions / (float)block.NumberOfTransactions;
+                    var state = (float)block.FinishedTransactions / (float)block.NumberOfTransactions;
 
                     this.DTMModule.Events.OnProgress("Initial upload", (short)(state * 100), true);
                 }
