@@ -15,7 +15,7 @@ namespace SELBERO.DTM.Dtm
     /// CWGenericBase
     /// jigFDT.FieldDeviceTool 2.2 type library (!!!!IMPORTANT!!!!!)
     /// System
-    ///  C:\Users\Public\Documents\CodeWrights DTM Builder V2.3\DTM_SDK\Library\Microsoft.NET Frame_Works\v2.0\System.dll
+    ///  C:\Users\Public\Documents\CodeWrights DTM Builder V2.3\DTM_SDK\Library\Microsoft.NET Framework\v2.0\System.dll
     /// </summary>
     [ComVisible(true)]
     public abstract class CommDTM : CWCommDTM, IBaseDtmAccess
