@@ -319,11 +319,11 @@ namespace SELBERO.PROTOCOL.IOLINK.Cmds
             if (info.CommError == CWBaseDefinitions.TransactionError.NoError)
             {
                 byte[] data = null;
-                byte index = 0;
+                byte subindex = 0;
                 if (info is IOLinkReadTransactionInfo)
                 {
                     IOLinkReadTransactionInfo i = (IOLinkReadTransactionInfo)info;
-                    index = i.ReadSubIndex;
+                    subindex = i.ReadSubIndex;
                     data = i.DataResponse;
                 }
                 else
@@ -332,7 +332,7 @@ namespace SELBERO.PROTOCOL.IOLINK.Cmds
                 }
 
                 if (data != null)
-                    res = SetCmdData(index, data);
+                    res = SetCmdData(subindex, data);
             }
             return res;
         }

@@ -64,14 +64,14 @@ namespace SELBERO.PROTOCOL.IOLINK.Communication
         {
             get { return this.m_IoLinkAdditionalCode; }
         }
-        public static IOLinkWriteTransactionInfo MakeWriteTransaction(string commref, ushort readindex, byte readsubindex, byte[] datarequest, Nullable<byte> requestsubindex = null)
+        public static IOLinkWriteTransactionInfo MakeWriteTransaction(string commref, ushort writeindex, byte writesubindex, byte[] datarequest, Nullable<byte> requestsubindex = null)
         {
-            return new IOLinkWriteTransactionInfo(commref, readindex , readsubindex , datarequest, requestsubindex);
+            return new IOLinkWriteTransactionInfo(commref, writeindex , writesubindex , datarequest, requestsubindex);
         }
-        public static IOLinkWriteTransactionInfo MakeWriteTransaction(string commref, ushort readindex, byte readsubindex, string datarequest)
+        public static IOLinkWriteTransactionInfo MakeWriteTransaction(string commref, ushort writeindex, byte writesubindex, string datarequest)
         {
             UTF8Encoding encoding = new UTF8Encoding();
-            return new IOLinkWriteTransactionInfo(commref, readindex, readsubindex, encoding.GetBytes(datarequest));
+            return new IOLinkWriteTransactionInfo(commref, writeindex, writesubindex, encoding.GetBytes(datarequest));
         }
         internal void SetDataresponse(int errorcode, int additionalcode)
         {
