@@ -525,18 +525,18 @@ namespace SELBERO.DTM.Validation
         {
             bool r = false;
 
-            int ij = 0;
+            int switchvalue = 0;
             if (m_SwitchObject != null)
             {
                 if (addvars != null && addvars.ContainsKey(m_SwitchObject.Name))
                 {
-                    ij = ToolFunctions.ToInt(addvars[m_SwitchObject.Name]);
+                    switchvalue = ToolFunctions.ToInt(addvars[m_SwitchObject.Name]);
                 }
                 else
                 {
-                    ij = m_SwitchObject.Int;
+                    switchvalue = m_SwitchObject.Int;
                 }
-                if (ij != m_SwitchValue)
+                if (switchvalue != m_SwitchValue)
                 {
                     r = true;
                 }
@@ -807,18 +807,18 @@ namespace SELBERO.DTM.Validation
         {
             bool r = false;
 
-            int ij = 0;
+            int switchvalue = 0;
             if (m_SwitchObject != null)
             {
                 if (addvars != null && addvars.ContainsKey(m_SwitchObject.Name))
                 {
-                    ij = ToolFunctions.ToInt(addvars[m_SwitchObject.Name]);
+                    switchvalue = ToolFunctions.ToInt(addvars[m_SwitchObject.Name]);
                 }
                 else
                 {
-                    ij = m_SwitchObject.Int;
+                    switchvalue = m_SwitchObject.Int;
                 }
-                if (ij != m_SwitchValue)
+                if (switchvalue != m_SwitchValue)
                 {
                     r = true;
                 }

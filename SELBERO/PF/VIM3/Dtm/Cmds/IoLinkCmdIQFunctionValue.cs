@@ -39,12 +39,12 @@ namespace SELBERO.PF.VIM3.Dtm.Cmds
                 {
                     long valinv = (int)System.Math.Round(data.Float * m_ResFactor, System.MidpointRounding.AwayFromZero);
                     // DWORD
-                    int hiword = ToolFunctions.HighWord(valinv);
-                    cmdata[index++] = ToolFunctions.HighByte(hiword);
-                    cmdata[index++] = ToolFunctions.LowByte(hiword);
-                    hiword = ToolFunctions.LowWord(valinv);
-                    cmdata[index++] = ToolFunctions.HighByte(hiword);
-                    cmdata[index++] = ToolFunctions.LowByte(hiword);
+                    int wordValue = ToolFunctions.HighWord(valinv);
+                    cmdata[index++] = ToolFunctions.HighByte(wordValue);
+                    cmdata[index++] = ToolFunctions.LowByte(wordValue);
+                    wordValue = ToolFunctions.LowWord(valinv);
+                    cmdata[index++] = ToolFunctions.HighByte(wordValue);
+                    cmdata[index++] = ToolFunctions.LowByte(wordValue);
                 }
             }
 

@@ -42,12 +42,12 @@ namespace SELBERO.PF.VIM3.Dtm.Cmds
                 {
                     long valinv = (int)(data.Float * m_ResFactor);
                     // DWORD
-                    int hiword = ToolFunctions.HighWord(valinv);
-                    cmdata[index++] = ToolFunctions.HighByte(hiword);
-                    cmdata[index++] = ToolFunctions.LowByte(hiword);
-                    hiword = ToolFunctions.LowWord(valinv);
-                    cmdata[index++] = ToolFunctions.HighByte(hiword);
-                    cmdata[index++] = ToolFunctions.LowByte(hiword);
+                    int wordValue = ToolFunctions.HighWord(valinv);
+                    cmdata[index++] = ToolFunctions.HighByte(wordValue);
+                    cmdata[index++] = ToolFunctions.LowByte(wordValue);
+                    wordValue = ToolFunctions.LowWord(valinv);
+                    cmdata[index++] = ToolFunctions.HighByte(wordValue);
+                    cmdata[index++] = ToolFunctions.LowByte(wordValue);
                 }
             }
 
@@ -58,12 +58,12 @@ namespace SELBERO.PF.VIM3.Dtm.Cmds
                 {
                     long valinv = (int)(data.Float * m_ResFactor);
                     // DWORD
-                    int hiword = ToolFunctions.HighWord(valinv);
-                    cmdata[index++] = ToolFunctions.HighByte(hiword);
-                    cmdata[index++] = ToolFunctions.LowByte(hiword);
-                    hiword = ToolFunctions.LowWord(valinv);
-                    cmdata[index++] = ToolFunctions.HighByte(hiword);
-                    cmdata[index++] = ToolFunctions.LowByte(hiword);
+                    int wordValue = ToolFunctions.HighWord(valinv);
+                    cmdata[index++] = ToolFunctions.HighByte(wordValue);
+                    cmdata[index++] = ToolFunctions.LowByte(wordValue);
+                    wordValue = ToolFunctions.LowWord(valinv);
+                    cmdata[index++] = ToolFunctions.HighByte(wordValue);
+                    cmdata[index++] = ToolFunctions.LowByte(wordValue);
                 }
             }
 
