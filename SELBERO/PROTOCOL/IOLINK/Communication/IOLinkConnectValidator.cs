@@ -39,12 +39,12 @@ namespace SELBERO.PROTOCOL.IOLINK.Communication
 
         protected override bool Dispose(bool disposing)
         {
-            bool b = false;
+            bool release = false;
             if (disposing)
             {
                 try
                 {
-                    b = true;
+                    release = true;
                 }
                 catch
                 {
@@ -52,86 +52,85 @@ namespace SELBERO.PROTOCOL.IOLINK.Communication
             }
             else
             {
-                b = true;
+                release = true;
             }
-            if (b)
+            if (release)
             {
                 m_Dtm = null;
                 m_AdditionalReads = null;
                 m_AdditionalReadsCallback = null;
             }
-            return b;
+            return release;
         }
         public override CWGenericBase.TransactionQueue GetValidationTransactions()
         {
-            TransactionQueue b = null;
+            TransactionQueue queue = null;
             if (!IsDisposed)
             {
-                string c = m_Dtm.CommModule.CommunicationReference;
-                b = new TransactionQueue();
+                string commref = m_Dtm.CommModule.CommunicationReference;
+                queue = new TransactionQueue();
                 
-                b.Enqueue(IOLinkReadTransactionInfo.MakeReadTransaction(c, Convert.ToUInt16(IOLinkConsts.CINDEX_STANDARD), Convert.ToByte(0)));
+                queue.Enqueue(IOLinkReadTransactionInfo.MakeReadTransaction(commref, IOLinkConsts.CINDEX_STANDARD, 0));
                 if ((m_AdditionalReadsCallback != null) && (this.m_AdditionalReads != null) && (this.m_AdditionalReads.Length != 0))
                 {
-                    for (int d = 0; d < this.m_AdditionalReads.Length; d++)
+                    for (int i = 0; i < this.m_AdditionalReads.Length; i++)
                     {
-                        b.Enqueue(IOLinkReadTransactionInfo.MakeReadTransaction(c, this.m_AdditionalReads[d], Convert.ToByte(0)));
+                        queue.Enqueue(IOLinkReadTransactionInfo.MakeReadTransaction(commref, this.m_AdditionalReads[i], 0));
                     }
                 }
             }
-            return b;
+            return queue;
         }
         public override void OnTransactionBlockStateChange(TransactionBlock TBlock, TBLOCK_STATE blockState)
         {
             if (!IsDisposed && (blockState == TBLOCK_STATE.DONE))
             {
-                string b = "";
+                string error = "";
                 if (m_VendorId1 != m_ReadVendorId1)
                 {
-                    b = "Vendor ID1(" + Convert.ToString(m_ReadVendorId1) + ") invalid";
+                    error = "Vendor ID1(" + Convert.ToString(m_ReadVendorId1) + ") invalid";
                 }
                 else if (m_VendorId2 != m_ReadVendorId2)
                 {
-                    b = "Vendor ID2(" + Convert.ToString(m_ReadVendorId2) + ") invalid";
+                    error = "Vendor ID2(" + Convert.ToString(m_ReadVendorId2) + ") invalid";
                 }
                 else if (m_DeviceId1 != m_ReadDeviceId1)
                 {
-                    b = "Device ID1(" + Convert.ToString(m_ReadDeviceId1) + ") invalid";
+                    error = "Device ID1(" + Convert.ToString(m_ReadDeviceId1) + ") invalid";
                 }
                 else if (m_DeviceId2 != m_ReadDeviceId2)
                 {
-                    b = "Device ID2(" + Convert.ToString(m_ReadDeviceId2) + ") invalid";
+                    error = "Device ID2(" + Convert.ToString(m_ReadDeviceId2) + ") invalid";
                 }
                 else if (m_DeviceId3 != m_ReadDeviceId3)
                 {
-                    b = "Device ID3(" + Convert.ToString(m_ReadDeviceId3) + ") invalid";
+                    error = "Device ID3(" + Convert.ToString(m_ReadDeviceId3) + ") invalid";
                 }
-                if (b != "")
+                if (error != "")
                 {
-                    string c = "";
-                    c = ToolFunctions.GetLabel(m_Dtm.Resource, "GLOBAL", "MsgDeviceNotCompatible", "", m_Dtm.DtmDeviceName + "|" + b, false);
+                    string message = ToolFunctions.GetLabel(m_Dtm.Resource, "GLOBAL", "MsgDeviceNotCompatible", "", m_Dtm.DtmDeviceName + "|" + error, false);
                     m_Dtm.CommModule.DisconnectRequest();
-                    m_Dtm.Events.OnErrorMessage(c);
+                    m_Dtm.Events.OnErrorMessage(message);
                 }
-                OnValidateFinished(b == "");
+                OnValidateFinished(error == "");
             }
         }
         public override void OnTransactionResponse(BaseTransactionInfo TInfo)
         {
             if (!IsDisposed && (TInfo is IOLinkReadTransactionInfo))
             {
-                IOLinkReadTransactionInfo b = TInfo as IOLinkReadTransactionInfo;
-                if (b.DataResponse != null)
+                IOLinkReadTransactionInfo readinfo = TInfo as IOLinkReadTransactionInfo;
+                if (readinfo.DataResponse != null)
                 {
-                    if (b.ReadIndex == Convert.ToUInt16(IOLinkConsts.CINDEX_STANDARD))
+                    if (readinfo.ReadIndex == IOLinkConsts.CINDEX_STANDARD)
                     {
-                        if (b.DataResponse.Length >= 16)
+                        if (readinfo.DataResponse.Length >= 16)
                         {
-                            m_ReadVendorId1 = b.DataResponse[Convert.ToInt32(IOLinkConsts.CSUBINDEX_VENDOR_ID1)];
-                            m_ReadVendorId2 = b.DataResponse[Convert.ToInt32(IOLinkConsts.CSUBINDEX_VENDOR_ID2)];
-                            m_ReadDeviceId1 = b.DataResponse[Convert.ToInt32(IOLinkConsts.CSUBINDEX_DEVICE_ID1)];
-                            m_ReadDeviceId2 = b.DataResponse[Convert.ToInt32(IOLinkConsts.CSUBINDEX_DEVICE_ID2)];
-                            m_ReadDeviceId3 = b.DataResponse[Convert.ToInt32(IOLinkConsts.CSUBINDEX_DEVICE_ID3)];
+                            m_ReadVendorId1 = readinfo.DataResponse[IOLinkConsts.CSUBINDEX_VENDOR_ID1];
+                            m_ReadVendorId2 = readinfo.DataResponse[IOLinkConsts.CSUBINDEX_VENDOR_ID2];
+                            m_ReadDeviceId1 = readinfo.DataResponse[IOLinkConsts.CSUBINDEX_DEVICE_ID1];
+                            m_ReadDeviceId2 = readinfo.DataResponse[IOLinkConsts.CSUBINDEX_DEVICE_ID2];
+                            m_ReadDeviceId3 = readinfo.DataResponse[IOLinkConsts.CSUBINDEX_DEVICE_ID3];
                         }
                     }
                     else if (m_AdditionalReadsCallback != null)
