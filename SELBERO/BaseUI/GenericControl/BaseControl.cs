@@ -194,7 +194,7 @@ namespace SELBERO.BaseUI.GenericControl
         {
             switch (m.Msg)
             {
-                case (int)Consts.WMCONST_NCCALCSIZE:
+                case Consts.WMCONST_NCCALCSIZE:
                     if (m.WParam == (IntPtr)0) // the easy way
                     {
                         WinAPI_RECT RectStruct = (WinAPI_RECT)Marshal.PtrToStructure(m.LParam, typeof(WinAPI_RECT));
@@ -221,7 +221,7 @@ namespace SELBERO.BaseUI.GenericControl
                         Marshal.StructureToPtr(ParamsStruct, m.LParam, false);
                     }
                     break;
-                case (int)Consts.WMCONST_NCPAINT:
+                case Consts.WMCONST_NCPAINT:
                     try
                     {
                         IntPtr ptrWindowDC = GetWindowDC(m.HWnd);

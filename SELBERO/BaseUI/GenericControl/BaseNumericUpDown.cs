@@ -320,7 +320,7 @@ namespace SELBERO.BaseUI.GenericControl
             bool ret = false;
             if (value is int)
             {
-                value = (int)m_Value;
+                value = m_Value;
                 ret = true;
             }
             return ret;

@@ -82,7 +82,7 @@ namespace SELBERO.DTM.DataItems
         /// </summary>
         public float DefaultScaleFactor
         {
-            get { if (m_DefaultScaleFactor.HasValue) { return (float)m_DefaultScaleFactor.Value; } else { return (float)1.0f; } }
+            get { if (m_DefaultScaleFactor.HasValue) { return m_DefaultScaleFactor.Value; } else { return 1.0f; } }
             set { m_DefaultScaleFactor = value;}
         }
 

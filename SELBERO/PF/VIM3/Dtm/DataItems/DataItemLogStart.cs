@@ -38,7 +38,7 @@ namespace SELBERO.PF.VIM3.Dtm.DataItems
                     dlg.DefaultExt = "csv";
                     dlg.ValidateNames = true;
                     dlg.RestoreDirectory = true;
-                    dlg.FileName = filename.ToString();
+                    dlg.FileName = filename;
                     dlg.OverwritePrompt = true;
 
                     if (dlg.ShowDialog() == DialogResult.OK)

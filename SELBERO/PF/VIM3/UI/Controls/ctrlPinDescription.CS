@@ -165,7 +165,7 @@ namespace SELBERO.PF.VIM3.UI.Controls
 
         public void UpdateLabel()
         {
-            this.lblCaption.Text = "Pin " + ((int)(this.m_Pin + 1)).ToString() + " " + this.m_Caption;
+            this.lblCaption.Text = "Pin " + (this.m_Pin + 1).ToString() + " " + this.m_Caption;
         }
         #endregion
 

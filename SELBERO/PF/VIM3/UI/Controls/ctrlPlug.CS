@@ -243,7 +243,7 @@ namespace SELBERO.PF.VIM3.UI.Controls
                         StringFormat sf = new StringFormat();
                         sf.Alignment = StringAlignment.Center;
                         sf.LineAlignment = StringAlignment.Center;
-                        gr.DrawString((int)(index + 1 )+ "", font, brush, labelCenter, sf);
+                        gr.DrawString((index + 1 )+ "", font, brush, labelCenter, sf);
                         sf.Dispose();
                     }
                 }

@@ -30,7 +30,7 @@ namespace SELBERO.PF.VIM3.UI.Display
 
 		#region constructor & destructor
 		public ctrlDisplayExtendedFunctions()
-			: base(VIM3.Dtm.VAR.MenuExtendedFunctions.ToString().ToString(), "")
+			: base(VIM3.Dtm.VAR.MenuExtendedFunctions.ToString(), "")
 		{
 
 			// InitializeComponent must run before the VariableName assignments, because it creates
