@@ -308,8 +308,7 @@ namespace SELBERO.BaseUI.Container
 
 		public bool CloseUI()
 		{
-			bool result = JobManager.QueueJob(new CJobDestroyModule(SDKManager,ModuleID,new delAsyncJobExecute(CJobDestroyModule.DestroyModuleJobExecuter)));
-			return result;
+			return JobManager.QueueJob(new CJobDestroyModule(SDKManager,ModuleID,new delAsyncJobExecute(CJobDestroyModule.DestroyModuleJobExecuter)));
 		}
 
 		public bool StartMethod(string method)

@@ -102,8 +102,7 @@ namespace SELBERO.PROTOCOL.IOLINK.Cmds
                 {
                     if (m_Datalength == 0)
                     {
-                        string svalue = Encoding.UTF8.GetString(response);
-                        cwGenericDataType.Value = svalue;
+                        cwGenericDataType.Value = Encoding.UTF8.GetString(response);
                     }
                     else
                     {

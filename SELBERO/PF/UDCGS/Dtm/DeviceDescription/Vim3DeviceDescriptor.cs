@@ -94,8 +94,7 @@ namespace SELBERO.PF.UDCGS.Dtm.DeviceDescription
 
 		protected override bool Dispose(bool disposing)
 		{
-			bool retval = true;
-			return retval;
+			return true;
 		}
 		#endregion
 
