@@ -35,14 +35,14 @@ namespace SELBERO.PF.UDCGS.Cmds
 
             if (iolinksubindex == 0 || iolinksubindex == 1)
             {
-                cwdataitem = GetObject(0);
+                cwdataitem = GetObject(CVARBYTE1);
                 if (cwdataitem != null)
                     cmddata[x++] = (byte)cwdataitem.Int;
             }
 
             if (iolinksubindex == 0 || iolinksubindex == 2)
             {
-                cwdataitem = GetObject(1);
+                cwdataitem = GetObject(CVARBYTE2);
                 if (cwdataitem != null)
                     cmddata[x++] = (byte)cwdataitem.Int;
             }
@@ -56,10 +56,10 @@ namespace SELBERO.PF.UDCGS.Cmds
             if (response != null && response.Length >= 2)
             {
                 CWGenericBase.CWGenericDataType cwdataitem = null;
-                cwdataitem = GetObject(0);
+                cwdataitem = GetObject(CVARBYTE1);
                 if (cwdataitem != null)
                     cwdataitem.Value = response[0];
-                cwdataitem = GetObject(1);
+                cwdataitem = GetObject(CVARBYTE2);
                 if (cwdataitem != null)
                     cwdataitem.Value = response[1];
                 ret = true;

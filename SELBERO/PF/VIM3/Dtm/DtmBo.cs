@@ -126,15 +126,15 @@ namespace SELBERO.PF.VIM3.Dtm
             #region Functions
 
             //ConfigurationControl
-            var tmpFunc = new UIStandardFunction(100, "PFVim3Dtm.ConfigurationControl", enumUIStandardType.DTMControl);
+            var tmpFunc = new UIStandardFunction(DtmConsts.CFUNCID_CONFIGURATION, DtmConsts.CGUI_PROGID_CONFIGURATION, enumUIStandardType.DTMControl);
             tmpFunc.PrintVariable = VAR.ControlParameter;
             this.AddFunction(tmpFunc);
 
             //HelpAction
-            this.AddFunction(new ActionShowHelp(190, this, VAR.MenuHelp, VAR.VarHelpFile));
+            this.AddFunction(new ActionShowHelp(DtmConsts.CFUNCID_HELP, this, VAR.MenuHelp, VAR.VarHelpFile));
 
             //Download/Upload
-            UIUserFunction tmpFunc2 = new UIUserFunction(500, "PFVim3Dtm.ConnectUpDownControl", VAR.DisplayConnectUpDownload);
+            UIUserFunction tmpFunc2 = new UIUserFunction(DtmConsts.CFUNCID_CONNECTUPDOWNLOAD, DtmConsts.CGUI_PROGID_CONNECTUPDOWNLOAD, VAR.DisplayConnectUpDownload);
             tmpFunc2.IsVisible = false;
             tmpFunc2.FunctionType = enumFunctionType.ConnectDownload;
             this.AddFunction(tmpFunc2);

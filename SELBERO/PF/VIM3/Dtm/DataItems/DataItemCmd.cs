@@ -33,7 +33,7 @@ namespace SELBERO.PF.VIM3.Dtm.DataItems
 
             m_CmdDone = false;
             data[0] = m_CmdNumber;
-            retVal = (Bo.DTMModule.CommModule as DtmComm).TransactionRequest(SELBERO.PROTOCOL.IOLINK.Communication.IOLinkWriteTransactionInfo.MakeWriteTransaction(Bo.DTMModule.CommModule.CommunicationReference, 0x0002, 0, data), this);
+            retVal = (Bo.DTMModule.CommModule as DtmComm).TransactionRequest(SELBERO.PROTOCOL.IOLINK.Communication.IOLinkWriteTransactionInfo.MakeWriteTransaction(Bo.DTMModule.CommModule.CommunicationReference, DtmConsts.CINDEX_SYSTEMCOMMAND, 0, data), this);
             if (waitflag)
             {
                 PerformanceTime pt = new PerformanceTime();
@@ -78,7 +78,7 @@ namespace SELBERO.PF.VIM3.Dtm.DataItems
             {
                 IOLinkWriteTransactionInfo ti = TInfo as IOLinkWriteTransactionInfo;
 
-                if ((ti.WriteIndex== 0x0002) && (ti.DataRequest[0]== m_CmdNumber))
+                if ((ti.WriteIndex== DtmConsts.CINDEX_SYSTEMCOMMAND) && (ti.DataRequest[0]== m_CmdNumber))
                 {
                     if ((ti.CommError == CWBaseDefinitions.COMM_ERRORS.NONE) && (ti.IoLinkErrorCode == 0x00))
                     {

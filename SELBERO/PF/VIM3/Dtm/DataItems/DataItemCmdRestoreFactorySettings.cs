@@ -12,7 +12,7 @@ namespace SELBERO.PF.VIM3.Dtm.DataItems
     class DataItemCmdRestoreFactorySettings : DataItemCmd
     {
         public DataItemCmdRestoreFactorySettings(Enum enumitem, DtmBo bo)
-            : base(enumitem, bo, 131)
+            : base(enumitem, bo, DtmConsts.CCMD_RESTOREFACTORYSETTINGS)
         {
             this.ReadOnlyOffline = enumReadOnlyHandling.ReadOnlyInOfflienMode;
             this.ErrorMsgId = VAR.MsgRestoreFactorySettingsFail.ToString();
