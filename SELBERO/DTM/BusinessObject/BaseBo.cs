@@ -2025,9 +2025,8 @@ namespace SELBERO.DTM.BusinessObject
                 if(item != null)
                 {
                     item.OnUIItemChanged();
+                    TriggerGUIWrite(item, false, enDataSet, Value);
                 }
-
-                TriggerGUIWrite(item, false, enDataSet, Value);
 
                 Tracer.TraceOut();
             }
