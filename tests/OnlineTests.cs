@@ -180,6 +180,27 @@ namespace PFVim3Dtm.Tests
             Assert.DoesNotContain(frame.Of("OnProgress"), p => p[1] == "Initial upload");
         }
 
+        /// <summary>A master that answers the DTM's connect request as one of another protocol.</summary>
+        class RefusingMaster : IFdtCommunication
+        {
+            readonly IoLinkMaster m_Master = new IoLinkMaster();
+            public string GetSupportedProtocols() => m_Master.GetSupportedProtocols();
+            public bool ConnectRequest(IFdtCommunicationEvents callback, string invokeId, string protocolId, string fdtXml) =>
+                m_Master.ConnectRequest(callback, invokeId, "another protocol", fdtXml);
+            public bool DisconnectRequest(string invokeId, string fdtXml) => m_Master.DisconnectRequest(invokeId, fdtXml);
+            public bool TransactionRequest(string invokeId, string fdtXml) => m_Master.TransactionRequest(invokeId, fdtXml);
+        }
+
+        [Fact]
+        public void ARefusedConnectionShowsItsMessage()
+        {
+            var frame = new TestFrame();
+            var dtm = Start(frame, new RefusingMaster());
+            ((IDtmOnline)dtm).GoOnline();
+            Assert.Equal(new[] { "VIM3_1", "The connection to the device failed." }, frame.WaitFor("OnErrorMessage", 1, Timeout).Single());
+            Assert.Empty(frame.Of("OnOnlineStateChanged"));
+        }
+
         [Fact]
         public void ADeviceRefusingAWriteFailsTheDownloadWithItsIoLinkError()
         {

@@ -24,7 +24,7 @@ namespace SELBERO.PF.VIM3.Dtm
 
         private void IOLinkXMLConverter_OnConnectRequestFailed(string reason)
         {
-            (BOModule as DtmBo).ErrorMessage(VAR.MsgConnectFailed.ToString());
+            (BOModule as DtmBo).ErrorMessage(VAR.MsgConnectFailed.ToString(), "");
         }
     }
 }
